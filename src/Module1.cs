@@ -1,0 +1,600 @@
+using System;
+using System.Runtime.InteropServices;
+using System.Runtime.CompilerServices;
+using System.Security;
+using System.Runtime.ConstrainedExecution;
+#pragma warning disable CS0169
+#pragma warning disable CS0649
+
+internal partial class Module1
+{
+	/// <summary>
+	/// FixedAddressValueType gives each of these statics one fixed address, so native code can hold
+	/// pointers to them.
+	/// </summary>
+	[FixedAddressValueType]
+	static internal int oq;
+
+	[FixedAddressValueType]
+	static internal b.Progress.State ou;
+
+	[FixedAddressValueType]
+	static internal bool ow;
+
+	[FixedAddressValueType]
+	static internal b.Progress.State oz;
+
+	[FixedAddressValueType]
+	static internal int pb;
+
+	[FixedAddressValueType]
+	static internal b.Progress.State pe;
+
+	[FixedAddressValueType]
+	static internal b.Progress.State ph;
+
+	/// <summary>
+	/// The size and the begin and end pointers together describe one exit-callback list for each
+	/// application domain. The three values have to stay consistent with one another.
+	/// </summary>
+	[FixedAddressValueType]
+	static internal uint __exit_list_size_app_domain;
+
+	[FixedAddressValueType]
+	static internal unsafe delegate*<void>* __onexitbegin_app_domain;
+
+	[FixedAddressValueType]
+	static internal unsafe delegate*<void>* __onexitend_app_domain;
+
+	[FixedAddressValueType]
+	static internal unsafe void* pw;
+
+	[FixedAddressValueType]
+	static internal int px;
+
+	/// <summary>
+	/// EncodePointer and DecodePointer are inverse operations. A pointer encoded by one has to be
+	/// decoded by the other before it is called or compared.
+	/// </summary>
+	[DllImport("KERNEL32.dll", ExactSpelling = false, EntryPoint = "DecodePointer", PreserveSig = true, SetLastError = false)]
+	[SecurityCritical]
+	[ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
+	[SuppressUnmanagedCodeSecurity]
+	public static extern unsafe void* DecodePointer(void* Ptr);
+
+	/// <summary>
+	/// Returns the encoded form of a null pointer, so that stored encoded pointers can be compared
+	/// against it without decoding them first.
+	/// </summary>
+	[DllImport("MSVCR100.dll", ExactSpelling = false, EntryPoint = "_encoded_null", PreserveSig = true, SetLastError = false, CallingConvention = CallingConvention.Cdecl)]
+	[SuppressUnmanagedCodeSecurity]
+	[ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
+	[SecurityCritical]
+	public static extern unsafe void* _encoded_null();
+
+	[DllImport("KERNEL32.dll", ExactSpelling = false, EntryPoint = "EncodePointer", PreserveSig = true, SetLastError = false)]
+	[ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
+	[SuppressUnmanagedCodeSecurity]
+	[SecurityCritical]
+	public static extern unsafe void* EncodePointer(void* Ptr);
+
+	/// <summary>
+	/// These entry points are decorated C++ names whose bodies are native. The empty library name
+	/// together with MethodImplOptions.Unmanaged binds them to native code in this image and not to
+	/// an external DLL.
+	/// </summary>
+	[DllImport("", EntryPoint = "?_Tidy@_Container_base12@std@@QAEXXZ", PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[SuppressUnmanagedCodeSecurity]
+	internal static extern unsafe std._Container_base12* bsq(std._Container_base12* p0);
+
+	[DllImport("", EntryPoint = "?_Swap_all@_Container_base12@std@@QAEXAAU12@@Z", PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[SuppressUnmanagedCodeSecurity]
+	internal static extern unsafe void bsr(std._Container_base12* p0);
+
+	[DllImport("", EntryPoint = "?_Swap_proxy_and_iterators@_Container_base12@std@@QAEXAAU12@@Z", PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[SuppressUnmanagedCodeSecurity]
+	internal static extern unsafe void bss(std._Container_base12* p0);
+
+	[DllImport("", EntryPoint = "?_Orphan_all@_Container_base12@std@@QAEXXZ", PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[SuppressUnmanagedCodeSecurity]
+	internal static extern unsafe void bst(std._Container_base12* p0, std._Container_base12* p1);
+
+	[DllImport("", EntryPoint = "?HasString@CAtlStringMgr@ATL@@QAE_NAAVIAtlString@2@@Z", PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[SuppressUnmanagedCodeSecurity]
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal static extern unsafe bool bsu(ATL.ar* p0);
+
+	[DllImport("", EntryPoint = "?Find@CAtlStringMgr@ATL@@UAEPAUIAtlString@2@PAD@Z", PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[SuppressUnmanagedCodeSecurity]
+	internal static extern unsafe int bsv(ATL.q* p0, char* p1);
+
+	[DllImport("", EntryPoint = "?terminate@@YAXXZ", PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[SuppressUnmanagedCodeSecurity]
+	internal static extern unsafe void bsw(sbyte* p0);
+
+	[DllImport("", EntryPoint = "?_invalid_parameter_noinfo_noreturn@@YAXXZ", PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[SuppressUnmanagedCodeSecurity]
+	internal static extern void _invalid_parameter_noinfo_noreturn();
+
+	/// <summary>
+	/// bsx has several overloads that map to different native constructors and operators, so the
+	/// parameter types decide which entry point is called.
+	/// </summary>
+	[DllImport("", EntryPoint = "??0?$CStringT@DV?$StrTraitATL@DV?$ChTraitsCRT@D@@@ATL@@@ATL@@QAE@XZ", PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[SuppressUnmanagedCodeSecurity]
+	internal static extern unsafe ATL.q* bsx(ATL.q* p0);
+
+	[DllImport("", EntryPoint = "??0?$CStringT@DV?$StrTraitATL@DV?$ChTraitsCRT@D@@@ATL@@@ATL@@QAE@PBD@Z", PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[SuppressUnmanagedCodeSecurity]
+	internal static extern unsafe ATL.q* bsx(ATL.q* p0, ATL.q* p1);
+
+	[DllImport("", EntryPoint = "??$?YD@ATL@@YA?AV?$CStringT@DV?$StrTraitATL@DV?$ChTraitsCRT@D@@@ATL@@@0@PBDABV10@@Z", PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[SuppressUnmanagedCodeSecurity]
+	internal static extern unsafe ATL.q* bsy(ATL.q* p0, ATL.q* p1);
+
+	[DllImport("", EntryPoint = "?GetNext@CAtlStringMgr@ATL@@UAEAAPAUIAtlString@2@PAPAX@Z", PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[SuppressUnmanagedCodeSecurity]
+	internal static extern unsafe char* bsz(ATL.ar* p0);
+
+	[DllImport("", EntryPoint = "__RTtypeid", PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[SuppressUnmanagedCodeSecurity]
+	internal static extern unsafe void* __RTtypeid(void* p0);
+
+	[DllImport("", EntryPoint = "?SetManager@?$CStringT@DV?$StrTraitATL@DV?$ChTraitsCRT@D@@@ATL@@@ATL@@QAEXPAVIAtlStringMgr@2@@Z", PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[SuppressUnmanagedCodeSecurity]
+	internal static extern unsafe ATL.ar* bta(ATL.ar* p0, ATL.IAtlStringMgr* p1);
+
+	[DllImport("", EntryPoint = "?AfxGetStringManager@@YGPAVIAtlStringMgr@ATL@@XZ", PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[SuppressUnmanagedCodeSecurity]
+	internal static extern unsafe ATL.IAtlStringMgr* AfxGetStringManager();
+
+	[DllImport("", EntryPoint = "?Empty@?$CStringT@DV?$StrTraitATL@DV?$ChTraitsCRT@D@@@ATL@@@ATL@@QAEXXZ", PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[SuppressUnmanagedCodeSecurity]
+	internal static extern unsafe void btb(ATL.ar* p0);
+
+	/// <summary>
+	/// Same entry point as the bsy declared above, but this one takes a char pointer in place of a
+	/// string pointer.
+	/// </summary>
+	[DllImport("", EntryPoint = "??$?YD@ATL@@YA?AV?$CStringT@DV?$StrTraitATL@DV?$ChTraitsCRT@D@@@ATL@@@0@PBDABV10@@Z", PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[SuppressUnmanagedCodeSecurity]
+	internal static extern unsafe ATL.q* bsy(ATL.q* p0, char* p1);
+
+	[DllImport("", EntryPoint = "??Y?$CStringT@DV?$StrTraitATL@DV?$ChTraitsCRT@D@@@ATL@@@ATL@@QBE?AV?$CStringT@DV?$StrTraitATL@DV?$ChTraitsCRT@D@@@ATL@@@1@PBD@Z", PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[SuppressUnmanagedCodeSecurity]
+	internal static extern unsafe ATL.q* bsx(ATL.q* p0, char* p1);
+
+	[DllImport("", EntryPoint = "?CopyChars@?$CStringT@DV?$StrTraitATL@DV?$ChTraitsCRT@D@@@ATL@@@ATL@@QAEXPBDH@Z", PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[SuppressUnmanagedCodeSecurity]
+	internal static extern unsafe void btc(ATL.ar* p0);
+
+	[DllImport("", EntryPoint = "??0?$CStringT@DV?$StrTraitATL@DV?$ChTraitsCRT@D@@@ATL@@@ATL@@QAE@ABV01@@Z", PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[SuppressUnmanagedCodeSecurity]
+	internal static extern unsafe void btd(ATL.q* p0);
+
+	[DllImport("", EntryPoint = "?terminate@@YGXP6AXXZ@Z", PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[SuppressUnmanagedCodeSecurity]
+	internal static extern unsafe void bte(sbyte* p0);
+
+	[DllImport("", EntryPoint = "__CxxUnregisterExceptionObject", PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[SuppressUnmanagedCodeSecurity]
+	internal static extern unsafe void __CxxUnregisterExceptionObject(void* p0, int p1);
+
+	[DllImport("", EntryPoint = "__CxxQueryExceptionSize", PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[SuppressUnmanagedCodeSecurity]
+	internal static extern int __CxxQueryExceptionSize();
+
+	[DllImport("", EntryPoint = "__CxxDetectRethrow", PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[SuppressUnmanagedCodeSecurity]
+	internal static extern unsafe int __CxxDetectRethrow(void* p0);
+
+	[DllImport("", EntryPoint = "__CxxRegisterExceptionObject", PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[SuppressUnmanagedCodeSecurity]
+	internal static extern unsafe int __CxxRegisterExceptionObject(void* p0, void* p1);
+
+	[DllImport("", EntryPoint = "__CxxExceptionFilter", PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[SuppressUnmanagedCodeSecurity]
+	internal static extern unsafe int __CxxExceptionFilter(void* p0, void* p1, int p2, void* p3);
+
+	[DllImport("", EntryPoint = "??2@YAPAXI@Z", PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[SuppressUnmanagedCodeSecurity]
+	internal static extern unsafe void* @new(uint p0);
+
+	[DllImport("", EntryPoint = "??0exception@std@@QAE@ABV01@@Z", PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[SuppressUnmanagedCodeSecurity]
+	internal static extern unsafe std.exception* btf(std.exception* p0, std.exception* p1);
+
+	[DllImport("", EntryPoint = "_CxxThrowException", PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[SuppressUnmanagedCodeSecurity]
+	internal static extern unsafe void _CxxThrowException(void* p0, _s__ThrowInfo* p1);
+
+	[DllImport("", EntryPoint = "??8type_info@@QBEHABV0@@Z", PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[SuppressUnmanagedCodeSecurity]
+	internal static extern unsafe sbyte* btg(type_info* p0, __type_info_node* p1);
+
+	[DllImport("", EntryPoint = "memmove", PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[SuppressUnmanagedCodeSecurity]
+	internal static extern unsafe void* memmove(void* p0, void* p1, uint p2);
+
+	/// <summary>
+	/// bth and delete share one native entry point.
+	/// </summary>
+	[DllImport("", EntryPoint = "??3@YAXPAX@Z", PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[SuppressUnmanagedCodeSecurity]
+	internal static extern unsafe void bth(void* p0);
+
+	[DllImport("", EntryPoint = "??3@YAXPAX@Z", PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[SuppressUnmanagedCodeSecurity]
+	internal static extern unsafe void delete(void* p0);
+
+	[DllImport("", EntryPoint = "??1exception@std@@UAE@XZ", PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[SuppressUnmanagedCodeSecurity]
+	internal static extern unsafe void bti(std.exception* p0);
+
+	/// <summary>
+	/// Shares the name btf with the copy constructor above but binds to a different native entry
+	/// point, so the sbyte** parameter decides which one is called.
+	/// </summary>
+	[DllImport("", EntryPoint = "??_Eexception@std@@UAEPAXI@Z", PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[SuppressUnmanagedCodeSecurity]
+	internal static extern unsafe std.exception* btf(std.exception* p0, sbyte** p1);
+
+	/// <summary>
+	/// Has no DllImport. The method body itself is native code in this image.
+	/// </summary>
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	[SuppressUnmanagedCodeSecurity]
+	internal static extern unsafe int InternalDllMain(HINSTANCE__* p0, uint p1, void* p2);
+
+	[DllImport("", EntryPoint = "?AfxIsModuleDll@@YGHXZ", PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[SuppressUnmanagedCodeSecurity]
+	internal static extern int AfxIsModuleDll();
+
+	[DllImport("", EntryPoint = "?AfxGetInstanceHandleHelper@@YGPAUHINSTANCE__@@XZ", PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[SuppressUnmanagedCodeSecurity]
+	internal static extern unsafe HINSTANCE__* AfxGetInstanceHandleHelper();
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	[SuppressUnmanagedCodeSecurity]
+	internal static extern unsafe int RawDllMain(HINSTANCE__* p0, uint p1, void* p2);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	[SuppressUnmanagedCodeSecurity]
+	internal static extern unsafe void* _getFiberPtrId();
+
+	[DllImport("", EntryPoint = "__amsg_exit", PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[SuppressUnmanagedCodeSecurity]
+	internal static extern void _amsg_exit(int p0);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	[SuppressUnmanagedCodeSecurity]
+	internal static extern void __security_init_cookie();
+
+	[DllImport("", EntryPoint = "?Sleep@@YGXK@Z", PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[SuppressUnmanagedCodeSecurity]
+	internal static extern void Sleep(uint p0);
+
+	[DllImport("", EntryPoint = "_cexit", PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[SuppressUnmanagedCodeSecurity]
+	internal static extern void _cexit();
+
+	[DllImport("", EntryPoint = "__FrameUnwindFilter", PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[SuppressUnmanagedCodeSecurity]
+	internal static extern unsafe int __FrameUnwindFilter(_EXCEPTION_POINTERS* p0);
+
+	[DllImport("", EntryPoint = "_terminate", PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[SuppressUnmanagedCodeSecurity]
+	internal static extern void terminate();
+
+	static internal unsafe void pz(CMException* o)
+	{
+		// The CMObject part of a CMException starts 4 bytes past its start, so the pointer is
+		// advanced by 4 before the cast. sz below passes a CMReportError with no offset.
+		bmt((CMObject*)((nint)o + 4));
+	}
+
+	/// <summary>
+	/// The real part is written at byte offset 0 and the imaginary part at byte offset 8. For
+	/// example, 3.0 and -1.5 fill the first 16 bytes of o as {3.0, -1.5}.
+	/// </summary>
+	static internal unsafe std.n* qc(std.n* o, double* _Realval, double* _Imagval)
+	{
+		*(double*)o = *_Realval;
+		*(double*)((nint)o + 8) = *_Imagval;
+		return o;
+	}
+
+	/// <summary>
+	/// Wraps a managed CalKitManager so that native code can hold it through a CMCalKitManager. qf
+	/// gets the managed object back from the same pointer.
+	/// </summary>
+	static internal unsafe CMCalKitManager* qe(CMCalKitManager* p, Agilent.CTD.Calibration.CalKitManager o)
+	{
+		// GCHandle.Alloc keeps the managed object reachable for as long as the handle exists. The
+		// handle is narrowed to int and stored in the first 4 bytes of p, which assumes a 32-bit
+		// handle value and a 4-byte native wrapper.
+		IntPtr handle = (IntPtr)GCHandle.Alloc(o);
+		*(int*)p = (int)handle;
+		return p;
+	}
+
+	static internal unsafe Agilent.CTD.Calibration.CalKitManager qf(CMCalKitManager* o)
+	{
+		return (Agilent.CTD.Calibration.CalKitManager)vg((at*)o);
+	}
+
+	/// <summary>
+	/// Same wrapping as qe, applied to a ReportError held through a CMReportError.
+	/// </summary>
+	static internal unsafe CMReportError* qg(CMReportError* p, Agilent.CTD.Calibration.ReportError o)
+	{
+		IntPtr handle = (IntPtr)GCHandle.Alloc(o);
+		*(int*)p = (int)handle;
+		return p;
+	}
+
+	static internal unsafe Agilent.CTD.Calibration.ReportError qh(CMReportError* o)
+	{
+		return (Agilent.CTD.Calibration.ReportError)vg((at*)o);
+	}
+
+	static internal unsafe void qu(std.x* o)
+	{
+	}
+
+	static internal unsafe void qy(std.z* o)
+	{
+	}
+
+	static internal unsafe void rt(std.ab* o)
+	{
+		ru((std.ac*)o);
+	}
+
+	/// <summary>
+	/// Unlike pz, the CMObject part here starts at offset 0, so no adjustment is made.
+	/// </summary>
+	static internal unsafe void sz(CMReportError* o)
+	{
+		bmt((CMObject*)o);
+	}
+
+	/// <summary>
+	/// Returns true after the reporter is assigned. On any exception it returns false. Exceptions
+	/// of type ErrorCondition or a derived type are dropped without being queued. Any other
+	/// exception is queued as an "Unexpected error" on the manager's current reporter.
+	/// </summary>
+	[return: MarshalAs(UnmanagedType.U1)]
+	static internal unsafe bool ta(CMCalKitManager* o, CMReportError* errorReporter)
+	{
+		try
+		{
+			Agilent.CTD.Calibration.ReportError errorReporter2 = (Agilent.CTD.Calibration.ReportError)vg((at*)errorReporter);
+			((Agilent.CTD.Calibration.CalKitManager)vg((at*)o)).ErrorReporter = errorReporter2;
+			return true;
+		}
+		catch (Exception ex)
+		{
+			// The same filtering rule is used in every accessor below. ErrorCondition exceptions
+			// are not queued again, and only other exceptions are wrapped with the name of the
+			// failing property member.
+			if (!typeof(Agilent.CTD.Calibration.ErrorCondition).IsAssignableFrom(ex.GetType()))
+			{
+				// If the assignment failed, the manager still holds its previous reporter, so the
+				// failure is queued there and not on errorReporter.
+				CMCalKitManager* ptr = o;
+				((Agilent.CTD.Calibration.CalKitManager)vg((at*)ptr)).ErrorReporter.ErrorConditionQueue.Enqueue(new Agilent.CTD.Calibration.ErrorCondition("Unexpected error: " + ex.Message, Agilent.CTD.Calibration.ErrorEnumeration.Error, "CalKitManager.ErrorReporter.set"));
+			}
+		}
+		return false;
+	}
+
+	/// <summary>
+	/// A return of false means either that the option is off or that reading it failed. A caller
+	/// that needs to tell these apart has to check the reporter's queue.
+	/// </summary>
+	[return: MarshalAs(UnmanagedType.U1)]
+	static internal unsafe bool tb(CMCalKitManager* o)
+	{
+		try
+		{
+			bool flag = ((Agilent.CTD.Calibration.CalKitManager)vg((at*)o)).ErrorsReportShorthandConnectorGenders;
+			return flag;
+		}
+		catch (Exception ex)
+		{
+			if (!typeof(Agilent.CTD.Calibration.ErrorCondition).IsAssignableFrom(ex.GetType()))
+			{
+				CMCalKitManager* ptr = o;
+				((Agilent.CTD.Calibration.CalKitManager)vg((at*)ptr)).ErrorReporter.ErrorConditionQueue.Enqueue(new Agilent.CTD.Calibration.ErrorCondition("Unexpected error: " + ex.Message, Agilent.CTD.Calibration.ErrorEnumeration.Error, "CalKitManager.ErrorsReportShorthandConnectorGenders.get"));
+			}
+		}
+		return false;
+	}
+
+	/// <summary>
+	/// Returns true only after the setter completes. A failure follows the same queuing rule as ta.
+	/// </summary>
+	[return: MarshalAs(UnmanagedType.U1)]
+	static internal unsafe bool tc(CMCalKitManager* o, [MarshalAs(UnmanagedType.U1)] bool state)
+	{
+		try
+		{
+			((Agilent.CTD.Calibration.CalKitManager)vg((at*)o)).ErrorsReportShorthandConnectorGenders = state;
+			return true;
+		}
+		catch (Exception ex)
+		{
+			if (!typeof(Agilent.CTD.Calibration.ErrorCondition).IsAssignableFrom(ex.GetType()))
+			{
+				CMCalKitManager* ptr = o;
+				((Agilent.CTD.Calibration.CalKitManager)vg((at*)ptr)).ErrorReporter.ErrorConditionQueue.Enqueue(new Agilent.CTD.Calibration.ErrorCondition("Unexpected error: " + ex.Message, Agilent.CTD.Calibration.ErrorEnumeration.Error, "CalKitManager.ErrorsReportShorthandConnectorGenders.set"));
+			}
+		}
+		return false;
+	}
+
+	/// <summary>
+	/// As with tb, a return of false covers both a false option and a failed read.
+	/// </summary>
+	[return: MarshalAs(UnmanagedType.U1)]
+	static internal unsafe bool td(CMCalKitManager* o)
+	{
+		try
+		{
+			bool flag = ((Agilent.CTD.Calibration.CalKitManager)vg((at*)o)).AllowXMLSaveOfECalKits;
+			return flag;
+		}
+		catch (Exception ex)
+		{
+			if (!typeof(Agilent.CTD.Calibration.ErrorCondition).IsAssignableFrom(ex.GetType()))
+			{
+				CMCalKitManager* ptr = o;
+				((Agilent.CTD.Calibration.CalKitManager)vg((at*)ptr)).ErrorReporter.ErrorConditionQueue.Enqueue(new Agilent.CTD.Calibration.ErrorCondition("Unexpected error: " + ex.Message, Agilent.CTD.Calibration.ErrorEnumeration.Error, "CalKitManager.AllowXMLSaveOfECalKits.get"));
+			}
+		}
+		return false;
+	}
+
+	/// <summary>
+	/// Returns true only after the setter completes. A failure follows the same queuing rule as ta.
+	/// </summary>
+	[return: MarshalAs(UnmanagedType.U1)]
+	static internal unsafe bool te(CMCalKitManager* o, [MarshalAs(UnmanagedType.U1)] bool state)
+	{
+		try
+		{
+			((Agilent.CTD.Calibration.CalKitManager)vg((at*)o)).AllowXMLSaveOfECalKits = state;
+			return true;
+		}
+		catch (Exception ex)
+		{
+			if (!typeof(Agilent.CTD.Calibration.ErrorCondition).IsAssignableFrom(ex.GetType()))
+			{
+				CMCalKitManager* ptr = o;
+				((Agilent.CTD.Calibration.CalKitManager)vg((at*)ptr)).ErrorReporter.ErrorConditionQueue.Enqueue(new Agilent.CTD.Calibration.ErrorCondition("Unexpected error: " + ex.Message, Agilent.CTD.Calibration.ErrorEnumeration.Error, "CalKitManager.AllowXMLSaveOfECalKits.set"));
+			}
+		}
+		return false;
+	}
+
+	/// <summary>
+	/// Creates the shared wrapper for CalKitManager.Instance on the first call and returns the same
+	/// pointer on later calls. It returns null if allocation fails or any exception occurs.
+	/// Exceptions never leave this method.
+	/// </summary>
+	static internal unsafe CMCalKitManager* ti()
+	{
+		try
+		{
+			if (gpCalKitManager == null)
+			{
+				// Allocates exactly 4 bytes, which is the size of the one handle slot that qe
+				// writes.
+				CMCalKitManager* ptr = (CMCalKitManager*)@new(4u);
+				CMCalKitManager* ptr2;
+				bool flag = false;
+				// The flag is set only once the wrapper is fully built. If CalKitManager.Instance
+				// or qe throws, the finally block frees the raw allocation so it does not leak,
+				// and the exception reaches the outer catch.
+				try
+				{
+					if (ptr != null)
+					{
+						CMCalKitManager* o = ptr;
+						Agilent.CTD.Calibration.CalKitManager instance = Agilent.CTD.Calibration.CalKitManager.Instance;
+						ptr2 = qe(o, instance);
+					}
+					else
+					{
+						// When the allocation returns null, gpCalKitManager stays null and the
+						// next call tries again.
+						ptr2 = null;
+					}
+					flag = true;
+				}
+				finally
+				{
+					if (!flag)
+					{
+						delete((void*)ptr);
+					}
+				}
+				gpCalKitManager = ptr2;
+			}
+			return gpCalKitManager;
+		}
+		catch (Exception)
+		{
+		}
+		return null;
+	}
+
+	static internal unsafe void ub(std.ag* o)
+	{
+	}
+
+	/// <summary>
+	/// Returns 0 when the read fails, so 0 cannot be told apart from a real maximum of zero without
+	/// checking the error queue.
+	/// </summary>
+	static internal unsafe int ud(CMCalKitManager* o)
+	{
+		try
+		{
+			int maximumIDNumberForStandards = ((Agilent.CTD.Calibration.CalKitManager)vg((at*)o)).MaximumIDNumberForStandards;
+			return maximumIDNumberForStandards;
+		}
+		catch (Exception ex)
+		{
+			if (!typeof(Agilent.CTD.Calibration.ErrorCondition).IsAssignableFrom(ex.GetType()))
+			{
+				CMCalKitManager* ptr = o;
+				((Agilent.CTD.Calibration.CalKitManager)vg((at*)ptr)).ErrorReporter.ErrorConditionQueue.Enqueue(new Agilent.CTD.Calibration.ErrorCondition("Unexpected error: " + ex.Message, Agilent.CTD.Calibration.ErrorEnumeration.Error, "CalKitManager.MaximumIDNumberForStandards.get"));
+			}
+		}
+		return 0;
+	}
+}
