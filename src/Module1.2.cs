@@ -27,7 +27,7 @@ internal partial class Module1
             // property setter named as its source.
             if (!typeof(ErrorCondition).IsAssignableFrom(ex.GetType()))
             {
-                ((Agilent.CTD.Calibration.CalKitManager)Module1.HandleTarget((at*)o)).ErrorReporter.ErrorConditionQueue.Enqueue(new ErrorCondition("Unexpected error: " + ex.Message, ErrorEnumeration.fail, "CalKitManager.MaximumIDNumberForStandards.set"));
+                ((Agilent.CTD.Calibration.CalKitManager)Module1.HandleTarget((at*)o)).ErrorReporter.ErrorConditionQueue.Enqueue(new ErrorCondition("Unexpected error: " + ex.Message, ErrorEnumeration.Error, "CalKitManager.MaximumIDNumberForStandards.set"));
             }
             // Any exception makes the result false; native callers get true only when the setter
             // has completed.
@@ -55,7 +55,7 @@ internal partial class Module1
         {
             if (!typeof(ErrorCondition).IsAssignableFrom(ex.GetType()))
             {
-                ((Agilent.CTD.Calibration.CalKitManager)Module1.HandleTarget((at*)o)).ErrorReporter.ErrorConditionQueue.Enqueue(new ErrorCondition("Unexpected error: " + ex.Message, ErrorEnumeration.fail, "CalKitManager.CalKitsKeyedWithVersionNumber.get"));
+                ((Agilent.CTD.Calibration.CalKitManager)Module1.HandleTarget((at*)o)).ErrorReporter.ErrorConditionQueue.Enqueue(new ErrorCondition("Unexpected error: " + ex.Message, ErrorEnumeration.Error, "CalKitManager.CalKitsKeyedWithVersionNumber.get"));
             }
             // False is returned both when the property is false and when reading it failed.
             return false;
@@ -73,7 +73,7 @@ internal partial class Module1
         {
             if (!typeof(ErrorCondition).IsAssignableFrom(ex.GetType()))
             {
-                ((Agilent.CTD.Calibration.CalKitManager)Module1.HandleTarget((at*)o)).ErrorReporter.ErrorConditionQueue.Enqueue(new ErrorCondition("Unexpected error: " + ex.Message, ErrorEnumeration.fail, "CalKitManager.CalKitsKeyedWithVersionNumber.set"));
+                ((Agilent.CTD.Calibration.CalKitManager)Module1.HandleTarget((at*)o)).ErrorReporter.ErrorConditionQueue.Enqueue(new ErrorCondition("Unexpected error: " + ex.Message, ErrorEnumeration.Error, "CalKitManager.CalKitsKeyedWithVersionNumber.set"));
             }
             return false;
         }
@@ -591,7 +591,7 @@ internal partial class Module1
             {
                 do
                 {
-                    wa(ptr3);
+                    Tidy(ptr3);
                     ptr3 = (std.v*)((byte*)ptr3 + 20);
                 }
                 while (ptr3 != ptr2);

@@ -578,7 +578,7 @@ internal unsafe partial class Module1
 
     internal static unsafe void agx(CMSegments* segments)
     {
-        bmt((CMObject*)segments);
+        DestroyObject((CMObject*)segments);
     }
 
     /// <summary>
@@ -592,7 +592,7 @@ internal unsafe partial class Module1
             return callback;
         }
         CMCallbackInterface* otherObject = other != null ? (CMCallbackInterface*)((byte*)other + 4) : null;
-        bmv((CMObject*)((byte*)callback + 4), (CMObject*)otherObject);
+        AssignObject((CMObject*)((byte*)callback + 4), (CMObject*)otherObject);
         return callback;
     }
 
@@ -664,7 +664,7 @@ internal unsafe partial class Module1
 
     internal static unsafe void aht(CMCallbackInterface* callback)
     {
-        bmt((CMObject*)((byte*)callback + 4));
+        DestroyObject((CMObject*)((byte*)callback + 4));
     }
 
     /// <summary>
@@ -729,7 +729,7 @@ internal unsafe partial class Module1
             std.w* last = (std.w*)ReadPointer(vector, ContainerLastOffset);
             for (std.w* element = (std.w*)ReadPointer(vector, ContainerFirstOffset); element != last; element = (std.w*)((byte*)element + NestedVectorElementSize))
             {
-                ahf(element);
+                ahh(element);
             }
             delete((void*)ReadPointer(vector, ContainerFirstOffset));
         }
@@ -747,7 +747,7 @@ internal unsafe partial class Module1
 
     internal static unsafe int ail(CMCallbackInterface3* callback, int refStimSettingsID, CMSegments* stimulus)
     {
-        bmt((CMObject*)stimulus);
+        DestroyObject((CMObject*)stimulus);
         return 0;
     }
 
@@ -759,7 +759,7 @@ internal unsafe partial class Module1
 
     internal static unsafe void ain(CMCallbackInterface2* callback)
     {
-        bmt((CMObject*)((byte*)callback + 4));
+        DestroyObject((CMObject*)((byte*)callback + 4));
     }
 
     /// <summary>
@@ -785,7 +785,7 @@ internal unsafe partial class Module1
             {
                 if (factory != null)
                 {
-                    IntPtr handle = GCHandle.ToIntPtr(GCHandle.Alloc(Agilent.CYVOTOR.Calibration.CalibrationMethod.CalMethodFactory.Instance));
+                    IntPtr handle = GCHandle.ToIntPtr(GCHandle.Alloc(Agilent.CTD.Calibration.CalibrationMethod.CalMethodFactory.Instance));
                     WritePointer(factory, 0, handle.ToPointer());
                 }
                 constructed = true;
@@ -811,17 +811,17 @@ internal unsafe partial class Module1
     /// </summary>
     internal static unsafe void aji(CMCalMethodFactory* factory, std.u* thruMethodPriorities)
     {
-        ((Agilent.CYVOTOR.Calibration.CalibrationMethod.CalMethodFactory)vg((at*)factory)).ThruMethodPriorities = acr(thruMethodPriorities);
+        ((Agilent.CTD.Calibration.CalibrationMethod.CalMethodFactory)HandleTarget((at*)factory)).ThruMethodPriorities = acr(thruMethodPriorities);
     }
 
     internal static unsafe void ajk(CMCalMethodFactory* factory, std.u* ECalThruMethodPriorities)
     {
-        ((Agilent.CYVOTOR.Calibration.CalibrationMethod.CalMethodFactory)vg((at*)factory)).ECalThruMethodPriorities = acr(ECalThruMethodPriorities);
+        ((Agilent.CTD.Calibration.CalibrationMethod.CalMethodFactory)HandleTarget((at*)factory)).ECalThruMethodPriorities = acr(ECalThruMethodPriorities);
     }
 
     internal static unsafe void ajm(CMCalMethodFactory* factory, std.u* onePortCalMethodPriorities)
     {
-        ((Agilent.CYVOTOR.Calibration.CalibrationMethod.CalMethodFactory)vg((at*)factory)).OnePortCalMethodPriorities = acr(onePortCalMethodPriorities);
+        ((Agilent.CTD.Calibration.CalibrationMethod.CalMethodFactory)HandleTarget((at*)factory)).OnePortCalMethodPriorities = acr(onePortCalMethodPriorities);
     }
 
     internal static unsafe std.dm* ajn(std.dl* vector, std.dm* iterator)
@@ -892,9 +892,9 @@ internal unsafe partial class Module1
         }
     }
 
-    internal static unsafe Agilent.CYVOTOR.Calibration.ConnectionList.Connection akc(CMConnection* connection)
+    internal static unsafe Agilent.CTD.Calibration.ConnectionList.Connection akc(CMConnection* connection)
     {
-        return (Agilent.CYVOTOR.Calibration.ConnectionList.Connection)vg((at*)connection);
+        return (Agilent.CTD.Calibration.ConnectionList.Connection)HandleTarget((at*)connection);
     }
 
     internal static unsafe CMConnection* ake(CMConnection* connection, CMConnection* other)
@@ -903,7 +903,7 @@ internal unsafe partial class Module1
         {
             return connection;
         }
-        bmv((CMObject*)connection, (CMObject*)other);
+        AssignObject((CMObject*)connection, (CMObject*)other);
         return connection;
     }
 
@@ -913,7 +913,7 @@ internal unsafe partial class Module1
     /// </summary>
     internal static unsafe CMConnection* akd(CMConnection* connection)
     {
-        IntPtr handle = GCHandle.ToIntPtr(GCHandle.Alloc(new Agilent.CYVOTOR.Calibration.ConnectionList.Connection()));
+        IntPtr handle = GCHandle.ToIntPtr(GCHandle.Alloc(new Agilent.CTD.Calibration.ConnectionList.Connection()));
         WritePointer(connection, 0, handle.ToPointer());
         return connection;
     }
@@ -924,7 +924,7 @@ internal unsafe partial class Module1
     /// </summary>
     internal static unsafe void akf(CMConnection* connection, std.u* topology)
     {
-        ((Agilent.CYVOTOR.Calibration.CalStandard.CompositeDevice)vg((at*)connection)).setTopology(acr(topology));
+        ((Agilent.CTD.Calibration.CalStandard.CompositeDevice)HandleTarget((at*)connection)).setTopology(acr(topology));
     }
 
     /// <summary>
@@ -934,12 +934,12 @@ internal unsafe partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool akg(CMConnection* connection, int logicalPort, int logicalPairPort, bool* connectorsMate)
     {
-        Agilent.CYVOTOR.Calibration.CalStandard.Connector portConnector = ((Agilent.CYVOTOR.Calibration.CalStandard.CompositeDevice)vg((at*)connection)).getFreePortConnector(logicalPort);
+        Agilent.CTD.Calibration.CalStandard.Connector portConnector = ((Agilent.CTD.Calibration.CalStandard.CompositeDevice)HandleTarget((at*)connection)).getFreePortConnector(logicalPort);
         if ((object)portConnector == null)
         {
             return false;
         }
-        Agilent.CYVOTOR.Calibration.CalStandard.Connector pairConnector = ((Agilent.CYVOTOR.Calibration.CalStandard.CompositeDevice)vg((at*)connection)).getFreePortConnector(logicalPairPort);
+        Agilent.CTD.Calibration.CalStandard.Connector pairConnector = ((Agilent.CTD.Calibration.CalStandard.CompositeDevice)HandleTarget((at*)connection)).getFreePortConnector(logicalPairPort);
         if ((object)pairConnector == null)
         {
             return false;
@@ -948,14 +948,14 @@ internal unsafe partial class Module1
         return true;
     }
 
-    internal static unsafe Agilent.CYVOTOR.Calibration.ECalInterface akh(CMECalInterface* ecalInterface)
+    internal static unsafe Agilent.CTD.Calibration.ECalInterface akh(CMECalInterface* ecalInterface)
     {
-        return (Agilent.CYVOTOR.Calibration.ECalInterface)vg((at*)ecalInterface);
+        return (Agilent.CTD.Calibration.ECalInterface)HandleTarget((at*)ecalInterface);
     }
 
-    internal static unsafe Agilent.CYVOTOR.Calibration.ISimulateECal aki(CMISimulateECal* simulateECal)
+    internal static unsafe Agilent.CTD.Calibration.ISimulateECal aki(CMISimulateECal* simulateECal)
     {
-        return (Agilent.CYVOTOR.Calibration.ISimulateECal)vg((at*)simulateECal);
+        return (Agilent.CTD.Calibration.ISimulateECal)HandleTarget((at*)simulateECal);
     }
 
     /// <summary>
@@ -971,7 +971,7 @@ internal unsafe partial class Module1
             {
                 if (ecalInterface != null)
                 {
-                    IntPtr handle = GCHandle.ToIntPtr(GCHandle.Alloc(Agilent.CYVOTOR.Calibration.ECalInterface.Instance));
+                    IntPtr handle = GCHandle.ToIntPtr(GCHandle.Alloc(Agilent.CTD.Calibration.ECalInterface.Instance));
                     WritePointer(ecalInterface, 0, handle.ToPointer());
                 }
                 constructed = true;
@@ -996,7 +996,7 @@ internal unsafe partial class Module1
     {
         try
         {
-            ((Agilent.CYVOTOR.Calibration.ECalInterface)vg((at*)ecalInterface)).ReleaseAllECalInterfaces();
+            ((Agilent.CTD.Calibration.ECalInterface)HandleTarget((at*)ecalInterface)).ReleaseAllECalInterfaces();
         }
         catch (Exception)
         {
@@ -1005,6 +1005,6 @@ internal unsafe partial class Module1
 
     internal static unsafe void als(CMISimulateECal* simulateECal)
     {
-        bmt((CMObject*)simulateECal);
+        DestroyObject((CMObject*)simulateECal);
     }
 }

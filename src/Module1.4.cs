@@ -147,27 +147,27 @@ internal partial class Module1
       return( self);
     }
 
-    bna( (CMException*)self,  (CMException*)ec);
+    AssignException( (CMException*)self,  (CMException*)ec);
     return( self);
   }
   internal unsafe static CMErrorCondition.EMErrorEnumeration GetErrorSeverity( CMErrorCondition* self)
   {
     // The managed ErrorCondition handle lives at byte offset 4 of the native object, and its
     // Severity is cast across the two enum types.
-    return (CMErrorCondition.EMErrorEnumeration)((Agilent.CTD.Calibration.ErrorCondition)vg((at*)((System.Byte*)self + 4))).Severity;
+    return (CMErrorCondition.EMErrorEnumeration)((Agilent.CTD.Calibration.ErrorCondition)HandleTarget((at*)((System.Byte*)self + 4))).Severity;
   }
   internal unsafe static void SetErrorSeverity( CMErrorCondition* self,  CMErrorCondition.EMErrorEnumeration errorEnum)
   {
-    ((Agilent.CTD.Calibration.ErrorCondition)vg((at*)((System.Byte*)self + 4))).Severity = (Agilent.CTD.Calibration.ErrorEnumeration)errorEnum;
+    ((Agilent.CTD.Calibration.ErrorCondition)HandleTarget((at*)((System.Byte*)self + 4))).Severity = (Agilent.CTD.Calibration.ErrorEnumeration)errorEnum;
   }
   internal unsafe static Agilent.CTD.Calibration.ErrorCorrectionManager GetErrorCorrectionManager( CMErrorCorrectionManager* self)
   {
-    Agilent.CTD.Calibration.ErrorCorrectionManager retVal = (Agilent.CTD.Calibration.ErrorCorrectionManager)vg((at*)self);
+    Agilent.CTD.Calibration.ErrorCorrectionManager retVal = (Agilent.CTD.Calibration.ErrorCorrectionManager)HandleTarget((at*)self);
     return retVal;
   }
   internal unsafe static Agilent.CTD.Calibration.ErrorCorrectionManager GetErrorCorrectionManagerConst( CMErrorCorrectionManager* self)
   {
-    Agilent.CTD.Calibration.ErrorCorrectionManager retVal = (Agilent.CTD.Calibration.ErrorCorrectionManager)vg((at*)self);
+    Agilent.CTD.Calibration.ErrorCorrectionManager retVal = (Agilent.CTD.Calibration.ErrorCorrectionManager)HandleTarget((at*)self);
     return retVal;
   }
 
@@ -188,7 +188,7 @@ internal partial class Module1
       return( self);
     }
 
-    bmv( (CMObject*)self,  (CMObject*)ecm);
+    AssignObject( (CMObject*)self,  (CMObject*)ecm);
     return( self);
   }
   internal unsafe static CMErrorCorrectionManager* ConstructErrorCorrectionManager( CMErrorCorrectionManager* self)
@@ -204,7 +204,7 @@ internal partial class Module1
   {
     try
     {
-      return ((Agilent.CTD.Calibration.ErrorCorrectionManager)vg((at*)self)).AreMeasurementsComplete();
+      return ((Agilent.CTD.Calibration.ErrorCorrectionManager)HandleTarget((at*)self)).AreMeasurementsComplete();
     }
     catch (System.Exception exception)
     {
@@ -213,7 +213,7 @@ internal partial class Module1
       // name, and the caller gets false.
       if (!typeof(Agilent.CTD.Calibration.ErrorCondition).IsAssignableFrom(exception.GetType()))
       {
-        ((Agilent.CTD.Calibration.ErrorCorrectionManager)vg((at*)self)).ErrorReporter.ErrorConditionQueue.Enqueue(new Agilent.CTD.Calibration.ErrorCondition("Unexpected error: " + exception.Message, Agilent.CTD.Calibration.ErrorEnumeration.Error, "ErrorCorrectionManager.AreMeasurementsComplete"));
+        ((Agilent.CTD.Calibration.ErrorCorrectionManager)HandleTarget((at*)self)).ErrorReporter.ErrorConditionQueue.Enqueue(new Agilent.CTD.Calibration.ErrorCondition("Unexpected error: " + exception.Message, Agilent.CTD.Calibration.ErrorEnumeration.Error, "ErrorCorrectionManager.AreMeasurementsComplete"));
       }
       return false;
     }
@@ -223,13 +223,13 @@ internal partial class Module1
   {
     try
     {
-      return ((Agilent.CTD.Calibration.ErrorCorrectionManager)vg((at*)self)).AreMeasurementsComplete(connListIndex);
+      return ((Agilent.CTD.Calibration.ErrorCorrectionManager)HandleTarget((at*)self)).AreMeasurementsComplete(connListIndex);
     }
     catch (System.Exception exception)
     {
       if (!typeof(Agilent.CTD.Calibration.ErrorCondition).IsAssignableFrom(exception.GetType()))
       {
-        ((Agilent.CTD.Calibration.ErrorCorrectionManager)vg((at*)self)).ErrorReporter.ErrorConditionQueue.Enqueue(new Agilent.CTD.Calibration.ErrorCondition("Unexpected error: " + exception.Message, Agilent.CTD.Calibration.ErrorEnumeration.Error, "ErrorCorrectionManager.AreMeasurementsComplete"));
+        ((Agilent.CTD.Calibration.ErrorCorrectionManager)HandleTarget((at*)self)).ErrorReporter.ErrorConditionQueue.Enqueue(new Agilent.CTD.Calibration.ErrorCondition("Unexpected error: " + exception.Message, Agilent.CTD.Calibration.ErrorEnumeration.Error, "ErrorCorrectionManager.AreMeasurementsComplete"));
       }
       return false;
     }
@@ -239,13 +239,13 @@ internal partial class Module1
   {
     try
     {
-      return ((Agilent.CTD.Calibration.ErrorCorrectionManager)vg((at*)self)).ClearConnList();
+      return ((Agilent.CTD.Calibration.ErrorCorrectionManager)HandleTarget((at*)self)).ClearConnList();
     }
     catch (System.Exception exception)
     {
       if (!typeof(Agilent.CTD.Calibration.ErrorCondition).IsAssignableFrom(exception.GetType()))
       {
-        ((Agilent.CTD.Calibration.ErrorCorrectionManager)vg((at*)self)).ErrorReporter.ErrorConditionQueue.Enqueue(new Agilent.CTD.Calibration.ErrorCondition("Unexpected error: " + exception.Message, Agilent.CTD.Calibration.ErrorEnumeration.Error, "ErrorCorrectionManager.ClearConnList"));
+        ((Agilent.CTD.Calibration.ErrorCorrectionManager)HandleTarget((at*)self)).ErrorReporter.ErrorConditionQueue.Enqueue(new Agilent.CTD.Calibration.ErrorCondition("Unexpected error: " + exception.Message, Agilent.CTD.Calibration.ErrorEnumeration.Error, "ErrorCorrectionManager.ClearConnList"));
       }
       return false;
     }
@@ -255,13 +255,13 @@ internal partial class Module1
   {
     try
     {
-      return ((Agilent.CTD.Calibration.ErrorCorrectionManager)vg((at*)self)).ComputeCalibrationSequence(stimSettingsID);
+      return ((Agilent.CTD.Calibration.ErrorCorrectionManager)HandleTarget((at*)self)).ComputeCalibrationSequence(stimSettingsID);
     }
     catch (System.Exception exception)
     {
       if (!typeof(Agilent.CTD.Calibration.ErrorCondition).IsAssignableFrom(exception.GetType()))
       {
-        ((Agilent.CTD.Calibration.ErrorCorrectionManager)vg((at*)self)).ErrorReporter.ErrorConditionQueue.Enqueue(new Agilent.CTD.Calibration.ErrorCondition("Unexpected error: " + exception.Message, Agilent.CTD.Calibration.ErrorEnumeration.Error, "ErrorCorrectionManager.ComputeCalibrationSequence"));
+        ((Agilent.CTD.Calibration.ErrorCorrectionManager)HandleTarget((at*)self)).ErrorReporter.ErrorConditionQueue.Enqueue(new Agilent.CTD.Calibration.ErrorCondition("Unexpected error: " + exception.Message, Agilent.CTD.Calibration.ErrorEnumeration.Error, "ErrorCorrectionManager.ComputeCalibrationSequence"));
       }
       return false;
     }
@@ -271,13 +271,13 @@ internal partial class Module1
   {
     try
     {
-      return ((Agilent.CTD.Calibration.ErrorCorrectionManager)vg((at*)self)).ComputeErrorTerms(stimSettingsID);
+      return ((Agilent.CTD.Calibration.ErrorCorrectionManager)HandleTarget((at*)self)).ComputeErrorTerms(stimSettingsID);
     }
     catch (System.Exception exception)
     {
       if (!typeof(Agilent.CTD.Calibration.ErrorCondition).IsAssignableFrom(exception.GetType()))
       {
-        ((Agilent.CTD.Calibration.ErrorCorrectionManager)vg((at*)self)).ErrorReporter.ErrorConditionQueue.Enqueue(new Agilent.CTD.Calibration.ErrorCondition("Unexpected error: " + exception.Message, Agilent.CTD.Calibration.ErrorEnumeration.Error, "ErrorCorrectionManager.ComputeErrorTerms"));
+        ((Agilent.CTD.Calibration.ErrorCorrectionManager)HandleTarget((at*)self)).ErrorReporter.ErrorConditionQueue.Enqueue(new Agilent.CTD.Calibration.ErrorCondition("Unexpected error: " + exception.Message, Agilent.CTD.Calibration.ErrorEnumeration.Error, "ErrorCorrectionManager.ComputeErrorTerms"));
       }
       return false;
     }
@@ -346,13 +346,13 @@ internal partial class Module1
   {
     try
     {
-      return ((Agilent.CTD.Calibration.ErrorCorrectionManager)vg((at*)self)).GetConnectionListSize();
+      return ((Agilent.CTD.Calibration.ErrorCorrectionManager)HandleTarget((at*)self)).GetConnectionListSize();
     }
     catch (System.Exception exception)
     {
       if (!typeof(Agilent.CTD.Calibration.ErrorCondition).IsAssignableFrom(exception.GetType()))
       {
-        ((Agilent.CTD.Calibration.ErrorCorrectionManager)vg((at*)self)).ErrorReporter.ErrorConditionQueue.Enqueue(new Agilent.CTD.Calibration.ErrorCondition("Unexpected error: " + exception.Message, Agilent.CTD.Calibration.ErrorEnumeration.Error, "ErrorCorrectionManager.GetConnectionListSize"));
+        ((Agilent.CTD.Calibration.ErrorCorrectionManager)HandleTarget((at*)self)).ErrorReporter.ErrorConditionQueue.Enqueue(new Agilent.CTD.Calibration.ErrorCondition("Unexpected error: " + exception.Message, Agilent.CTD.Calibration.ErrorEnumeration.Error, "ErrorCorrectionManager.GetConnectionListSize"));
       }
       // On an unexpected failure the size reads as 0, the same as an empty list.
       return 0;
@@ -374,13 +374,13 @@ internal partial class Module1
     {
       // The native cal-kit and port containers are converted to managed collections through acr
       // and acx before the call.
-      return ((Agilent.CTD.Calibration.ErrorCorrectionManager)vg((at*)self)).InitializeCalibration(stimulusSettingsID, acr(calKits), acx(logicalPorts));
+      return ((Agilent.CTD.Calibration.ErrorCorrectionManager)HandleTarget((at*)self)).InitializeCalibration(stimulusSettingsID, acr(calKits), acx(logicalPorts));
     }
     catch (System.Exception exception)
     {
       if (!typeof(Agilent.CTD.Calibration.ErrorCondition).IsAssignableFrom(exception.GetType()))
       {
-        ((Agilent.CTD.Calibration.ErrorCorrectionManager)vg((at*)self)).ErrorReporter.ErrorConditionQueue.Enqueue(new Agilent.CTD.Calibration.ErrorCondition("Unexpected error: " + exception.Message, Agilent.CTD.Calibration.ErrorEnumeration.Error, "ErrorCorrectionManager.InitializeCalibration"));
+        ((Agilent.CTD.Calibration.ErrorCorrectionManager)HandleTarget((at*)self)).ErrorReporter.ErrorConditionQueue.Enqueue(new Agilent.CTD.Calibration.ErrorCondition("Unexpected error: " + exception.Message, Agilent.CTD.Calibration.ErrorEnumeration.Error, "ErrorCorrectionManager.InitializeCalibration"));
       }
       return false;
     }
@@ -393,14 +393,14 @@ internal partial class Module1
       try
       {
         // The managed callback handle sits at byte offset 4 of the native callback object.
-        CallbackInterface retVal = (CallbackInterface)vg((at*)((System.Byte*)callbackInterface + 4));
-        ((Agilent.CTD.Calibration.ErrorCorrectionManager)vg((at*)self)).InitializeCallback((Agilent.CTD.Calibration.ICallbackInterface)retVal);
+        CallbackInterface retVal = (CallbackInterface)HandleTarget((at*)((System.Byte*)callbackInterface + 4));
+        ((Agilent.CTD.Calibration.ErrorCorrectionManager)HandleTarget((at*)self)).InitializeCallback((Agilent.CTD.Calibration.ICallbackInterface)retVal);
       }
       catch (System.Exception exception)
       {
         if (!typeof(Agilent.CTD.Calibration.ErrorCondition).IsAssignableFrom(exception.GetType()))
         {
-          ((Agilent.CTD.Calibration.ErrorCorrectionManager)vg((at*)self)).ErrorReporter.ErrorConditionQueue.Enqueue(new Agilent.CTD.Calibration.ErrorCondition("Unexpected error: " + exception.Message, Agilent.CTD.Calibration.ErrorEnumeration.Error, "ErrorCorrectionManager.InitializeCallback"));
+          ((Agilent.CTD.Calibration.ErrorCorrectionManager)HandleTarget((at*)self)).ErrorReporter.ErrorConditionQueue.Enqueue(new Agilent.CTD.Calibration.ErrorCondition("Unexpected error: " + exception.Message, Agilent.CTD.Calibration.ErrorEnumeration.Error, "ErrorCorrectionManager.InitializeCallback"));
         }
       }
     }
@@ -409,13 +409,13 @@ internal partial class Module1
   {
     try
     {
-      ((Agilent.CTD.Calibration.ErrorCorrectionManager)vg((at*)self)).ResetConnectionMeasurements(connListIndex);
+      ((Agilent.CTD.Calibration.ErrorCorrectionManager)HandleTarget((at*)self)).ResetConnectionMeasurements(connListIndex);
     }
     catch (System.Exception exception)
     {
       if (!typeof(Agilent.CTD.Calibration.ErrorCondition).IsAssignableFrom(exception.GetType()))
       {
-        ((Agilent.CTD.Calibration.ErrorCorrectionManager)vg((at*)self)).ErrorReporter.ErrorConditionQueue.Enqueue(new Agilent.CTD.Calibration.ErrorCondition("Unexpected error: " + exception.Message, Agilent.CTD.Calibration.ErrorEnumeration.Error, "ErrorCorrectionManager.ResetConnectionMeasurements"));
+        ((Agilent.CTD.Calibration.ErrorCorrectionManager)HandleTarget((at*)self)).ErrorReporter.ErrorConditionQueue.Enqueue(new Agilent.CTD.Calibration.ErrorCondition("Unexpected error: " + exception.Message, Agilent.CTD.Calibration.ErrorEnumeration.Error, "ErrorCorrectionManager.ResetConnectionMeasurements"));
       }
     }
   }
@@ -424,13 +424,13 @@ internal partial class Module1
   {
     try
     {
-      return ((Agilent.CTD.Calibration.ErrorCorrectionManager)vg((at*)self)).SetMeasurementsComplete(connListIndex);
+      return ((Agilent.CTD.Calibration.ErrorCorrectionManager)HandleTarget((at*)self)).SetMeasurementsComplete(connListIndex);
     }
     catch (System.Exception exception)
     {
       if (!typeof(Agilent.CTD.Calibration.ErrorCondition).IsAssignableFrom(exception.GetType()))
       {
-        ((Agilent.CTD.Calibration.ErrorCorrectionManager)vg((at*)self)).ErrorReporter.ErrorConditionQueue.Enqueue(new Agilent.CTD.Calibration.ErrorCondition("Unexpected error: " + exception.Message, Agilent.CTD.Calibration.ErrorEnumeration.Error, "ErrorCorrectionManager.SetMeasurementsComplete"));
+        ((Agilent.CTD.Calibration.ErrorCorrectionManager)HandleTarget((at*)self)).ErrorReporter.ErrorConditionQueue.Enqueue(new Agilent.CTD.Calibration.ErrorCondition("Unexpected error: " + exception.Message, Agilent.CTD.Calibration.ErrorEnumeration.Error, "ErrorCorrectionManager.SetMeasurementsComplete"));
       }
       return false;
     }
@@ -440,13 +440,13 @@ internal partial class Module1
   {
     try
     {
-      return ((Agilent.CTD.Calibration.ErrorCorrectionManager)vg((at*)self)).IsConnectionMultistate(connListIndex);
+      return ((Agilent.CTD.Calibration.ErrorCorrectionManager)HandleTarget((at*)self)).IsConnectionMultistate(connListIndex);
     }
     catch (System.Exception exception)
     {
       if (!typeof(Agilent.CTD.Calibration.ErrorCondition).IsAssignableFrom(exception.GetType()))
       {
-        ((Agilent.CTD.Calibration.ErrorCorrectionManager)vg((at*)self)).ErrorReporter.ErrorConditionQueue.Enqueue(new Agilent.CTD.Calibration.ErrorCondition("Unexpected error: " + exception.Message, Agilent.CTD.Calibration.ErrorEnumeration.Error, "ErrorCorrectionManager.IsConnectionMultistate"));
+        ((Agilent.CTD.Calibration.ErrorCorrectionManager)HandleTarget((at*)self)).ErrorReporter.ErrorConditionQueue.Enqueue(new Agilent.CTD.Calibration.ErrorCondition("Unexpected error: " + exception.Message, Agilent.CTD.Calibration.ErrorEnumeration.Error, "ErrorCorrectionManager.IsConnectionMultistate"));
       }
       return false;
     }
@@ -455,13 +455,13 @@ internal partial class Module1
   {
     try
     {
-      return ((Agilent.CTD.Calibration.ErrorCorrectionManager)vg((at*)self)).GetMinNumberOfTriggersRequiredForConnection(connListIndex);
+      return ((Agilent.CTD.Calibration.ErrorCorrectionManager)HandleTarget((at*)self)).GetMinNumberOfTriggersRequiredForConnection(connListIndex);
     }
     catch (System.Exception exception)
     {
       if (!typeof(Agilent.CTD.Calibration.ErrorCondition).IsAssignableFrom(exception.GetType()))
       {
-        ((Agilent.CTD.Calibration.ErrorCorrectionManager)vg((at*)self)).ErrorReporter.ErrorConditionQueue.Enqueue(new Agilent.CTD.Calibration.ErrorCondition("Unexpected error: " + exception.Message, Agilent.CTD.Calibration.ErrorEnumeration.Error, "ErrorCorrectionManager.GetMinNumberOfTriggersRequiredForConnection"));
+        ((Agilent.CTD.Calibration.ErrorCorrectionManager)HandleTarget((at*)self)).ErrorReporter.ErrorConditionQueue.Enqueue(new Agilent.CTD.Calibration.ErrorCondition("Unexpected error: " + exception.Message, Agilent.CTD.Calibration.ErrorEnumeration.Error, "ErrorCorrectionManager.GetMinNumberOfTriggersRequiredForConnection"));
       }
       // A failure reads as 0 required triggers.
       return 0;
@@ -471,13 +471,13 @@ internal partial class Module1
   {
     try
     {
-      return ((Agilent.CTD.Calibration.ErrorCorrectionManager)vg((at*)self)).GetNumberOfTriggersCompletedForConnection(connListIndex);
+      return ((Agilent.CTD.Calibration.ErrorCorrectionManager)HandleTarget((at*)self)).GetNumberOfTriggersCompletedForConnection(connListIndex);
     }
     catch (System.Exception exception)
     {
       if (!typeof(Agilent.CTD.Calibration.ErrorCondition).IsAssignableFrom(exception.GetType()))
       {
-        ((Agilent.CTD.Calibration.ErrorCorrectionManager)vg((at*)self)).ErrorReporter.ErrorConditionQueue.Enqueue(new Agilent.CTD.Calibration.ErrorCondition("Unexpected error: " + exception.Message, Agilent.CTD.Calibration.ErrorEnumeration.Error, "ErrorCorrectionManager.GetNumberOfTriggersCompletedForConnection"));
+        ((Agilent.CTD.Calibration.ErrorCorrectionManager)HandleTarget((at*)self)).ErrorReporter.ErrorConditionQueue.Enqueue(new Agilent.CTD.Calibration.ErrorCondition("Unexpected error: " + exception.Message, Agilent.CTD.Calibration.ErrorEnumeration.Error, "ErrorCorrectionManager.GetNumberOfTriggersCompletedForConnection"));
       }
       // A failure reads as 0 completed triggers.
       return 0;
@@ -491,13 +491,13 @@ internal partial class Module1
   {
     try
     {
-      ((Agilent.CTD.Calibration.ErrorCorrectionManager)vg((at*)self)).OnePortCalStrategyPriority = new System.Collections.Generic.List<System.String>((System.Collections.Generic.IEnumerable<System.String>)acr(priority));
+      ((Agilent.CTD.Calibration.ErrorCorrectionManager)HandleTarget((at*)self)).OnePortCalStrategyPriority = new System.Collections.Generic.List<System.String>((System.Collections.Generic.IEnumerable<System.String>)acr(priority));
     }
     catch (System.Exception exception)
     {
       if (!typeof(Agilent.CTD.Calibration.ErrorCondition).IsAssignableFrom(exception.GetType()))
       {
-        ((Agilent.CTD.Calibration.ErrorCorrectionManager)vg((at*)self)).ErrorReporter.ErrorConditionQueue.Enqueue(new Agilent.CTD.Calibration.ErrorCondition("Unexpected error: " + exception.Message, Agilent.CTD.Calibration.ErrorEnumeration.Error, "ErrorCorrectionManager.OnePortCalStrategyPriority.set"));
+        ((Agilent.CTD.Calibration.ErrorCorrectionManager)HandleTarget((at*)self)).ErrorReporter.ErrorConditionQueue.Enqueue(new Agilent.CTD.Calibration.ErrorCondition("Unexpected error: " + exception.Message, Agilent.CTD.Calibration.ErrorEnumeration.Error, "ErrorCorrectionManager.OnePortCalStrategyPriority.set"));
       }
     }
   }
@@ -506,13 +506,13 @@ internal partial class Module1
   {
     try
     {
-      return ((Agilent.CTD.Calibration.ErrorCorrectionManager)vg((at*)self)).InitConnectionsWithPreMeasure;
+      return ((Agilent.CTD.Calibration.ErrorCorrectionManager)HandleTarget((at*)self)).InitConnectionsWithPreMeasure;
     }
     catch (System.Exception exception)
     {
       if (!typeof(Agilent.CTD.Calibration.ErrorCondition).IsAssignableFrom(exception.GetType()))
       {
-        ((Agilent.CTD.Calibration.ErrorCorrectionManager)vg((at*)self)).ErrorReporter.ErrorConditionQueue.Enqueue(new Agilent.CTD.Calibration.ErrorCondition("Unexpected error: " + exception.Message, Agilent.CTD.Calibration.ErrorEnumeration.Error, "ErrorCorrectionManager.InitConnectionsWithPreMeasure.get"));
+        ((Agilent.CTD.Calibration.ErrorCorrectionManager)HandleTarget((at*)self)).ErrorReporter.ErrorConditionQueue.Enqueue(new Agilent.CTD.Calibration.ErrorCondition("Unexpected error: " + exception.Message, Agilent.CTD.Calibration.ErrorEnumeration.Error, "ErrorCorrectionManager.InitConnectionsWithPreMeasure.get"));
       }
       return false;
     }
@@ -521,13 +521,13 @@ internal partial class Module1
   {
     try
     {
-      ((Agilent.CTD.Calibration.ErrorCorrectionManager)vg((at*)self)).InitConnectionsWithPreMeasure = initWithPreMeasure;
+      ((Agilent.CTD.Calibration.ErrorCorrectionManager)HandleTarget((at*)self)).InitConnectionsWithPreMeasure = initWithPreMeasure;
     }
     catch (System.Exception exception)
     {
       if (!typeof(Agilent.CTD.Calibration.ErrorCondition).IsAssignableFrom(exception.GetType()))
       {
-        ((Agilent.CTD.Calibration.ErrorCorrectionManager)vg((at*)self)).ErrorReporter.ErrorConditionQueue.Enqueue(new Agilent.CTD.Calibration.ErrorCondition("Unexpected error: " + exception.Message, Agilent.CTD.Calibration.ErrorEnumeration.Error, "ErrorCorrectionManager.InitConnectionsWithPreMeasure.set"));
+        ((Agilent.CTD.Calibration.ErrorCorrectionManager)HandleTarget((at*)self)).ErrorReporter.ErrorConditionQueue.Enqueue(new Agilent.CTD.Calibration.ErrorCondition("Unexpected error: " + exception.Message, Agilent.CTD.Calibration.ErrorEnumeration.Error, "ErrorCorrectionManager.InitConnectionsWithPreMeasure.set"));
       }
     }
   }
@@ -536,21 +536,21 @@ internal partial class Module1
   }
   internal unsafe static void DestroyConnection( CMConnection* self)
   {
-    bmt( (CMObject*)self);
+    DestroyObject( (CMObject*)self);
   }
   internal unsafe static void EcmSetVnaSystem( CMErrorCorrectionManager* self,  CMConnection* vnaSystem)
   {
     try
     {
       // The VNA system connection is unwrapped from its native handle and assigned by reference.
-      Agilent.CTD.Calibration.ConnectionList.Connection retVal = (Agilent.CTD.Calibration.ConnectionList.Connection)vg((at*)vnaSystem);
-      ((Agilent.CTD.Calibration.ErrorCorrectionManager)vg((at*)self)).VnaSystem = retVal;
+      Agilent.CTD.Calibration.ConnectionList.Connection retVal = (Agilent.CTD.Calibration.ConnectionList.Connection)HandleTarget((at*)vnaSystem);
+      ((Agilent.CTD.Calibration.ErrorCorrectionManager)HandleTarget((at*)self)).VnaSystem = retVal;
     }
     catch (System.Exception exception)
     {
       if (!typeof(Agilent.CTD.Calibration.ErrorCondition).IsAssignableFrom(exception.GetType()))
       {
-        ((Agilent.CTD.Calibration.ErrorCorrectionManager)vg((at*)self)).ErrorReporter.ErrorConditionQueue.Enqueue(new Agilent.CTD.Calibration.ErrorCondition("Unexpected error: " + exception.Message, Agilent.CTD.Calibration.ErrorEnumeration.Error, "ErrorCorrectionManager.VnaSystem.set"));
+        ((Agilent.CTD.Calibration.ErrorCorrectionManager)HandleTarget((at*)self)).ErrorReporter.ErrorConditionQueue.Enqueue(new Agilent.CTD.Calibration.ErrorCondition("Unexpected error: " + exception.Message, Agilent.CTD.Calibration.ErrorEnumeration.Error, "ErrorCorrectionManager.VnaSystem.set"));
       }
     }
   }
@@ -560,14 +560,14 @@ internal partial class Module1
     {
       // Replacing the reporter changes which queue gets later unexpected-error reports, including
       // those from this wrapper's own catch blocks.
-      Agilent.CTD.Calibration.ReportError retVal = (Agilent.CTD.Calibration.ReportError)vg((at*)errorReporter);
-      ((Agilent.CTD.Calibration.ErrorCorrectionManager)vg((at*)self)).ErrorReporter = retVal;
+      Agilent.CTD.Calibration.ReportError retVal = (Agilent.CTD.Calibration.ReportError)HandleTarget((at*)errorReporter);
+      ((Agilent.CTD.Calibration.ErrorCorrectionManager)HandleTarget((at*)self)).ErrorReporter = retVal;
     }
     catch (System.Exception exception)
     {
       if (!typeof(Agilent.CTD.Calibration.ErrorCondition).IsAssignableFrom(exception.GetType()))
       {
-        ((Agilent.CTD.Calibration.ErrorCorrectionManager)vg((at*)self)).ErrorReporter.ErrorConditionQueue.Enqueue(new Agilent.CTD.Calibration.ErrorCondition("Unexpected error: " + exception.Message, Agilent.CTD.Calibration.ErrorEnumeration.Error, "ErrorCorrectionManager.ErrorReporter.set"));
+        ((Agilent.CTD.Calibration.ErrorCorrectionManager)HandleTarget((at*)self)).ErrorReporter.ErrorConditionQueue.Enqueue(new Agilent.CTD.Calibration.ErrorCondition("Unexpected error: " + exception.Message, Agilent.CTD.Calibration.ErrorEnumeration.Error, "ErrorCorrectionManager.ErrorReporter.set"));
       }
     }
   }
@@ -575,13 +575,13 @@ internal partial class Module1
   {
     try
     {
-      return ((Agilent.CTD.Calibration.ErrorCorrectionManager)vg((at*)self)).DeltaAverageFactor;
+      return ((Agilent.CTD.Calibration.ErrorCorrectionManager)HandleTarget((at*)self)).DeltaAverageFactor;
     }
     catch (System.Exception exception)
     {
       if (!typeof(Agilent.CTD.Calibration.ErrorCondition).IsAssignableFrom(exception.GetType()))
       {
-        ((Agilent.CTD.Calibration.ErrorCorrectionManager)vg((at*)self)).ErrorReporter.ErrorConditionQueue.Enqueue(new Agilent.CTD.Calibration.ErrorCondition("Unexpected error: " + exception.Message, Agilent.CTD.Calibration.ErrorEnumeration.Error, "ErrorCorrectionManager.DeltaAverageFactor.get"));
+        ((Agilent.CTD.Calibration.ErrorCorrectionManager)HandleTarget((at*)self)).ErrorReporter.ErrorConditionQueue.Enqueue(new Agilent.CTD.Calibration.ErrorCondition("Unexpected error: " + exception.Message, Agilent.CTD.Calibration.ErrorEnumeration.Error, "ErrorCorrectionManager.DeltaAverageFactor.get"));
       }
       // A failure reads as an average factor of 0.
       return 0;
@@ -591,13 +591,13 @@ internal partial class Module1
   {
     try
     {
-      ((Agilent.CTD.Calibration.ErrorCorrectionManager)vg((at*)self)).DeltaAverageFactor = deltaAvgFactor;
+      ((Agilent.CTD.Calibration.ErrorCorrectionManager)HandleTarget((at*)self)).DeltaAverageFactor = deltaAvgFactor;
     }
     catch (System.Exception exception)
     {
       if (!typeof(Agilent.CTD.Calibration.ErrorCondition).IsAssignableFrom(exception.GetType()))
       {
-        ((Agilent.CTD.Calibration.ErrorCorrectionManager)vg((at*)self)).ErrorReporter.ErrorConditionQueue.Enqueue(new Agilent.CTD.Calibration.ErrorCondition("Unexpected error: " + exception.Message, Agilent.CTD.Calibration.ErrorEnumeration.Error, "ErrorCorrectionManager.DeltaAverageFactor.set"));
+        ((Agilent.CTD.Calibration.ErrorCorrectionManager)HandleTarget((at*)self)).ErrorReporter.ErrorConditionQueue.Enqueue(new Agilent.CTD.Calibration.ErrorCondition("Unexpected error: " + exception.Message, Agilent.CTD.Calibration.ErrorEnumeration.Error, "ErrorCorrectionManager.DeltaAverageFactor.set"));
       }
     }
   }
@@ -605,13 +605,13 @@ internal partial class Module1
   {
     try
     {
-      ((Agilent.CTD.Calibration.ErrorCorrectionManager)vg((at*)self)).TwoPortCalStrategyPriority = new System.Collections.Generic.List<System.String>((System.Collections.Generic.IEnumerable<System.String>)acr(priority));
+      ((Agilent.CTD.Calibration.ErrorCorrectionManager)HandleTarget((at*)self)).TwoPortCalStrategyPriority = new System.Collections.Generic.List<System.String>((System.Collections.Generic.IEnumerable<System.String>)acr(priority));
     }
     catch (System.Exception exception)
     {
       if (!typeof(Agilent.CTD.Calibration.ErrorCondition).IsAssignableFrom(exception.GetType()))
       {
-        ((Agilent.CTD.Calibration.ErrorCorrectionManager)vg((at*)self)).ErrorReporter.ErrorConditionQueue.Enqueue(new Agilent.CTD.Calibration.ErrorCondition("Unexpected error: " + exception.Message, Agilent.CTD.Calibration.ErrorEnumeration.Error, "ErrorCorrectionManager.TwoPortCalStrategyPriority.set"));
+        ((Agilent.CTD.Calibration.ErrorCorrectionManager)HandleTarget((at*)self)).ErrorReporter.ErrorConditionQueue.Enqueue(new Agilent.CTD.Calibration.ErrorCondition("Unexpected error: " + exception.Message, Agilent.CTD.Calibration.ErrorEnumeration.Error, "ErrorCorrectionManager.TwoPortCalStrategyPriority.set"));
       }
     }
   }

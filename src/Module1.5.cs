@@ -13,7 +13,7 @@ internal partial class Module1
     {
         try
         {
-            ((Agilent.CTD.Calibration.ErrorCorrectionManager)vg((at*)o)).TwoPortECalStrategyPriority = new System.Collections.Generic.List<string>((System.Collections.Generic.IEnumerable<string>)acr(priority));
+            ((Agilent.CTD.Calibration.ErrorCorrectionManager)HandleTarget((at*)o)).TwoPortECalStrategyPriority = new System.Collections.Generic.List<string>((System.Collections.Generic.IEnumerable<string>)acr(priority));
         }
         catch (System.Exception ex)
         {
@@ -23,7 +23,7 @@ internal partial class Module1
             // every wrapper below.
             if (!typeof(Agilent.CTD.Calibration.ErrorCondition).IsAssignableFrom(ex.GetType()))
             {
-                ((Agilent.CTD.Calibration.ErrorCorrectionManager)vg((at*)o)).ErrorReporter.ErrorConditionQueue.Enqueue(new Agilent.CTD.Calibration.ErrorCondition("Unexpected error: " + ex.Message, Agilent.CTD.Calibration.ErrorEnumeration.Critical, "ErrorCorrectionManager.TwoPortECalStrategyPriority.set"));
+                ((Agilent.CTD.Calibration.ErrorCorrectionManager)HandleTarget((at*)o)).ErrorReporter.ErrorConditionQueue.Enqueue(new Agilent.CTD.Calibration.ErrorCondition("Unexpected error: " + ex.Message, Agilent.CTD.Calibration.ErrorEnumeration.Critical, "ErrorCorrectionManager.TwoPortECalStrategyPriority.set"));
             }
         }
     }
@@ -36,13 +36,13 @@ internal partial class Module1
     {
         try
         {
-            ((Agilent.CTD.Calibration.ErrorCorrectionManager)vg((at*)o)).TwoPortCalsDualReflectometerOnly = new Agilent.CTD.Utility.Set<string>((System.Collections.Generic.IEnumerable<string>)adc(calsDualReflOnly));
+            ((Agilent.CTD.Calibration.ErrorCorrectionManager)HandleTarget((at*)o)).TwoPortCalsDualReflectometerOnly = new Agilent.CTD.Utility.Set<string>((System.Collections.Generic.IEnumerable<string>)adc(calsDualReflOnly));
         }
         catch (System.Exception ex)
         {
             if (!typeof(Agilent.CTD.Calibration.ErrorCondition).IsAssignableFrom(ex.GetType()))
             {
-                ((Agilent.CTD.Calibration.ErrorCorrectionManager)vg((at*)o)).ErrorReporter.ErrorConditionQueue.Enqueue(new Agilent.CTD.Calibration.ErrorCondition("Unexpected error: " + ex.Message, Agilent.CTD.Calibration.ErrorEnumeration.Critical, "ErrorCorrectionManager.TwoPortCalsDualReflectometerOnly.set"));
+                ((Agilent.CTD.Calibration.ErrorCorrectionManager)HandleTarget((at*)o)).ErrorReporter.ErrorConditionQueue.Enqueue(new Agilent.CTD.Calibration.ErrorCondition("Unexpected error: " + ex.Message, Agilent.CTD.Calibration.ErrorEnumeration.Critical, "ErrorCorrectionManager.TwoPortCalsDualReflectometerOnly.set"));
             }
         }
     }
@@ -62,13 +62,13 @@ internal partial class Module1
         {
             // connListIndex is passed through unchecked. Any range check is left to the managed
             // manager.
-            result = ((Agilent.CTD.Calibration.ErrorCorrectionManager)vg((at*)o)).SetConnectionPreMeasureState(connListIndex, state);
+            result = ((Agilent.CTD.Calibration.ErrorCorrectionManager)HandleTarget((at*)o)).SetConnectionPreMeasureState(connListIndex, state);
         }
         catch (System.Exception ex)
         {
             if (!typeof(Agilent.CTD.Calibration.ErrorCondition).IsAssignableFrom(ex.GetType()))
             {
-                ((Agilent.CTD.Calibration.ErrorCorrectionManager)vg((at*)o)).ErrorReporter.ErrorConditionQueue.Enqueue(new Agilent.CTD.Calibration.ErrorCondition("Unexpected error: " + ex.Message, Agilent.CTD.Calibration.ErrorEnumeration.Critical, "ErrorCorrectionManager.SetConnectionPreMeasureState"));
+                ((Agilent.CTD.Calibration.ErrorCorrectionManager)HandleTarget((at*)o)).ErrorReporter.ErrorConditionQueue.Enqueue(new Agilent.CTD.Calibration.ErrorCondition("Unexpected error: " + ex.Message, Agilent.CTD.Calibration.ErrorEnumeration.Critical, "ErrorCorrectionManager.SetConnectionPreMeasureState"));
             }
             // Reached both for queued failures and for ErrorCondition exceptions that were not
             // queued.
@@ -83,13 +83,13 @@ internal partial class Module1
         bool result;
         try
         {
-            result = ((Agilent.CTD.Calibration.ErrorCorrectionManager)vg((at*)o)).SetStandardOrientationFromConnection(connListIndex);
+            result = ((Agilent.CTD.Calibration.ErrorCorrectionManager)HandleTarget((at*)o)).SetStandardOrientationFromConnection(connListIndex);
         }
         catch (System.Exception ex)
         {
             if (!typeof(Agilent.CTD.Calibration.ErrorCondition).IsAssignableFrom(ex.GetType()))
             {
-                ((Agilent.CTD.Calibration.ErrorCorrectionManager)vg((at*)o)).ErrorReporter.ErrorConditionQueue.Enqueue(new Agilent.CTD.Calibration.ErrorCondition("Unexpected error: " + ex.Message, Agilent.CTD.Calibration.ErrorEnumeration.Critical, "ErrorCorrectionManager.SetStandardOrientationFromConnection"));
+                ((Agilent.CTD.Calibration.ErrorCorrectionManager)HandleTarget((at*)o)).ErrorReporter.ErrorConditionQueue.Enqueue(new Agilent.CTD.Calibration.ErrorCondition("Unexpected error: " + ex.Message, Agilent.CTD.Calibration.ErrorEnumeration.Critical, "ErrorCorrectionManager.SetStandardOrientationFromConnection"));
             }
             result = false;
         }
@@ -102,13 +102,13 @@ internal partial class Module1
         bool result;
         try
         {
-            result = ((Agilent.CTD.Calibration.ErrorCorrectionManager)vg((at*)o)).SetMeasurementTriggersComplete(connListIndex);
+            result = ((Agilent.CTD.Calibration.ErrorCorrectionManager)HandleTarget((at*)o)).SetMeasurementTriggersComplete(connListIndex);
         }
         catch (System.Exception ex)
         {
             if (!typeof(Agilent.CTD.Calibration.ErrorCondition).IsAssignableFrom(ex.GetType()))
             {
-                ((Agilent.CTD.Calibration.ErrorCorrectionManager)vg((at*)o)).ErrorReporter.ErrorConditionQueue.Enqueue(new Agilent.CTD.Calibration.ErrorCondition("Unexpected error: " + ex.Message, Agilent.CTD.Calibration.ErrorEnumeration.Critical, "ErrorCorrectionManager.SetMeasurementTriggersComplete"));
+                ((Agilent.CTD.Calibration.ErrorCorrectionManager)HandleTarget((at*)o)).ErrorReporter.ErrorConditionQueue.Enqueue(new Agilent.CTD.Calibration.ErrorCondition("Unexpected error: " + ex.Message, Agilent.CTD.Calibration.ErrorEnumeration.Critical, "ErrorCorrectionManager.SetMeasurementTriggersComplete"));
             }
             result = false;
         }
@@ -136,13 +136,13 @@ internal partial class Module1
             {
                 cNIMTestsetInterface = null;
             }
-            ((Agilent.CTD.Calibration.ErrorCorrectionManager)vg((at*)o)).InitializeTestsetInterface((Agilent.CTD.Calibration.ITestsetInterface)cNIMTestsetInterface);
+            ((Agilent.CTD.Calibration.ErrorCorrectionManager)HandleTarget((at*)o)).InitializeTestsetInterface((Agilent.CTD.Calibration.ITestsetInterface)cNIMTestsetInterface);
         }
         catch (System.Exception ex)
         {
             if (!typeof(Agilent.CTD.Calibration.ErrorCondition).IsAssignableFrom(ex.GetType()))
             {
-                ((Agilent.CTD.Calibration.ErrorCorrectionManager)vg((at*)o)).ErrorReporter.ErrorConditionQueue.Enqueue(new Agilent.CTD.Calibration.ErrorCondition("Unexpected error: " + ex.Message, Agilent.CTD.Calibration.ErrorEnumeration.Critical, "ErrorCorrectionManager.InitializeTestsetInterface"));
+                ((Agilent.CTD.Calibration.ErrorCorrectionManager)HandleTarget((at*)o)).ErrorReporter.ErrorConditionQueue.Enqueue(new Agilent.CTD.Calibration.ErrorCondition("Unexpected error: " + ex.Message, Agilent.CTD.Calibration.ErrorEnumeration.Critical, "ErrorCorrectionManager.InitializeTestsetInterface"));
             }
         }
     }
@@ -156,13 +156,13 @@ internal partial class Module1
     {
         try
         {
-            ((Agilent.CTD.Calibration.ErrorCorrectionManager)vg((at*)o)).ComputeSwitchMatchCorrection(sourcePortID, switchID, sourceStimSettingsID, destinationPortID, destinationStimSettingsID);
+            ((Agilent.CTD.Calibration.ErrorCorrectionManager)HandleTarget((at*)o)).ComputeSwitchMatchCorrection(sourcePortID, switchID, sourceStimSettingsID, destinationPortID, destinationStimSettingsID);
         }
         catch (System.Exception ex)
         {
             if (!typeof(Agilent.CTD.Calibration.ErrorCondition).IsAssignableFrom(ex.GetType()))
             {
-                ((Agilent.CTD.Calibration.ErrorCorrectionManager)vg((at*)o)).ErrorReporter.ErrorConditionQueue.Enqueue(new Agilent.CTD.Calibration.ErrorCondition("Unexpected error: " + ex.Message, Agilent.CTD.Calibration.ErrorEnumeration.Critical, "ErrorCorrectionManager.ComputeSwitchMatchCorrection"));
+                ((Agilent.CTD.Calibration.ErrorCorrectionManager)HandleTarget((at*)o)).ErrorReporter.ErrorConditionQueue.Enqueue(new Agilent.CTD.Calibration.ErrorCondition("Unexpected error: " + ex.Message, Agilent.CTD.Calibration.ErrorEnumeration.Critical, "ErrorCorrectionManager.ComputeSwitchMatchCorrection"));
             }
         }
     }
@@ -179,14 +179,14 @@ internal partial class Module1
         {
             // The second native manager is resolved before the call. If its lookup throws, the
             // failure is reported against this manager's queue, not the source manager's.
-            Agilent.CTD.Calibration.ErrorCorrectionManager errorCorrectionManager2 = (Agilent.CTD.Calibration.ErrorCorrectionManager)vg((at*)errorCorrectionManager);
-            result = ((Agilent.CTD.Calibration.ErrorCorrectionManager)vg((at*)o)).AppendConnection(errorCorrectionManager2, connListIndex, deepCopy);
+            Agilent.CTD.Calibration.ErrorCorrectionManager errorCorrectionManager2 = (Agilent.CTD.Calibration.ErrorCorrectionManager)HandleTarget((at*)errorCorrectionManager);
+            result = ((Agilent.CTD.Calibration.ErrorCorrectionManager)HandleTarget((at*)o)).AppendConnection(errorCorrectionManager2, connListIndex, deepCopy);
         }
         catch (System.Exception ex)
         {
             if (!typeof(Agilent.CTD.Calibration.ErrorCondition).IsAssignableFrom(ex.GetType()))
             {
-                ((Agilent.CTD.Calibration.ErrorCorrectionManager)vg((at*)o)).ErrorReporter.ErrorConditionQueue.Enqueue(new Agilent.CTD.Calibration.ErrorCondition("Unexpected error: " + ex.Message, Agilent.CTD.Calibration.ErrorEnumeration.Critical, "ErrorCorrectionManager.AppendConnection"));
+                ((Agilent.CTD.Calibration.ErrorCorrectionManager)HandleTarget((at*)o)).ErrorReporter.ErrorConditionQueue.Enqueue(new Agilent.CTD.Calibration.ErrorCondition("Unexpected error: " + ex.Message, Agilent.CTD.Calibration.ErrorEnumeration.Critical, "ErrorCorrectionManager.AppendConnection"));
             }
             result = false;
         }
@@ -201,14 +201,14 @@ internal partial class Module1
     {
         try
         {
-            Agilent.CTD.Calibration.ErrorCorrectionManager errorCorrectionManager2 = (Agilent.CTD.Calibration.ErrorCorrectionManager)vg((at*)errorCorrectionManager);
-            ((Agilent.CTD.Calibration.ErrorCorrectionManager)vg((at*)o)).AppendConnectionList(errorCorrectionManager2, deepCopy);
+            Agilent.CTD.Calibration.ErrorCorrectionManager errorCorrectionManager2 = (Agilent.CTD.Calibration.ErrorCorrectionManager)HandleTarget((at*)errorCorrectionManager);
+            ((Agilent.CTD.Calibration.ErrorCorrectionManager)HandleTarget((at*)o)).AppendConnectionList(errorCorrectionManager2, deepCopy);
         }
         catch (System.Exception ex)
         {
             if (!typeof(Agilent.CTD.Calibration.ErrorCondition).IsAssignableFrom(ex.GetType()))
             {
-                ((Agilent.CTD.Calibration.ErrorCorrectionManager)vg((at*)o)).ErrorReporter.ErrorConditionQueue.Enqueue(new Agilent.CTD.Calibration.ErrorCondition("Unexpected error: " + ex.Message, Agilent.CTD.Calibration.ErrorEnumeration.Critical, "ErrorCorrectionManager.AppendConnectionList"));
+                ((Agilent.CTD.Calibration.ErrorCorrectionManager)HandleTarget((at*)o)).ErrorReporter.ErrorConditionQueue.Enqueue(new Agilent.CTD.Calibration.ErrorCondition("Unexpected error: " + ex.Message, Agilent.CTD.Calibration.ErrorEnumeration.Critical, "ErrorCorrectionManager.AppendConnectionList"));
             }
         }
     }
@@ -219,13 +219,13 @@ internal partial class Module1
         bool result;
         try
         {
-            result = ((Agilent.CTD.Calibration.ErrorCorrectionManager)vg((at*)o)).IsSwitchCorrectionAvailable(logicalPort, logicalPairPort, stimulusSettingsID);
+            result = ((Agilent.CTD.Calibration.ErrorCorrectionManager)HandleTarget((at*)o)).IsSwitchCorrectionAvailable(logicalPort, logicalPairPort, stimulusSettingsID);
         }
         catch (System.Exception ex)
         {
             if (!typeof(Agilent.CTD.Calibration.ErrorCondition).IsAssignableFrom(ex.GetType()))
             {
-                ((Agilent.CTD.Calibration.ErrorCorrectionManager)vg((at*)o)).ErrorReporter.ErrorConditionQueue.Enqueue(new Agilent.CTD.Calibration.ErrorCondition("Unexpected error: " + ex.Message, Agilent.CTD.Calibration.ErrorEnumeration.Critical, "ErrorCorrectionManager.IsSwitchCorrectionAvailable"));
+                ((Agilent.CTD.Calibration.ErrorCorrectionManager)HandleTarget((at*)o)).ErrorReporter.ErrorConditionQueue.Enqueue(new Agilent.CTD.Calibration.ErrorCondition("Unexpected error: " + ex.Message, Agilent.CTD.Calibration.ErrorEnumeration.Critical, "ErrorCorrectionManager.IsSwitchCorrectionAvailable"));
             }
             result = false;
         }
@@ -241,7 +241,7 @@ internal partial class Module1
         string[] value = null;
         try
         {
-            bool validatedListOfCalMethods = ((Agilent.CTD.Calibration.ErrorCorrectionManager)vg((at*)o)).GetValidatedListOfCalMethods(acx(logicalPorts), acr(calKitIDs), stimulusSettingsID, ref value);
+            bool validatedListOfCalMethods = ((Agilent.CTD.Calibration.ErrorCorrectionManager)HandleTarget((at*)o)).GetValidatedListOfCalMethods(acx(logicalPorts), acr(calKitIDs), stimulusSettingsID, ref value);
             // The method list is copied out to the native vector before the result is set. A throw
             // during that copy yields false, even if validation succeeded.
             acs(value, calMethods);
@@ -251,7 +251,7 @@ internal partial class Module1
         {
             if (!typeof(Agilent.CTD.Calibration.ErrorCondition).IsAssignableFrom(ex.GetType()))
             {
-                ((Agilent.CTD.Calibration.ErrorCorrectionManager)vg((at*)o)).ErrorReporter.ErrorConditionQueue.Enqueue(new Agilent.CTD.Calibration.ErrorCondition("Unexpected error: " + ex.Message, Agilent.CTD.Calibration.ErrorEnumeration.Critical, "ErrorCorrectionManager.GetValidatedListOfCalMethods"));
+                ((Agilent.CTD.Calibration.ErrorCorrectionManager)HandleTarget((at*)o)).ErrorReporter.ErrorConditionQueue.Enqueue(new Agilent.CTD.Calibration.ErrorCondition("Unexpected error: " + ex.Message, Agilent.CTD.Calibration.ErrorEnumeration.Critical, "ErrorCorrectionManager.GetValidatedListOfCalMethods"));
             }
             result = false;
         }
@@ -271,8 +271,8 @@ internal partial class Module1
         {
             // The native base connection is mapped to its managed Connection object before
             // validation.
-            Agilent.CTD.Calibration.ConnectionList.Connection connection = (Agilent.CTD.Calibration.ConnectionList.Connection)vg((at*)baseConnection);
-            bool validatedListOfCalMethods = ((Agilent.CTD.Calibration.ErrorCorrectionManager)vg((at*)o)).GetValidatedListOfCalMethods(acx(logicalPorts), acr(calKitIDs), connection, stimulusSettingsID, switchCorrectionAvailable, ref value);
+            Agilent.CTD.Calibration.ConnectionList.Connection connection = (Agilent.CTD.Calibration.ConnectionList.Connection)HandleTarget((at*)baseConnection);
+            bool validatedListOfCalMethods = ((Agilent.CTD.Calibration.ErrorCorrectionManager)HandleTarget((at*)o)).GetValidatedListOfCalMethods(acx(logicalPorts), acr(calKitIDs), connection, stimulusSettingsID, switchCorrectionAvailable, ref value);
             acs(value, calMethods);
             result = validatedListOfCalMethods;
         }
@@ -280,7 +280,7 @@ internal partial class Module1
         {
             if (!typeof(Agilent.CTD.Calibration.ErrorCondition).IsAssignableFrom(ex.GetType()))
             {
-                ((Agilent.CTD.Calibration.ErrorCorrectionManager)vg((at*)o)).ErrorReporter.ErrorConditionQueue.Enqueue(new Agilent.CTD.Calibration.ErrorCondition("Unexpected error: " + ex.Message, Agilent.CTD.Calibration.ErrorEnumeration.Critical, "ErrorCorrectionManager.GetValidatedListOfCalMethods"));
+                ((Agilent.CTD.Calibration.ErrorCorrectionManager)HandleTarget((at*)o)).ErrorReporter.ErrorConditionQueue.Enqueue(new Agilent.CTD.Calibration.ErrorCondition("Unexpected error: " + ex.Message, Agilent.CTD.Calibration.ErrorEnumeration.Critical, "ErrorCorrectionManager.GetValidatedListOfCalMethods"));
             }
             result = false;
         }
@@ -311,13 +311,13 @@ internal partial class Module1
         bool result;
         try
         {
-            result = ((Agilent.CTD.Calibration.ErrorCorrectionManager)vg((at*)o)).RemoveCalStrategies(stimSettingsID);
+            result = ((Agilent.CTD.Calibration.ErrorCorrectionManager)HandleTarget((at*)o)).RemoveCalStrategies(stimSettingsID);
         }
         catch (System.Exception ex)
         {
             if (!typeof(Agilent.CTD.Calibration.ErrorCondition).IsAssignableFrom(ex.GetType()))
             {
-                ((Agilent.CTD.Calibration.ErrorCorrectionManager)vg((at*)o)).ErrorReporter.ErrorConditionQueue.Enqueue(new Agilent.CTD.Calibration.ErrorCondition("Unexpected error: " + ex.Message, Agilent.CTD.Calibration.ErrorEnumeration.Critical, "ErrorCorrectionManager.RemoveCalStrategies"));
+                ((Agilent.CTD.Calibration.ErrorCorrectionManager)HandleTarget((at*)o)).ErrorReporter.ErrorConditionQueue.Enqueue(new Agilent.CTD.Calibration.ErrorCondition("Unexpected error: " + ex.Message, Agilent.CTD.Calibration.ErrorEnumeration.Critical, "ErrorCorrectionManager.RemoveCalStrategies"));
             }
             result = false;
         }
@@ -328,13 +328,13 @@ internal partial class Module1
     {
         try
         {
-            ((Agilent.CTD.Calibration.ErrorCorrectionManager)vg((at*)o)).RemoveAllCalStrategies();
+            ((Agilent.CTD.Calibration.ErrorCorrectionManager)HandleTarget((at*)o)).RemoveAllCalStrategies();
         }
         catch (System.Exception ex)
         {
             if (!typeof(Agilent.CTD.Calibration.ErrorCondition).IsAssignableFrom(ex.GetType()))
             {
-                ((Agilent.CTD.Calibration.ErrorCorrectionManager)vg((at*)o)).ErrorReporter.ErrorConditionQueue.Enqueue(new Agilent.CTD.Calibration.ErrorCondition("Unexpected error: " + ex.Message, Agilent.CTD.Calibration.ErrorEnumeration.Critical, "ErrorCorrectionManager.RemoveAllCalStrategies"));
+                ((Agilent.CTD.Calibration.ErrorCorrectionManager)HandleTarget((at*)o)).ErrorReporter.ErrorConditionQueue.Enqueue(new Agilent.CTD.Calibration.ErrorCondition("Unexpected error: " + ex.Message, Agilent.CTD.Calibration.ErrorEnumeration.Critical, "ErrorCorrectionManager.RemoveAllCalStrategies"));
             }
         }
     }
@@ -351,7 +351,7 @@ internal partial class Module1
         Agilent.CTD.Calibration.ConnectionList.Connection baseConnectionWithAdapterOnPortJ2 = null;
         try
         {
-            ((Agilent.CTD.Calibration.ErrorCorrectionManager)vg((at*)o)).GetAdapterRemovalBaseConnections(acr(calKits), acx(logicalPorts), stimulusSettingsID, ref baseConnectionWithAdapterOnPortJ2, ref baseConnectionWithAdapterOnPortI2);
+            ((Agilent.CTD.Calibration.ErrorCorrectionManager)HandleTarget((at*)o)).GetAdapterRemovalBaseConnections(acr(calKits), acx(logicalPorts), stimulusSettingsID, ref baseConnectionWithAdapterOnPortJ2, ref baseConnectionWithAdapterOnPortI2);
             // Port J is written before port I, matching the argument order of the managed call. If
             // the first write throws, the second connection is left untouched.
             ahd((at*)baseConnectionWithAdapterOnPortJ, (object)baseConnectionWithAdapterOnPortJ2);
@@ -361,7 +361,7 @@ internal partial class Module1
         {
             if (!typeof(Agilent.CTD.Calibration.ErrorCondition).IsAssignableFrom(ex.GetType()))
             {
-                ((Agilent.CTD.Calibration.ErrorCorrectionManager)vg((at*)o)).ErrorReporter.ErrorConditionQueue.Enqueue(new Agilent.CTD.Calibration.ErrorCondition("Unexpected error: " + ex.Message, Agilent.CTD.Calibration.ErrorEnumeration.Critical, "ErrorCorrectionManager.GetAdapterRemovalBaseConnections"));
+                ((Agilent.CTD.Calibration.ErrorCorrectionManager)HandleTarget((at*)o)).ErrorReporter.ErrorConditionQueue.Enqueue(new Agilent.CTD.Calibration.ErrorCondition("Unexpected error: " + ex.Message, Agilent.CTD.Calibration.ErrorEnumeration.Critical, "ErrorCorrectionManager.GetAdapterRemovalBaseConnections"));
             }
         }
     }
@@ -370,13 +370,13 @@ internal partial class Module1
     {
         try
         {
-            ((Agilent.CTD.Calibration.ErrorCorrectionManager)vg((at*)o)).RemoveCalStandardSelections(stimSettingsID);
+            ((Agilent.CTD.Calibration.ErrorCorrectionManager)HandleTarget((at*)o)).RemoveCalStandardSelections(stimSettingsID);
         }
         catch (System.Exception ex)
         {
             if (!typeof(Agilent.CTD.Calibration.ErrorCondition).IsAssignableFrom(ex.GetType()))
             {
-                ((Agilent.CTD.Calibration.ErrorCorrectionManager)vg((at*)o)).ErrorReporter.ErrorConditionQueue.Enqueue(new Agilent.CTD.Calibration.ErrorCondition("Unexpected error: " + ex.Message, Agilent.CTD.Calibration.ErrorEnumeration.Critical, "ErrorCorrectionManager.RemoveCalStandardSelections"));
+                ((Agilent.CTD.Calibration.ErrorCorrectionManager)HandleTarget((at*)o)).ErrorReporter.ErrorConditionQueue.Enqueue(new Agilent.CTD.Calibration.ErrorCondition("Unexpected error: " + ex.Message, Agilent.CTD.Calibration.ErrorEnumeration.Critical, "ErrorCorrectionManager.RemoveCalStandardSelections"));
             }
         }
     }
@@ -411,7 +411,7 @@ internal partial class Module1
         try
         {
             // A managed null maps to a null IUnknown pointer instead of a COM wrapper.
-            if (((Agilent.CTD.Calibration.ErrorCorrectionManager)vg((at*)o)).MMS4LibObject == null)
+            if (((Agilent.CTD.Calibration.ErrorCorrectionManager)HandleTarget((at*)o)).MMS4LibObject == null)
             {
                 result = default(IUnknown*);
             }
@@ -419,7 +419,7 @@ internal partial class Module1
             {
                 // GetIUnknownForObject returns an AddRef'd pointer, so the native receiver owns
                 // one reference and must Release it.
-                IntPtr iUnknownForObject = Marshal.GetIUnknownForObject(((Agilent.CTD.Calibration.ErrorCorrectionManager)vg((at*)o)).MMS4LibObject);
+                IntPtr iUnknownForObject = Marshal.GetIUnknownForObject(((Agilent.CTD.Calibration.ErrorCorrectionManager)HandleTarget((at*)o)).MMS4LibObject);
                 result = (IUnknown*)iUnknownForObject.ToPointer();
             }
         }
@@ -427,7 +427,7 @@ internal partial class Module1
         {
             if (!typeof(Agilent.CTD.Calibration.ErrorCondition).IsAssignableFrom(ex.GetType()))
             {
-                ((Agilent.CTD.Calibration.ErrorCorrectionManager)vg((at*)o)).ErrorReporter.ErrorConditionQueue.Enqueue(new Agilent.CTD.Calibration.ErrorCondition("Unexpected error: " + ex.Message, Agilent.CTD.Calibration.ErrorEnumeration.Critical, "ErrorCorrectionManager.MMS4LibObject.get"));
+                ((Agilent.CTD.Calibration.ErrorCorrectionManager)HandleTarget((at*)o)).ErrorReporter.ErrorConditionQueue.Enqueue(new Agilent.CTD.Calibration.ErrorCondition("Unexpected error: " + ex.Message, Agilent.CTD.Calibration.ErrorEnumeration.Critical, "ErrorCorrectionManager.MMS4LibObject.get"));
             }
             // A null pointer is returned on failure, the same as when no object is set.
             result = default(IUnknown*);
@@ -443,7 +443,7 @@ internal partial class Module1
     {
         try
         {
-            ((Agilent.CTD.Calibration.ErrorCorrectionManager)vg((at*)o)).MMS4LibObject = null;
+            ((Agilent.CTD.Calibration.ErrorCorrectionManager)HandleTarget((at*)o)).MMS4LibObject = null;
             // The stored object is cleared first, so a null pointer, or a failure while wrapping a
             // non-null one, leaves the property null instead of holding the old object.
             if ((nint)pUnk != 0)
@@ -451,14 +451,14 @@ internal partial class Module1
                 // GetObjectForIUnknown gives back a runtime callable wrapper that holds its own
                 // reference. The caller keeps ownership of the reference it passed in.
                 IntPtr iunknown = new IntPtr(pUnk);
-                ((Agilent.CTD.Calibration.ErrorCorrectionManager)vg((at*)o)).MMS4LibObject = Marshal.GetObjectForIUnknown(iunknown);
+                ((Agilent.CTD.Calibration.ErrorCorrectionManager)HandleTarget((at*)o)).MMS4LibObject = Marshal.GetObjectForIUnknown(iunknown);
             }
         }
         catch (System.Exception ex)
         {
             if (!typeof(Agilent.CTD.Calibration.ErrorCondition).IsAssignableFrom(ex.GetType()))
             {
-                ((Agilent.CTD.Calibration.ErrorCorrectionManager)vg((at*)o)).ErrorReporter.ErrorConditionQueue.Enqueue(new Agilent.CTD.Calibration.ErrorCondition("Unexpected error: " + ex.Message, Agilent.CTD.Calibration.ErrorEnumeration.Critical, "ErrorCorrectionManager.MMS4LibObject.set"));
+                ((Agilent.CTD.Calibration.ErrorCorrectionManager)HandleTarget((at*)o)).ErrorReporter.ErrorConditionQueue.Enqueue(new Agilent.CTD.Calibration.ErrorCondition("Unexpected error: " + ex.Message, Agilent.CTD.Calibration.ErrorEnumeration.Critical, "ErrorCorrectionManager.MMS4LibObject.set"));
             }
         }
     }
@@ -469,7 +469,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void ari(CMErrorCorrectionManager* o, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool state)
     {
-        ((Agilent.CTD.Calibration.ErrorCorrectionManager)vg((at*)o)).SetUncertaintyMode(state);
+        ((Agilent.CTD.Calibration.ErrorCorrectionManager)HandleTarget((at*)o)).SetUncertaintyMode(state);
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
@@ -478,13 +478,13 @@ internal partial class Module1
         bool result;
         try
         {
-            result = ((Agilent.CTD.Calibration.ErrorCorrectionManager)vg((at*)o)).UsingUncertainties;
+            result = ((Agilent.CTD.Calibration.ErrorCorrectionManager)HandleTarget((at*)o)).UsingUncertainties;
         }
         catch (System.Exception ex)
         {
             if (!typeof(Agilent.CTD.Calibration.ErrorCondition).IsAssignableFrom(ex.GetType()))
             {
-                ((Agilent.CTD.Calibration.ErrorCorrectionManager)vg((at*)o)).ErrorReporter.ErrorConditionQueue.Enqueue(new Agilent.CTD.Calibration.ErrorCondition("Unexpected error: " + ex.Message, Agilent.CTD.Calibration.ErrorEnumeration.Critical, "ErrorCorrectionManager.UsingUncertainties.get"));
+                ((Agilent.CTD.Calibration.ErrorCorrectionManager)HandleTarget((at*)o)).ErrorReporter.ErrorConditionQueue.Enqueue(new Agilent.CTD.Calibration.ErrorCondition("Unexpected error: " + ex.Message, Agilent.CTD.Calibration.ErrorEnumeration.Critical, "ErrorCorrectionManager.UsingUncertainties.get"));
             }
             result = false;
         }
@@ -496,7 +496,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void ark(CMErrorCorrectionManager* o, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool state)
     {
-        ((Agilent.CTD.Calibration.ErrorCorrectionManager)vg((at*)o)).IncludeSingleEndedMeas = state;
+        ((Agilent.CTD.Calibration.ErrorCorrectionManager)HandleTarget((at*)o)).IncludeSingleEndedMeas = state;
     }
 
     /// <summary>
@@ -509,13 +509,13 @@ internal partial class Module1
         bool result;
         try
         {
-            result = ((Agilent.CTD.Calibration.ErrorCorrectionManager)vg((at*)o)).IncludeSingleEndedMeas;
+            result = ((Agilent.CTD.Calibration.ErrorCorrectionManager)HandleTarget((at*)o)).IncludeSingleEndedMeas;
         }
         catch (System.Exception ex)
         {
             if (!typeof(Agilent.CTD.Calibration.ErrorCondition).IsAssignableFrom(ex.GetType()))
             {
-                ((Agilent.CTD.Calibration.ErrorCorrectionManager)vg((at*)o)).ErrorReporter.ErrorConditionQueue.Enqueue(new Agilent.CTD.Calibration.ErrorCondition("Unexpected error: " + ex.Message, Agilent.CTD.Calibration.ErrorEnumeration.Critical, "ErrorCorrectionManager.GetIncludeSingleEndedMeas.get"));
+                ((Agilent.CTD.Calibration.ErrorCorrectionManager)HandleTarget((at*)o)).ErrorReporter.ErrorConditionQueue.Enqueue(new Agilent.CTD.Calibration.ErrorCondition("Unexpected error: " + ex.Message, Agilent.CTD.Calibration.ErrorEnumeration.Critical, "ErrorCorrectionManager.GetIncludeSingleEndedMeas.get"));
             }
             result = false;
         }
@@ -526,13 +526,13 @@ internal partial class Module1
     {
         try
         {
-            ((Agilent.CTD.Calibration.ErrorCorrectionManager)vg((at*)o)).ReleaseMMS4LibCalibratorAfterCal = state;
+            ((Agilent.CTD.Calibration.ErrorCorrectionManager)HandleTarget((at*)o)).ReleaseMMS4LibCalibratorAfterCal = state;
         }
         catch (System.Exception ex)
         {
             if (!typeof(Agilent.CTD.Calibration.ErrorCondition).IsAssignableFrom(ex.GetType()))
             {
-                ((Agilent.CTD.Calibration.ErrorCorrectionManager)vg((at*)o)).ErrorReporter.ErrorConditionQueue.Enqueue(new Agilent.CTD.Calibration.ErrorCondition("Unexpected error: " + ex.Message, Agilent.CTD.Calibration.ErrorEnumeration.Critical, "ErrorCorrectionManager.ReleaseMMS4LibCalibratorAfterCal.set"));
+                ((Agilent.CTD.Calibration.ErrorCorrectionManager)HandleTarget((at*)o)).ErrorReporter.ErrorConditionQueue.Enqueue(new Agilent.CTD.Calibration.ErrorCondition("Unexpected error: " + ex.Message, Agilent.CTD.Calibration.ErrorEnumeration.Critical, "ErrorCorrectionManager.ReleaseMMS4LibCalibratorAfterCal.set"));
             }
         }
     }
@@ -543,13 +543,13 @@ internal partial class Module1
         bool result;
         try
         {
-            result = ((Agilent.CTD.Calibration.ErrorCorrectionManager)vg((at*)o)).ReleaseMMS4LibCalibratorAfterCal;
+            result = ((Agilent.CTD.Calibration.ErrorCorrectionManager)HandleTarget((at*)o)).ReleaseMMS4LibCalibratorAfterCal;
         }
         catch (System.Exception ex)
         {
             if (!typeof(Agilent.CTD.Calibration.ErrorCondition).IsAssignableFrom(ex.GetType()))
             {
-                ((Agilent.CTD.Calibration.ErrorCorrectionManager)vg((at*)o)).ErrorReporter.ErrorConditionQueue.Enqueue(new Agilent.CTD.Calibration.ErrorCondition("Unexpected error: " + ex.Message, Agilent.CTD.Calibration.ErrorEnumeration.Critical, "ErrorCorrectionManager.ReleaseMMS4LibCalibratorAfterCal.get"));
+                ((Agilent.CTD.Calibration.ErrorCorrectionManager)HandleTarget((at*)o)).ErrorReporter.ErrorConditionQueue.Enqueue(new Agilent.CTD.Calibration.ErrorCondition("Unexpected error: " + ex.Message, Agilent.CTD.Calibration.ErrorEnumeration.Critical, "ErrorCorrectionManager.ReleaseMMS4LibCalibratorAfterCal.get"));
             }
             result = false;
         }
@@ -562,13 +562,13 @@ internal partial class Module1
         bool result;
         try
         {
-            result = ((Agilent.CTD.Calibration.ErrorCorrectionManager)vg((at*)o)).UpdateConnectionListStandardsFromCalKits();
+            result = ((Agilent.CTD.Calibration.ErrorCorrectionManager)HandleTarget((at*)o)).UpdateConnectionListStandardsFromCalKits();
         }
         catch (System.Exception ex)
         {
             if (!typeof(Agilent.CTD.Calibration.ErrorCondition).IsAssignableFrom(ex.GetType()))
             {
-                ((Agilent.CTD.Calibration.ErrorCorrectionManager)vg((at*)o)).ErrorReporter.ErrorConditionQueue.Enqueue(new Agilent.CTD.Calibration.ErrorCondition("Unexpected error: " + ex.Message, Agilent.CTD.Calibration.ErrorEnumeration.Critical, "ErrorCorrectionManager.UpdateConnectionListStandardsFromCalKits"));
+                ((Agilent.CTD.Calibration.ErrorCorrectionManager)HandleTarget((at*)o)).ErrorReporter.ErrorConditionQueue.Enqueue(new Agilent.CTD.Calibration.ErrorCondition("Unexpected error: " + ex.Message, Agilent.CTD.Calibration.ErrorEnumeration.Critical, "ErrorCorrectionManager.UpdateConnectionListStandardsFromCalKits"));
             }
             result = false;
         }
@@ -588,7 +588,7 @@ internal partial class Module1
         {
             // value is initialised to 0.0 because the managed call takes it by ref.
             double value = 0.0;
-            bool portZ = ((Agilent.CTD.Calibration.ErrorCorrectionManager)vg((at*)o)).GetPortZ0(stimSettingsID, logicalPort, ref value);
+            bool portZ = ((Agilent.CTD.Calibration.ErrorCorrectionManager)HandleTarget((at*)o)).GetPortZ0(stimSettingsID, logicalPort, ref value);
             *Z0 = value;
             result = portZ;
         }
@@ -596,7 +596,7 @@ internal partial class Module1
         {
             if (!typeof(Agilent.CTD.Calibration.ErrorCondition).IsAssignableFrom(ex.GetType()))
             {
-                ((Agilent.CTD.Calibration.ErrorCorrectionManager)vg((at*)o)).ErrorReporter.ErrorConditionQueue.Enqueue(new Agilent.CTD.Calibration.ErrorCondition("Unexpected error: " + ex.Message, Agilent.CTD.Calibration.ErrorEnumeration.Critical, "ErrorCorrectionManager.GetPortZ0"));
+                ((Agilent.CTD.Calibration.ErrorCorrectionManager)HandleTarget((at*)o)).ErrorReporter.ErrorConditionQueue.Enqueue(new Agilent.CTD.Calibration.ErrorCondition("Unexpected error: " + ex.Message, Agilent.CTD.Calibration.ErrorEnumeration.Critical, "ErrorCorrectionManager.GetPortZ0"));
             }
             result = false;
         }
@@ -612,13 +612,13 @@ internal partial class Module1
         bool result;
         try
         {
-            result = ((Agilent.CTD.Calibration.ErrorCorrectionManager)vg((at*)o)).SetUseEnhancedDelayEstimation(useEDE);
+            result = ((Agilent.CTD.Calibration.ErrorCorrectionManager)HandleTarget((at*)o)).SetUseEnhancedDelayEstimation(useEDE);
         }
         catch (System.Exception ex)
         {
             if (!typeof(Agilent.CTD.Calibration.ErrorCondition).IsAssignableFrom(ex.GetType()))
             {
-                ((Agilent.CTD.Calibration.ErrorCorrectionManager)vg((at*)o)).ErrorReporter.ErrorConditionQueue.Enqueue(new Agilent.CTD.Calibration.ErrorCondition("Unexpected error: " + ex.Message, Agilent.CTD.Calibration.ErrorEnumeration.Critical, "ErrorCorrectionManager.SetUseEnhancedDelayEstimation."));
+                ((Agilent.CTD.Calibration.ErrorCorrectionManager)HandleTarget((at*)o)).ErrorReporter.ErrorConditionQueue.Enqueue(new Agilent.CTD.Calibration.ErrorCondition("Unexpected error: " + ex.Message, Agilent.CTD.Calibration.ErrorEnumeration.Critical, "ErrorCorrectionManager.SetUseEnhancedDelayEstimation."));
             }
             result = false;
         }
@@ -631,13 +631,13 @@ internal partial class Module1
         bool result;
         try
         {
-            result = ((Agilent.CTD.Calibration.ErrorCorrectionManager)vg((at*)o)).GetUseEnhancedDelayEstimation();
+            result = ((Agilent.CTD.Calibration.ErrorCorrectionManager)HandleTarget((at*)o)).GetUseEnhancedDelayEstimation();
         }
         catch (System.Exception ex)
         {
             if (!typeof(Agilent.CTD.Calibration.ErrorCondition).IsAssignableFrom(ex.GetType()))
             {
-                ((Agilent.CTD.Calibration.ErrorCorrectionManager)vg((at*)o)).ErrorReporter.ErrorConditionQueue.Enqueue(new Agilent.CTD.Calibration.ErrorCondition("Unexpected error: " + ex.Message, Agilent.CTD.Calibration.ErrorEnumeration.Critical, "ErrorCorrectionManager.GetUseEnhancedDelayEstimation."));
+                ((Agilent.CTD.Calibration.ErrorCorrectionManager)HandleTarget((at*)o)).ErrorReporter.ErrorConditionQueue.Enqueue(new Agilent.CTD.Calibration.ErrorCondition("Unexpected error: " + ex.Message, Agilent.CTD.Calibration.ErrorEnumeration.Critical, "ErrorCorrectionManager.GetUseEnhancedDelayEstimation."));
             }
             result = false;
         }

@@ -2,7 +2,7 @@
 /// Native-to-managed bridge helpers. Container pointers are read as raw 32-bit words, with first at
 /// offset 4, last at offset 8 and end of capacity at offset 12.
 /// </summary>
-internal class Module1
+internal partial class Module1
 {
     /// <summary>
     /// Returns whether the engine found a frequency range. The output pointers are written only
@@ -22,7 +22,7 @@ internal class Module1
             double maxFrequency = default;
             // The native manager is mapped to its managed ErrorCorrectionManager through vg. The
             // range is fetched through locals before being stored into the caller's pointers.
-            bool found = ((Agilent.CTD.Calibration.ErrorCorrectionManager)vg((at*)self)).GetMinimumAndMaximumPossibleCalibrationFrequencies(stimSettingsID, useDelayCalPathsOnly, ref minFrequency, ref maxFrequency);
+            bool found = ((Agilent.CTD.Calibration.ErrorCorrectionManager)HandleTarget((at*)self)).GetMinimumAndMaximumPossibleCalibrationFrequencies(stimSettingsID, useDelayCalPathsOnly, ref minFrequency, ref maxFrequency);
             *minFreqHz = minFrequency;
             *maxFreqHz = maxFrequency;
             return found;
@@ -33,7 +33,7 @@ internal class Module1
             // becomes one "Unexpected error" entry naming the engine method.
             if (!typeof(Agilent.CTD.Calibration.ErrorCondition).IsAssignableFrom(ex.GetType()))
             {
-                ((Agilent.CTD.Calibration.ErrorCorrectionManager)vg((at*)self)).ErrorReporter.ErrorConditionQueue.Enqueue(new Agilent.CTD.Calibration.ErrorCondition("Unexpected error: " + ex.Message, Agilent.CTD.Calibration.ErrorEnumeration.Error, "ErrorCorrectionManager.GetMinimumAndMaximumPossibleCalibrationFrequencies"));
+                ((Agilent.CTD.Calibration.ErrorCorrectionManager)HandleTarget((at*)self)).ErrorReporter.ErrorConditionQueue.Enqueue(new Agilent.CTD.Calibration.ErrorCondition("Unexpected error: " + ex.Message, Agilent.CTD.Calibration.ErrorEnumeration.Error, "ErrorCorrectionManager.GetMinimumAndMaximumPossibleCalibrationFrequencies"));
             }
             // On any exception the result is false and *minFreqHz and *maxFreqHz are left
             // untouched, so callers should rely on the return value.
@@ -134,7 +134,7 @@ internal class Module1
                 // up to the old last are released one by one.
                 if ((uint)newSize <= (uint)oldSize)
                 {
-                    ATL.q* newLast = bcy((ATL.q*)rightFirst, (ATL.q*)rightLast, (ATL.q*)myFirst);
+                    ATL.q* newLast = adg((ATL.q*)rightFirst, (ATL.q*)rightLast, (ATL.q*)myFirst);
                     ATL.q* oldLast = (ATL.q*)(*(int*)((nint)self + 8));
                     ATL.q* current = newLast;
                     // When the new last equals the old last there is nothing to release, so the
@@ -155,7 +155,7 @@ internal class Module1
                     // and the remainder from split onward is constructed at the old last by bcz.
                     int source = *(int*)((nint)_Right + 4);
                     ATL.q* split = (ATL.q*)(oldSize * 4 + source);
-                    bcy((ATL.q*)source, split, (ATL.q*)myFirst);
+                    adg((ATL.q*)source, split, (ATL.q*)myFirst);
                     *(int*)((nint)self + 8) = (int)bcz(self, split, (ATL.q*)(*(int*)((nint)_Right + 8)), (ATL.q*)(*(int*)((nint)self + 8)));
                 }
                 else
@@ -544,7 +544,7 @@ internal class Module1
             *(int*)((nint)_Right + 24) = 0;
             // The inner container starting at offset 4 is handed over by bad after the count has
             // been transferred.
-            bad((std.gx*)((nint)self + 4), (std.gx*)((nint)_Right + 4));
+            AssignRvalue((std.aa*)((nint)self + 4), (std.aa*)((nint)_Right + 4));
         }
         return self;
     }

@@ -310,7 +310,7 @@ internal partial class Module1
 				bool flag = (IntPtr)_Dest != (IntPtr)source - 8;
 				if (flag)
 				{
-					yl(_Dest);
+					Tidy(_Dest);
 					bst((_Container_base12*)_Dest, (_Container_base12*)((IntPtr)source - 8));
 					*(int*)((IntPtr)_Dest + 8 - 4) = *(int*)((IntPtr)source - 4);
 					*(int*)((IntPtr)_Dest + 8) = *(int*)source;
@@ -429,7 +429,7 @@ internal partial class Module1
 				bool flag = (IntPtr)_Dest != (IntPtr)source - 8;
 				if (flag)
 				{
-					xv(_Dest);
+					Tidy(_Dest);
 					bst((_Container_base12*)_Dest, (_Container_base12*)((IntPtr)source - 8));
 					*(int*)((IntPtr)_Dest + 8 - 4) = *(int*)((IntPtr)source - 4);
 					*(int*)((IntPtr)_Dest + 8) = *(int*)source;
@@ -948,13 +948,13 @@ internal partial class Module1
 
 	internal static unsafe CMObject* ConstructObject(CMObject* obj)
 	{
-		ve((at*)obj);
+		AllocateHandle((at*)obj);
 		return obj;
 	}
 
 	internal static unsafe void DestroyObject(CMObject* obj)
 	{
-		vf((at*)obj);
+		FreeHandle((at*)obj);
 	}
 
 	/// <summary>
@@ -966,7 +966,7 @@ internal partial class Module1
 	{
 		try
 		{
-			Type type = vg((at*)source).GetType();
+			Type type = HandleTarget((at*)source).GetType();
 			Type[] types = new Type[]
 			{
 				type
@@ -977,7 +977,7 @@ internal partial class Module1
 			{
 				object[] parameters = new object[]
 				{
-					vg((at*)source)
+					HandleTarget((at*)source)
 				};
 				ahd((at*)target, constructor.Invoke(parameters));
 				return;
@@ -988,7 +988,7 @@ internal partial class Module1
 		}
 		try
 		{
-			object obj = vg((at*)source);
+			object obj = HandleTarget((at*)source);
 			ICloneable cloneable = (ICloneable)obj;
 			ahd((at*)target, cloneable.Clone());
 		}
@@ -1024,14 +1024,14 @@ internal partial class Module1
 	{
 		// Equality is the managed Equals of the wrapped object. This throws if the wrapped object
 		// of obj is null.
-		object otherValue = vg((at*)other);
-		return vg((at*)obj).Equals(otherValue);
+		object otherValue = HandleTarget((at*)other);
+		return HandleTarget((at*)obj).Equals(otherValue);
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static unsafe bool IsNullObject(CMObject* obj)
 	{
-		return vg((at*)obj) == null;
+		return HandleTarget((at*)obj) == null;
 	}
 
 	internal static unsafe CMException* AssignException(CMException* target, CMException* source)
@@ -1100,7 +1100,7 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe at* SetTarget(at* target, at* source)
 	{
-		object value = vg(source);
+		object value = HandleTarget(source);
 		IntPtr handlePointer = new IntPtr(*(int*)target);
 		GCHandle gchandle = (GCHandle)handlePointer;
 		gchandle.Target = value;
@@ -1152,7 +1152,7 @@ internal partial class Module1
 
 	internal static unsafe NoiseTunerInterface GetNoiseTunerInterface(CMNoiseTunerInterface* noiseTuner)
 	{
-		return (NoiseTunerInterface)vg((at*)noiseTuner);
+		return (NoiseTunerInterface)HandleTarget((at*)noiseTuner);
 	}
 
 	internal static unsafe void ReleaseAllNoiseTunerInterfaces(CMNoiseTunerInterface* noiseTuner)
@@ -1160,7 +1160,7 @@ internal partial class Module1
 		// Any exception thrown while releasing is swallowed, so this method never throws.
 		try
 		{
-			NoiseTunerInterface noiseTunerInterface = (NoiseTunerInterface)vg((at*)noiseTuner);
+			NoiseTunerInterface noiseTunerInterface = (NoiseTunerInterface)HandleTarget((at*)noiseTuner);
 			noiseTunerInterface.ReleaseAllNoiseTunerInterfaces();
 		}
 		catch (Exception)
@@ -1195,14 +1195,14 @@ internal partial class Module1
 
 	internal static unsafe void AddErrorCondition(CMReportError* reportError, CMErrorCondition* errorCondition)
 	{
-		ErrorCondition value = (ErrorCondition)vg((at*)((IntPtr)errorCondition + 4));
-		LimitedQueue<ErrorCondition> errorConditionQueue = ((ReportError)vg((at*)reportError)).ErrorConditionQueue;
+		ErrorCondition value = (ErrorCondition)HandleTarget((at*)((IntPtr)errorCondition + 4));
+		LimitedQueue<ErrorCondition> errorConditionQueue = ((ReportError)HandleTarget((at*)reportError)).ErrorConditionQueue;
 		errorConditionQueue.Enqueue(value);
 	}
 
 	internal static unsafe void SetErrorConditions(CMReportError* reportError, ik* errorConditions)
 	{
-		LimitedQueue<ErrorCondition> errorConditionQueue = ((ReportError)vg((at*)reportError)).ErrorConditionQueue;
+		LimitedQueue<ErrorCondition> errorConditionQueue = ((ReportError)HandleTarget((at*)reportError)).ErrorConditionQueue;
 		((Queue<ErrorCondition>)errorConditionQueue).Clear();
 		// Error-condition elements are 8 bytes, so the count is (end - begin) >> 3. For example,
 		// 40 bytes gives 5.
@@ -1230,7 +1230,7 @@ internal partial class Module1
 					break;
 				}
 				CMErrorCondition* ptr = (CMErrorCondition*)((int)(index * 8U) + first);
-				ErrorCondition value = (ErrorCondition)vg((at*)((IntPtr)ptr + 4));
+				ErrorCondition value = (ErrorCondition)HandleTarget((at*)((IntPtr)ptr + 4));
 				errorConditionQueue.Enqueue(value);
 				index += 1U;
 				// Begin and size are re-read after each enqueue, the same way as in

@@ -79,188 +79,104 @@ internal partial class Module1
 	public static extern unsafe void* EncodePointer(void* Ptr);
 
 	/// <summary>
-	/// These entry points are decorated C++ names whose bodies are native. The empty library name
-	/// together with MethodImplOptions.Unmanaged binds them to native code in this image and not to
-	/// an external DLL.
+	/// These entry points are decorated C++ names of the C++ runtime library. Nothing here calls
+	/// them; the members that the code does call live in the native runtime stand-in.
 	/// </summary>
-	[DllImport("", EntryPoint = "?_Tidy@_Container_base12@std@@QAEXXZ", PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("MSVCR100.dll", EntryPoint = "?_Tidy@_Container_base12@std@@QAEXXZ", PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern unsafe std._Container_base12* bsq(std._Container_base12* p0);
 
-	[DllImport("", EntryPoint = "?_Swap_all@_Container_base12@std@@QAEXAAU12@@Z", PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[SuppressUnmanagedCodeSecurity]
-	internal static extern unsafe void bsr(std._Container_base12* p0);
-
-	[DllImport("", EntryPoint = "?_Swap_proxy_and_iterators@_Container_base12@std@@QAEXAAU12@@Z", PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[SuppressUnmanagedCodeSecurity]
-	internal static extern unsafe void bss(std._Container_base12* p0);
-
-	[DllImport("", EntryPoint = "?_Orphan_all@_Container_base12@std@@QAEXXZ", PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[SuppressUnmanagedCodeSecurity]
-	internal static extern unsafe void bst(std._Container_base12* p0, std._Container_base12* p1);
-
-	[DllImport("", EntryPoint = "?HasString@CAtlStringMgr@ATL@@QAE_NAAVIAtlString@2@@Z", PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("MSVCR100.dll", EntryPoint = "?HasString@CAtlStringMgr@ATL@@QAE_NAAVIAtlString@2@@Z", PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static extern unsafe bool bsu(ATL.ar* p0);
 
-	[DllImport("", EntryPoint = "?Find@CAtlStringMgr@ATL@@UAEPAUIAtlString@2@PAD@Z", PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[SuppressUnmanagedCodeSecurity]
-	internal static extern unsafe int bsv(ATL.q* p0, char* p1);
-
-	[DllImport("", EntryPoint = "?terminate@@YAXXZ", PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("MSVCR100.dll", EntryPoint = "?terminate@@YAXXZ", PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern unsafe void bsw(sbyte* p0);
 
-	[DllImport("", EntryPoint = "?_invalid_parameter_noinfo_noreturn@@YAXXZ", PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[SuppressUnmanagedCodeSecurity]
-	internal static extern void _invalid_parameter_noinfo_noreturn();
-
-	/// <summary>
-	/// bsx has several overloads that map to different native constructors and operators, so the
-	/// parameter types decide which entry point is called.
-	/// </summary>
-	[DllImport("", EntryPoint = "??0?$CStringT@DV?$StrTraitATL@DV?$ChTraitsCRT@D@@@ATL@@@ATL@@QAE@XZ", PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[SuppressUnmanagedCodeSecurity]
-	internal static extern unsafe ATL.q* bsx(ATL.q* p0);
-
-	[DllImport("", EntryPoint = "??0?$CStringT@DV?$StrTraitATL@DV?$ChTraitsCRT@D@@@ATL@@@ATL@@QAE@PBD@Z", PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[SuppressUnmanagedCodeSecurity]
-	internal static extern unsafe ATL.q* bsx(ATL.q* p0, ATL.q* p1);
-
-	[DllImport("", EntryPoint = "??$?YD@ATL@@YA?AV?$CStringT@DV?$StrTraitATL@DV?$ChTraitsCRT@D@@@ATL@@@0@PBDABV10@@Z", PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[SuppressUnmanagedCodeSecurity]
-	internal static extern unsafe ATL.q* bsy(ATL.q* p0, ATL.q* p1);
-
-	[DllImport("", EntryPoint = "?GetNext@CAtlStringMgr@ATL@@UAEAAPAUIAtlString@2@PAPAX@Z", PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[SuppressUnmanagedCodeSecurity]
-	internal static extern unsafe char* bsz(ATL.ar* p0);
-
-	[DllImport("", EntryPoint = "__RTtypeid", PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("MSVCR100.dll", EntryPoint = "__RTtypeid", PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern unsafe void* __RTtypeid(void* p0);
 
-	[DllImport("", EntryPoint = "?SetManager@?$CStringT@DV?$StrTraitATL@DV?$ChTraitsCRT@D@@@ATL@@@ATL@@QAEXPAVIAtlStringMgr@2@@Z", PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("MSVCR100.dll", EntryPoint = "?SetManager@?$CStringT@DV?$StrTraitATL@DV?$ChTraitsCRT@D@@@ATL@@@ATL@@QAEXPAVIAtlStringMgr@2@@Z", PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern unsafe ATL.ar* bta(ATL.ar* p0, ATL.IAtlStringMgr* p1);
 
-	[DllImport("", EntryPoint = "?AfxGetStringManager@@YGPAVIAtlStringMgr@ATL@@XZ", PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+	[DllImport("MSVCR100.dll", EntryPoint = "?AfxGetStringManager@@YGPAVIAtlStringMgr@ATL@@XZ", PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern unsafe ATL.IAtlStringMgr* AfxGetStringManager();
 
-	[DllImport("", EntryPoint = "?Empty@?$CStringT@DV?$StrTraitATL@DV?$ChTraitsCRT@D@@@ATL@@@ATL@@QAEXXZ", PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("MSVCR100.dll", EntryPoint = "?Empty@?$CStringT@DV?$StrTraitATL@DV?$ChTraitsCRT@D@@@ATL@@@ATL@@QAEXXZ", PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern unsafe void btb(ATL.ar* p0);
 
-	/// <summary>
-	/// Same entry point as the bsy declared above, but this one takes a char pointer in place of a
-	/// string pointer.
-	/// </summary>
-	[DllImport("", EntryPoint = "??$?YD@ATL@@YA?AV?$CStringT@DV?$StrTraitATL@DV?$ChTraitsCRT@D@@@ATL@@@0@PBDABV10@@Z", PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[SuppressUnmanagedCodeSecurity]
-	internal static extern unsafe ATL.q* bsy(ATL.q* p0, char* p1);
-
-	[DllImport("", EntryPoint = "??Y?$CStringT@DV?$StrTraitATL@DV?$ChTraitsCRT@D@@@ATL@@@ATL@@QBE?AV?$CStringT@DV?$StrTraitATL@DV?$ChTraitsCRT@D@@@ATL@@@1@PBD@Z", PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[SuppressUnmanagedCodeSecurity]
-	internal static extern unsafe ATL.q* bsx(ATL.q* p0, char* p1);
-
-	[DllImport("", EntryPoint = "?CopyChars@?$CStringT@DV?$StrTraitATL@DV?$ChTraitsCRT@D@@@ATL@@@ATL@@QAEXPBDH@Z", PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("MSVCR100.dll", EntryPoint = "?CopyChars@?$CStringT@DV?$StrTraitATL@DV?$ChTraitsCRT@D@@@ATL@@@ATL@@QAEXPBDH@Z", PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern unsafe void btc(ATL.ar* p0);
 
-	[DllImport("", EntryPoint = "??0?$CStringT@DV?$StrTraitATL@DV?$ChTraitsCRT@D@@@ATL@@@ATL@@QAE@ABV01@@Z", PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[SuppressUnmanagedCodeSecurity]
-	internal static extern unsafe void btd(ATL.q* p0);
-
-	[DllImport("", EntryPoint = "?terminate@@YGXP6AXXZ@Z", PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("MSVCR100.dll", EntryPoint = "?terminate@@YGXP6AXXZ@Z", PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern unsafe void bte(sbyte* p0);
 
-	[DllImport("", EntryPoint = "__CxxUnregisterExceptionObject", PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("MSVCR100.dll", EntryPoint = "__CxxUnregisterExceptionObject", PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern unsafe void __CxxUnregisterExceptionObject(void* p0, int p1);
 
-	[DllImport("", EntryPoint = "__CxxQueryExceptionSize", PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("MSVCR100.dll", EntryPoint = "__CxxQueryExceptionSize", PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern int __CxxQueryExceptionSize();
 
-	[DllImport("", EntryPoint = "__CxxDetectRethrow", PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("MSVCR100.dll", EntryPoint = "__CxxDetectRethrow", PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern unsafe int __CxxDetectRethrow(void* p0);
 
-	[DllImport("", EntryPoint = "__CxxRegisterExceptionObject", PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("MSVCR100.dll", EntryPoint = "__CxxRegisterExceptionObject", PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern unsafe int __CxxRegisterExceptionObject(void* p0, void* p1);
 
-	[DllImport("", EntryPoint = "__CxxExceptionFilter", PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("MSVCR100.dll", EntryPoint = "__CxxExceptionFilter", PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern unsafe int __CxxExceptionFilter(void* p0, void* p1, int p2, void* p3);
 
-	[DllImport("", EntryPoint = "??2@YAPAXI@Z", PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[SuppressUnmanagedCodeSecurity]
-	internal static extern unsafe void* @new(uint p0);
-
-	[DllImport("", EntryPoint = "??0exception@std@@QAE@ABV01@@Z", PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("MSVCR100.dll", EntryPoint = "??0exception@std@@QAE@ABV01@@Z", PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern unsafe std.exception* btf(std.exception* p0, std.exception* p1);
 
-	[DllImport("", EntryPoint = "_CxxThrowException", PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+	[DllImport("MSVCR100.dll", EntryPoint = "_CxxThrowException", PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern unsafe void _CxxThrowException(void* p0, _s__ThrowInfo* p1);
 
-	[DllImport("", EntryPoint = "??8type_info@@QBEHABV0@@Z", PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("MSVCR100.dll", EntryPoint = "??8type_info@@QBEHABV0@@Z", PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern unsafe sbyte* btg(type_info* p0, __type_info_node* p1);
 
-	[DllImport("", EntryPoint = "memmove", PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[SuppressUnmanagedCodeSecurity]
-	internal static extern unsafe void* memmove(void* p0, void* p1, uint p2);
-
 	/// <summary>
-	/// bth and delete share one native entry point.
+	/// bth shares its native entry point with delete.
 	/// </summary>
-	[DllImport("", EntryPoint = "??3@YAXPAX@Z", PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("MSVCR100.dll", EntryPoint = "??3@YAXPAX@Z", PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern unsafe void bth(void* p0);
 
-	[DllImport("", EntryPoint = "??3@YAXPAX@Z", PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[SuppressUnmanagedCodeSecurity]
-	internal static extern unsafe void delete(void* p0);
-
-	[DllImport("", EntryPoint = "??1exception@std@@UAE@XZ", PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("MSVCR100.dll", EntryPoint = "??1exception@std@@UAE@XZ", PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern unsafe void bti(std.exception* p0);
@@ -269,7 +185,7 @@ internal partial class Module1
 	/// Shares the name btf with the copy constructor above but binds to a different native entry
 	/// point, so the sbyte** parameter decides which one is called.
 	/// </summary>
-	[DllImport("", EntryPoint = "??_Eexception@std@@UAEPAXI@Z", PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("MSVCR100.dll", EntryPoint = "??_Eexception@std@@UAEPAXI@Z", PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern unsafe std.exception* btf(std.exception* p0, sbyte** p1);
@@ -281,12 +197,12 @@ internal partial class Module1
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern unsafe int InternalDllMain(HINSTANCE__* p0, uint p1, void* p2);
 
-	[DllImport("", EntryPoint = "?AfxIsModuleDll@@YGHXZ", PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+	[DllImport("MSVCR100.dll", EntryPoint = "?AfxIsModuleDll@@YGHXZ", PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern int AfxIsModuleDll();
 
-	[DllImport("", EntryPoint = "?AfxGetInstanceHandleHelper@@YGPAUHINSTANCE__@@XZ", PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+	[DllImport("MSVCR100.dll", EntryPoint = "?AfxGetInstanceHandleHelper@@YGPAUHINSTANCE__@@XZ", PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern unsafe HINSTANCE__* AfxGetInstanceHandleHelper();
@@ -299,7 +215,7 @@ internal partial class Module1
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern unsafe void* _getFiberPtrId();
 
-	[DllImport("", EntryPoint = "__amsg_exit", PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("MSVCR100.dll", EntryPoint = "__amsg_exit", PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern void _amsg_exit(int p0);
@@ -308,22 +224,22 @@ internal partial class Module1
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern void __security_init_cookie();
 
-	[DllImport("", EntryPoint = "?Sleep@@YGXK@Z", PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+	[DllImport("MSVCR100.dll", EntryPoint = "?Sleep@@YGXK@Z", PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern void Sleep(uint p0);
 
-	[DllImport("", EntryPoint = "_cexit", PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("MSVCR100.dll", EntryPoint = "_cexit", PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern void _cexit();
 
-	[DllImport("", EntryPoint = "__FrameUnwindFilter", PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("MSVCR100.dll", EntryPoint = "__FrameUnwindFilter", PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern unsafe int __FrameUnwindFilter(_EXCEPTION_POINTERS* p0);
 
-	[DllImport("", EntryPoint = "_terminate", PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("MSVCR100.dll", EntryPoint = "_terminate", PreserveSig = true, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern void terminate();
@@ -332,7 +248,7 @@ internal partial class Module1
 	{
 		// The CMObject part of a CMException starts 4 bytes past its start, so the pointer is
 		// advanced by 4 before the cast. sz below passes a CMReportError with no offset.
-		bmt((CMObject*)((nint)o + 4));
+		DestroyObject((CMObject*)((nint)o + 4));
 	}
 
 	/// <summary>
@@ -362,7 +278,7 @@ internal partial class Module1
 
 	static internal unsafe Agilent.CTD.Calibration.CalKitManager qf(CMCalKitManager* o)
 	{
-		return (Agilent.CTD.Calibration.CalKitManager)vg((at*)o);
+		return (Agilent.CTD.Calibration.CalKitManager)HandleTarget((at*)o);
 	}
 
 	/// <summary>
@@ -377,7 +293,7 @@ internal partial class Module1
 
 	static internal unsafe Agilent.CTD.Calibration.ReportError qh(CMReportError* o)
 	{
-		return (Agilent.CTD.Calibration.ReportError)vg((at*)o);
+		return (Agilent.CTD.Calibration.ReportError)HandleTarget((at*)o);
 	}
 
 	static internal unsafe void qu(std.x* o)
@@ -398,7 +314,7 @@ internal partial class Module1
 	/// </summary>
 	static internal unsafe void sz(CMReportError* o)
 	{
-		bmt((CMObject*)o);
+		DestroyObject((CMObject*)o);
 	}
 
 	/// <summary>
@@ -411,8 +327,8 @@ internal partial class Module1
 	{
 		try
 		{
-			Agilent.CTD.Calibration.ReportError errorReporter2 = (Agilent.CTD.Calibration.ReportError)vg((at*)errorReporter);
-			((Agilent.CTD.Calibration.CalKitManager)vg((at*)o)).ErrorReporter = errorReporter2;
+			Agilent.CTD.Calibration.ReportError errorReporter2 = (Agilent.CTD.Calibration.ReportError)HandleTarget((at*)errorReporter);
+			((Agilent.CTD.Calibration.CalKitManager)HandleTarget((at*)o)).ErrorReporter = errorReporter2;
 			return true;
 		}
 		catch (Exception ex)
@@ -425,7 +341,7 @@ internal partial class Module1
 				// If the assignment failed, the manager still holds its previous reporter, so the
 				// failure is queued there and not on errorReporter.
 				CMCalKitManager* ptr = o;
-				((Agilent.CTD.Calibration.CalKitManager)vg((at*)ptr)).ErrorReporter.ErrorConditionQueue.Enqueue(new Agilent.CTD.Calibration.ErrorCondition("Unexpected error: " + ex.Message, Agilent.CTD.Calibration.ErrorEnumeration.Error, "CalKitManager.ErrorReporter.set"));
+				((Agilent.CTD.Calibration.CalKitManager)HandleTarget((at*)ptr)).ErrorReporter.ErrorConditionQueue.Enqueue(new Agilent.CTD.Calibration.ErrorCondition("Unexpected error: " + ex.Message, Agilent.CTD.Calibration.ErrorEnumeration.Error, "CalKitManager.ErrorReporter.set"));
 			}
 		}
 		return false;
@@ -440,7 +356,7 @@ internal partial class Module1
 	{
 		try
 		{
-			bool flag = ((Agilent.CTD.Calibration.CalKitManager)vg((at*)o)).ErrorsReportShorthandConnectorGenders;
+			bool flag = ((Agilent.CTD.Calibration.CalKitManager)HandleTarget((at*)o)).ErrorsReportShorthandConnectorGenders;
 			return flag;
 		}
 		catch (Exception ex)
@@ -448,7 +364,7 @@ internal partial class Module1
 			if (!typeof(Agilent.CTD.Calibration.ErrorCondition).IsAssignableFrom(ex.GetType()))
 			{
 				CMCalKitManager* ptr = o;
-				((Agilent.CTD.Calibration.CalKitManager)vg((at*)ptr)).ErrorReporter.ErrorConditionQueue.Enqueue(new Agilent.CTD.Calibration.ErrorCondition("Unexpected error: " + ex.Message, Agilent.CTD.Calibration.ErrorEnumeration.Error, "CalKitManager.ErrorsReportShorthandConnectorGenders.get"));
+				((Agilent.CTD.Calibration.CalKitManager)HandleTarget((at*)ptr)).ErrorReporter.ErrorConditionQueue.Enqueue(new Agilent.CTD.Calibration.ErrorCondition("Unexpected error: " + ex.Message, Agilent.CTD.Calibration.ErrorEnumeration.Error, "CalKitManager.ErrorsReportShorthandConnectorGenders.get"));
 			}
 		}
 		return false;
@@ -462,7 +378,7 @@ internal partial class Module1
 	{
 		try
 		{
-			((Agilent.CTD.Calibration.CalKitManager)vg((at*)o)).ErrorsReportShorthandConnectorGenders = state;
+			((Agilent.CTD.Calibration.CalKitManager)HandleTarget((at*)o)).ErrorsReportShorthandConnectorGenders = state;
 			return true;
 		}
 		catch (Exception ex)
@@ -470,7 +386,7 @@ internal partial class Module1
 			if (!typeof(Agilent.CTD.Calibration.ErrorCondition).IsAssignableFrom(ex.GetType()))
 			{
 				CMCalKitManager* ptr = o;
-				((Agilent.CTD.Calibration.CalKitManager)vg((at*)ptr)).ErrorReporter.ErrorConditionQueue.Enqueue(new Agilent.CTD.Calibration.ErrorCondition("Unexpected error: " + ex.Message, Agilent.CTD.Calibration.ErrorEnumeration.Error, "CalKitManager.ErrorsReportShorthandConnectorGenders.set"));
+				((Agilent.CTD.Calibration.CalKitManager)HandleTarget((at*)ptr)).ErrorReporter.ErrorConditionQueue.Enqueue(new Agilent.CTD.Calibration.ErrorCondition("Unexpected error: " + ex.Message, Agilent.CTD.Calibration.ErrorEnumeration.Error, "CalKitManager.ErrorsReportShorthandConnectorGenders.set"));
 			}
 		}
 		return false;
@@ -484,7 +400,7 @@ internal partial class Module1
 	{
 		try
 		{
-			bool flag = ((Agilent.CTD.Calibration.CalKitManager)vg((at*)o)).AllowXMLSaveOfECalKits;
+			bool flag = ((Agilent.CTD.Calibration.CalKitManager)HandleTarget((at*)o)).AllowXMLSaveOfECalKits;
 			return flag;
 		}
 		catch (Exception ex)
@@ -492,7 +408,7 @@ internal partial class Module1
 			if (!typeof(Agilent.CTD.Calibration.ErrorCondition).IsAssignableFrom(ex.GetType()))
 			{
 				CMCalKitManager* ptr = o;
-				((Agilent.CTD.Calibration.CalKitManager)vg((at*)ptr)).ErrorReporter.ErrorConditionQueue.Enqueue(new Agilent.CTD.Calibration.ErrorCondition("Unexpected error: " + ex.Message, Agilent.CTD.Calibration.ErrorEnumeration.Error, "CalKitManager.AllowXMLSaveOfECalKits.get"));
+				((Agilent.CTD.Calibration.CalKitManager)HandleTarget((at*)ptr)).ErrorReporter.ErrorConditionQueue.Enqueue(new Agilent.CTD.Calibration.ErrorCondition("Unexpected error: " + ex.Message, Agilent.CTD.Calibration.ErrorEnumeration.Error, "CalKitManager.AllowXMLSaveOfECalKits.get"));
 			}
 		}
 		return false;
@@ -506,7 +422,7 @@ internal partial class Module1
 	{
 		try
 		{
-			((Agilent.CTD.Calibration.CalKitManager)vg((at*)o)).AllowXMLSaveOfECalKits = state;
+			((Agilent.CTD.Calibration.CalKitManager)HandleTarget((at*)o)).AllowXMLSaveOfECalKits = state;
 			return true;
 		}
 		catch (Exception ex)
@@ -514,7 +430,7 @@ internal partial class Module1
 			if (!typeof(Agilent.CTD.Calibration.ErrorCondition).IsAssignableFrom(ex.GetType()))
 			{
 				CMCalKitManager* ptr = o;
-				((Agilent.CTD.Calibration.CalKitManager)vg((at*)ptr)).ErrorReporter.ErrorConditionQueue.Enqueue(new Agilent.CTD.Calibration.ErrorCondition("Unexpected error: " + ex.Message, Agilent.CTD.Calibration.ErrorEnumeration.Error, "CalKitManager.AllowXMLSaveOfECalKits.set"));
+				((Agilent.CTD.Calibration.CalKitManager)HandleTarget((at*)ptr)).ErrorReporter.ErrorConditionQueue.Enqueue(new Agilent.CTD.Calibration.ErrorCondition("Unexpected error: " + ex.Message, Agilent.CTD.Calibration.ErrorEnumeration.Error, "CalKitManager.AllowXMLSaveOfECalKits.set"));
 			}
 		}
 		return false;
@@ -584,7 +500,7 @@ internal partial class Module1
 	{
 		try
 		{
-			int maximumIDNumberForStandards = ((Agilent.CTD.Calibration.CalKitManager)vg((at*)o)).MaximumIDNumberForStandards;
+			int maximumIDNumberForStandards = ((Agilent.CTD.Calibration.CalKitManager)HandleTarget((at*)o)).MaximumIDNumberForStandards;
 			return maximumIDNumberForStandards;
 		}
 		catch (Exception ex)
@@ -592,7 +508,7 @@ internal partial class Module1
 			if (!typeof(Agilent.CTD.Calibration.ErrorCondition).IsAssignableFrom(ex.GetType()))
 			{
 				CMCalKitManager* ptr = o;
-				((Agilent.CTD.Calibration.CalKitManager)vg((at*)ptr)).ErrorReporter.ErrorConditionQueue.Enqueue(new Agilent.CTD.Calibration.ErrorCondition("Unexpected error: " + ex.Message, Agilent.CTD.Calibration.ErrorEnumeration.Error, "CalKitManager.MaximumIDNumberForStandards.get"));
+				((Agilent.CTD.Calibration.CalKitManager)HandleTarget((at*)ptr)).ErrorReporter.ErrorConditionQueue.Enqueue(new Agilent.CTD.Calibration.ErrorCondition("Unexpected error: " + ex.Message, Agilent.CTD.Calibration.ErrorEnumeration.Error, "CalKitManager.MaximumIDNumberForStandards.get"));
 			}
 		}
 		return 0;
