@@ -204,7 +204,7 @@ internal unsafe partial class Module1
     internal static unsafe void xk(std.ax* tree)
     {
         byte* head = ReadPointer(tree, TreeHeadOffset);
-        EraseSubtree(tree, *Root(tree));
+        EraseSubtree(tree, (std.bw._Node*)ReadPointer(head, 4));
         delete(head);
         WritePointer(tree, TreeHeadOffset, null);
         *(int*)((byte*)tree + TreeSizeOffset) = 0;
@@ -219,7 +219,7 @@ internal unsafe partial class Module1
         if (tree != _Right)
         {
             byte* head = ReadPointer(tree, TreeHeadOffset);
-            EraseSubtree(tree, *Root(tree));
+            EraseSubtree(tree, (std.bw._Node*)ReadPointer(head, 4));
             ResetLinks(head, head);
             WritePointer(tree, TreeHeadOffset, ReadPointer(_Right, TreeHeadOffset));
             *(int*)((byte*)tree + TreeSizeOffset) = *(int*)((byte*)_Right + TreeSizeOffset);
