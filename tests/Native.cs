@@ -35,4 +35,21 @@ internal static unsafe class Native
     {
         return ((int*)native)[index];
     }
+
+    internal static CMErrorCorrectionManager* Manager()
+    {
+        CMErrorCorrectionManager* manager = (CMErrorCorrectionManager*)Block(4);
+        Module1.ConstructErrorCorrectionManager(manager);
+        return manager;
+    }
+
+    /// <summary>
+    /// A manager initialized with stimulus ID 7, two cal kits and ports 1 and 2.
+    /// </summary>
+    internal static CMErrorCorrectionManager* InitializedManager()
+    {
+        CMErrorCorrectionManager* manager = Manager();
+        Module1.EcmInitializeCalibration(manager, 7, Strings("3.5 mm kit", "Type-N kit"), Ints(1, 2));
+        return manager;
+    }
 }
