@@ -580,8 +580,8 @@ internal partial class Module1
 
     unsafe internal static void Tidy(std.y* o)
     {
-        // For this container each element is 20 bytes and wa runs on each one before the buffer is
-        // freed.
+        // For this container each element is 20 bytes and Tidy(std.v*) runs on each one before the
+        // buffer is freed.
         if (*(int*)((byte*)o + 4) != 0)
         {
             bss((std._Container_base12*)o);

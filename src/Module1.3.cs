@@ -582,7 +582,7 @@ internal unsafe partial class Module1
     }
 
     /// <summary>
-    /// A self-assignment returns early. The object that bmv works on sits 4 bytes into the
+    /// A self-assignment returns early. The object that AssignObject works on sits 4 bytes into the
     /// callback, and a null other is passed on as null instead of being offset.
     /// </summary>
     internal static unsafe CMCallbackInterface* agy(CMCallbackInterface* callback, CMCallbackInterface* other)
@@ -719,7 +719,7 @@ internal unsafe partial class Module1
     }
 
     /// <summary>
-    /// Each 20-byte element is passed to ahf before the block itself is deleted.
+    /// Each 20-byte element is passed to ahh before the block itself is deleted.
     /// </summary>
     internal static unsafe void aig(std.cz* vector)
     {
@@ -919,7 +919,7 @@ internal unsafe partial class Module1
     }
 
     /// <summary>
-    /// The object returned by vg must be a CompositeDevice. Otherwise the cast throws
+    /// The object returned by HandleTarget must be a CompositeDevice. Otherwise the cast throws
     /// InvalidCastException.
     /// </summary>
     internal static unsafe void akf(CMConnection* connection, std.u* topology)

@@ -20,8 +20,8 @@ internal partial class Module1
         try
         {
             double maxFrequency = default;
-            // The native manager is mapped to its managed ErrorCorrectionManager through vg. The
-            // range is fetched through locals before being stored into the caller's pointers.
+            // The native manager is mapped to its managed ErrorCorrectionManager through HandleTarget.
+            // The range is fetched through locals before being stored into the caller's pointers.
             bool found = ((Agilent.CTD.Calibration.ErrorCorrectionManager)HandleTarget((at*)self)).GetMinimumAndMaximumPossibleCalibrationFrequencies(stimSettingsID, useDelayCalPathsOnly, ref minFrequency, ref maxFrequency);
             *minFreqHz = minFrequency;
             *maxFreqHz = maxFrequency;
@@ -151,7 +151,7 @@ internal partial class Module1
                 }
                 else if ((uint)newSize <= (uint)(*(int*)((nint)self + 12) - myFirst >> 2))
                 {
-                    // Copy within capacity. The overlap with existing elements is assigned by bcy,
+                    // Copy within capacity. The overlap with existing elements is assigned by adg,
                     // and the remainder from split onward is constructed at the old last by bcz.
                     int source = *(int*)((nint)_Right + 4);
                     ATL.q* split = (ATL.q*)(oldSize * 4 + source);
@@ -542,7 +542,7 @@ internal partial class Module1
             bst((std._Container_base12*)self, (std._Container_base12*)_Right);
             *(int*)((nint)self + 24) = *(int*)((nint)_Right + 24);
             *(int*)((nint)_Right + 24) = 0;
-            // The inner container starting at offset 4 is handed over by bad after the count has
+            // The inner container starting at offset 4 is handed over by AssignRvalue after the count has
             // been transferred.
             AssignRvalue((std.aa*)((nint)self + 4), (std.aa*)((nint)_Right + 4));
         }

@@ -19,7 +19,7 @@ internal unsafe partial class Module1
     private const int ShownPairElementSize = 24;
     private const int UncertaintyStepElementSize = 360;
 
-    internal static unsafe uint Capacity(void* vector, int elementSize)
+    private static unsafe uint Capacity(void* vector, int elementSize)
     {
         return (uint)((ReadPointer(vector, ContainerEndOffset) - ReadPointer(vector, ContainerFirstOffset)) / elementSize);
     }
@@ -27,7 +27,7 @@ internal unsafe partial class Module1
     /// <summary>
     /// Points the vector at a block that now holds its size elements and has room for capacity.
     /// </summary>
-    internal static unsafe void AdoptStorage(void* vector, byte* block, uint size, uint capacity, int elementSize)
+    private static unsafe void AdoptStorage(void* vector, byte* block, uint size, uint capacity, int elementSize)
     {
         WritePointer(vector, ContainerFirstOffset, block);
         WritePointer(vector, ContainerLastOffset, block + size * elementSize);
@@ -37,14 +37,14 @@ internal unsafe partial class Module1
     /// <summary>
     /// Same growth rule as the GrowTo overloads, for element types that have none.
     /// </summary>
-    internal static unsafe uint GrowCapacity(void* vector, uint needed, int elementSize)
+    private static unsafe uint GrowCapacity(void* vector, uint needed, int elementSize)
     {
         uint capacity = Capacity(vector, elementSize);
         uint grown = uint.MaxValue / (uint)elementSize - (capacity >> 1) < capacity ? 0u : capacity + (capacity >> 1);
         return grown < needed ? needed : grown;
     }
 
-    internal static unsafe bool NeedsRoom(void* vector, uint count, int elementSize)
+    private static unsafe bool NeedsRoom(void* vector, uint count, int elementSize)
     {
         return Capacity(vector, elementSize) - ElementCount(vector, elementSize) < count;
     }
@@ -52,7 +52,7 @@ internal unsafe partial class Module1
     /// <summary>
     /// Zeroes whole words, which gives empty vector headers and all-clear bits.
     /// </summary>
-    internal static unsafe void ZeroFill(byte* first, byte* last)
+    private static unsafe void ZeroFill(byte* first, byte* last)
     {
         for (int* word = (int*)first; word < (int*)last; word++)
         {
@@ -64,7 +64,7 @@ internal unsafe partial class Module1
     /// Moves 20-byte vector headers into raw storage: each destination is zeroed, takes the three
     /// pointers and leaves its source empty.
     /// </summary>
-    internal static unsafe byte* MoveHeaders(byte* first, byte* last, byte* dest)
+    private static unsafe byte* MoveHeaders(byte* first, byte* last, byte* dest)
     {
         for (byte* source = first; source != last; source += NestedVectorElementSize)
         {
@@ -111,7 +111,7 @@ internal unsafe partial class Module1
         }
     }
 
-    internal static unsafe void Reserve(std.y* vector, uint count)
+    private static unsafe void Reserve(std.y* vector, uint count)
     {
         if (Capacity(vector, NestedVectorElementSize) < count)
         {
@@ -123,7 +123,7 @@ internal unsafe partial class Module1
         }
     }
 
-    internal static unsafe void Reserve(std.cx* vector, uint count)
+    private static unsafe void Reserve(std.cx* vector, uint count)
     {
         if (Capacity(vector, PairElementSize) < count)
         {
@@ -135,7 +135,7 @@ internal unsafe partial class Module1
         }
     }
 
-    internal static unsafe void Reserve(std.en* vector, uint count)
+    private static unsafe void Reserve(std.en* vector, uint count)
     {
         if (Capacity(vector, StandardInfoElementSize) < count)
         {
@@ -151,7 +151,7 @@ internal unsafe partial class Module1
     /// For vectors whose elements are vector headers: the moved-from headers are empty, so tidying
     /// the old storage frees only its block.
     /// </summary>
-    internal static unsafe void ReserveHeaders(void* vector, uint count)
+    private static unsafe void ReserveHeaders(void* vector, uint count)
     {
         if (Capacity(vector, NestedVectorElementSize) < count)
         {
@@ -167,7 +167,7 @@ internal unsafe partial class Module1
     /// For element types whose layout is not shown (std.dn, SMUncertaintyCalStep): the bytes that
     /// the code shows an element to span are copied, and nothing is destroyed.
     /// </summary>
-    internal static unsafe void ReserveBytes(void* vector, uint count, int elementSize)
+    private static unsafe void ReserveBytes(void* vector, uint count, int elementSize)
     {
         if (Capacity(vector, elementSize) < count)
         {
@@ -255,7 +255,7 @@ internal unsafe partial class Module1
     /// Resizes a vector of vector headers: the surplus is destroyed by the caller's destroy, and
     /// new elements are empty headers.
     /// </summary>
-    internal static unsafe void ResizeHeaders(void* vector, uint count, delegate*<byte*, byte*, void> destroy)
+    private static unsafe void ResizeHeaders(void* vector, uint count, delegate*<byte*, byte*, void> destroy)
     {
         uint size = ElementCount(vector, NestedVectorElementSize);
         byte* first = ReadPointer(vector, ContainerFirstOffset);
@@ -334,7 +334,7 @@ internal unsafe partial class Module1
     /// _Buy: a new block for count elements, with first = last. False, with nothing allocated, for
     /// a count of 0.
     /// </summary>
-    internal static unsafe bool Buy(void* vector, uint count, int elementSize)
+    private static unsafe bool Buy(void* vector, uint count, int elementSize)
     {
         ClearContainer(vector);
         if (count == 0)
@@ -566,7 +566,7 @@ internal unsafe partial class Module1
     /// Copy-constructs a vector into a zeroed header: a block sized to the source, filled by copy.
     /// Returns the new block, or null for an empty source.
     /// </summary>
-    internal static unsafe byte* CopyStorage(void* vector, void* source, int elementSize)
+    private static unsafe byte* CopyStorage(void* vector, void* source, int elementSize)
     {
         ZeroFill((byte*)vector, (byte*)vector + NestedVectorElementSize);
         uint size = ElementCount(source, elementSize);

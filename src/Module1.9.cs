@@ -23,7 +23,7 @@ internal unsafe partial class Module1
     /// A node whose three links point to head: a red node ready for InsertNode, or with a null
     /// head a black, nil head node that links to itself.
     /// </summary>
-    internal static unsafe byte* NewNode(uint nodeSize, byte* head, int isNilOffset)
+    private static unsafe byte* NewNode(uint nodeSize, byte* head, int isNilOffset)
     {
         byte* node = (byte*)@new(nodeSize);
         byte isHead = head == null ? (byte)1 : (byte)0;
@@ -33,7 +33,7 @@ internal unsafe partial class Module1
         return node;
     }
 
-    internal static unsafe void ResetLinks(byte* node, byte* target)
+    private static unsafe void ResetLinks(byte* node, byte* target)
     {
         WritePointer(node, 0, target);
         WritePointer(node, 4, target);
@@ -43,7 +43,7 @@ internal unsafe partial class Module1
     /// <summary>
     /// Gives a tree header an empty tree: a head node whose links point to itself.
     /// </summary>
-    internal static unsafe void NewTree(void* tree, uint nodeSize, int isNilOffset)
+    private static unsafe void NewTree(void* tree, uint nodeSize, int isNilOffset)
     {
         WritePointer(tree, 0, null);
         WritePointer(tree, TreeHeadOffset, NewNode(nodeSize, null, isNilOffset));
@@ -53,7 +53,7 @@ internal unsafe partial class Module1
     /// <summary>
     /// The first node whose CString key is not less than key, else the head.
     /// </summary>
-    internal static unsafe byte* LowerBoundNode(void* tree, ATL.q* key, int isNilOffset)
+    private static unsafe byte* LowerBoundNode(void* tree, ATL.q* key, int isNilOffset)
     {
         byte* result = ReadPointer(tree, TreeHeadOffset);
         byte* node = ReadPointer(result, 4);
@@ -96,7 +96,7 @@ internal unsafe partial class Module1
     /// 0 and the inserted flag at offset 12. A node whose key is already there is freed, and the
     /// result names the existing node with false. No rebalancing is done.
     /// </summary>
-    internal static unsafe void InsertNode(void* tree, void* result, byte* node, bool intKeys)
+    private static unsafe void InsertNode(void* tree, void* result, byte* node, bool intKeys)
     {
         byte* head = ReadPointer(tree, TreeHeadOffset);
         byte* parent = head;
@@ -175,7 +175,7 @@ internal unsafe partial class Module1
     /// Frees a subtree whose empty links point to head, handing each node to destroy first when
     /// one is given.
     /// </summary>
-    internal static unsafe void EraseNodes(byte* node, byte* head, delegate*<byte*, void> destroy)
+    private static unsafe void EraseNodes(byte* node, byte* head, delegate*<byte*, void> destroy)
     {
         while (node != head)
         {
@@ -193,7 +193,7 @@ internal unsafe partial class Module1
     /// <summary>
     /// Erases every node and leaves an empty tree with its head.
     /// </summary>
-    internal static unsafe void ClearNodes(void* tree, delegate*<byte*, void> destroy)
+    private static unsafe void ClearNodes(void* tree, delegate*<byte*, void> destroy)
     {
         byte* head = ReadPointer(tree, TreeHeadOffset);
         EraseNodes(ReadPointer(head, 4), head, destroy);
@@ -243,7 +243,7 @@ internal unsafe partial class Module1
     /// <summary>
     /// The next node in key order; the head after the rightmost node.
     /// </summary>
-    internal static unsafe byte* NextNode(byte* node, int isNilOffset)
+    private static unsafe byte* NextNode(byte* node, int isNilOffset)
     {
         byte* right = ReadPointer(node, 8);
         if (right[isNilOffset] == 0)
