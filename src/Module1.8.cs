@@ -111,18 +111,6 @@ internal unsafe partial class Module1
         }
     }
 
-    private static unsafe void Reserve(std.y* vector, uint count)
-    {
-        if (Capacity(vector, NestedVectorElementSize) < count)
-        {
-            uint size = ElementCount(vector, NestedVectorElementSize);
-            byte* block = (byte*)@new(count * NestedVectorElementSize);
-            aed(vector, (std.v*)ReadPointer(vector, ContainerFirstOffset), (std.v*)ReadPointer(vector, ContainerLastOffset), (std.v*)block);
-            Tidy(vector);
-            AdoptStorage(vector, block, size, count, NestedVectorElementSize);
-        }
-    }
-
     private static unsafe void Reserve(std.cx* vector, uint count)
     {
         if (Capacity(vector, PairElementSize) < count)
@@ -199,7 +187,7 @@ internal unsafe partial class Module1
     {
         if (NeedsRoom(vector, count, NestedVectorElementSize))
         {
-            Reserve(vector, GrowTo(vector, ElementCount(vector, NestedVectorElementSize) + count));
+            ReserveHeaders(vector, GrowTo(vector, ElementCount(vector, NestedVectorElementSize) + count));
         }
     }
 
@@ -272,11 +260,14 @@ internal unsafe partial class Module1
         WritePointer(vector, ContainerLastOffset, first + count * NestedVectorElementSize);
     }
 
-    private static unsafe void DestroyDoubleVectors(byte* first, byte* last)
+    /// <summary>
+    /// Frees vectors of doubles or ints, whose elements need no teardown.
+    /// </summary>
+    private static unsafe void DestroyPlainVectors(byte* first, byte* last)
     {
         for (; first != last; first += NestedVectorElementSize)
         {
-            Tidy((std.v*)first);
+            TidyContainer(first);
         }
     }
 
@@ -285,17 +276,9 @@ internal unsafe partial class Module1
         bhr((std.u*)first, (std.u*)last, null, default(std._Nonscalar_ptr_iterator_tag));
     }
 
-    private static unsafe void DestroyIntVectors(byte* first, byte* last)
-    {
-        for (; first != last; first += NestedVectorElementSize)
-        {
-            Tidy((std.aa*)first);
-        }
-    }
-
     internal static unsafe void afg(std.y* vector, uint count)
     {
-        ResizeHeaders(vector, count, &DestroyDoubleVectors);
+        ResizeHeaders(vector, count, &DestroyPlainVectors);
     }
 
     internal static unsafe void bid(std.dp* vector, uint count)
@@ -305,7 +288,7 @@ internal unsafe partial class Module1
 
     internal static unsafe void bif(std.eb* vector, uint count)
     {
-        ResizeHeaders(vector, count, &DestroyIntVectors);
+        ResizeHeaders(vector, count, &DestroyPlainVectors);
     }
 
     /// <summary>
@@ -322,9 +305,12 @@ internal unsafe partial class Module1
             }
             WritePointer(vector, ContainerLastOffset, ReadPointer(vector, ContainerFirstOffset) + count * StringElementSize);
         }
+        if (size < count)
+        {
+            xu(vector, count - size);
+        }
         for (; size < count; size++)
         {
-            xu(vector, 1u);
             bsx((ATL.q*)ReadPointer(vector, ContainerLastOffset));
             WritePointer(vector, ContainerLastOffset, ReadPointer(vector, ContainerLastOffset) + StringElementSize);
         }
@@ -384,7 +370,7 @@ internal unsafe partial class Module1
 
     internal static unsafe void awn(std.eb* vector)
     {
-        DestroyIntVectors(ReadPointer(vector, ContainerFirstOffset), ReadPointer(vector, ContainerLastOffset));
+        DestroyPlainVectors(ReadPointer(vector, ContainerFirstOffset), ReadPointer(vector, ContainerLastOffset));
         TidyContainer(vector);
     }
 
@@ -444,8 +430,7 @@ internal unsafe partial class Module1
 
     internal static unsafe std.n* afw(std.n* _First, std.n* _Last, std.n* _Dest, std.ca* _Al, void* unused, std._Nonscalar_ptr_iterator_tag tag)
     {
-        uint length = (uint)((byte*)_Last - (byte*)_First);
-        return (std.n*)((byte*)memmove(_Dest, _First, length) + length);
+        return (std.n*)ads(null, (byte*)_First, (byte*)_Last, (byte*)_Dest);
     }
 
     internal static unsafe std.ad* afx(std.ad* _First, std.ad* _Last, std.ad* _Dest, std.cc* _Al, void* unused, std._Nonscalar_ptr_iterator_tag tag)

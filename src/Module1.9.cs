@@ -277,13 +277,11 @@ internal unsafe partial class Module1
     }
 
     /// <summary>
-    /// The nodes of std.eq are not shown, so they are freed by their links alone.
+    /// The nodes of std.eq are not shown; aua frees them by their links alone, as for set<int>.
     /// </summary>
     internal static unsafe void asy(std.eq* tree)
     {
-        ClearNodes(tree, null);
-        delete(ReadPointer(tree, TreeHeadOffset));
-        WritePointer(tree, TreeHeadOffset, null);
+        aua((std.et*)tree);
     }
 
     private static unsafe void DestroyNodeValue(byte* node)
