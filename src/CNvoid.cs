@@ -41,6 +41,7 @@ public abstract class CNvoid : IDisposable
             if (p != null)
             {
                 Module1.delete(p);
+                m_ptr = null;
             }
         }
     }
@@ -63,6 +64,7 @@ public abstract class CNvoid : IDisposable
                 if (p != null)
                 {
                     Module1.delete(p);
+                    m_ptr = null;
                 }
             }
         }

@@ -129,5 +129,11 @@ public unsafe class InterfaceTests
         Assert.True(again == owned);
         new CNIMTestsetInterface((IMTestsetInterface*)again, false).Dispose();
         Assert.True(Module1.@new(1000) != again);
+
+        // A second Dispose must not free the owned block again.
+        CNIMTestsetInterface disposedTwice = new CNIMTestsetInterface((IMTestsetInterface*)Module1.@new(1008), true);
+        disposedTwice.Dispose();
+        disposedTwice.Dispose();
+        Assert.True(Module1.@new(1008) != Module1.@new(1008));
     }
 }
