@@ -375,12 +375,12 @@ internal unsafe partial class Module1
     }
 
     /// <summary>
-    /// The inner uint vector starts at offset 4; the bit count is at offset 24.
+    /// The inner uint vector starts at offset 4; the bit count is at BitCountOffset.
     /// </summary>
     internal static unsafe void asu(std.dx* vector)
     {
         Tidy((std.aa*)((byte*)vector + 4));
-        *(int*)((byte*)vector + 24) = 0;
+        *(int*)((byte*)vector + BitCountOffset) = 0;
     }
 
     internal static unsafe int* bcw(int* _First, int* _Last, int* _Dest)
