@@ -21,7 +21,7 @@ internal static unsafe class Program
     private static std.u* Strings(params string[] values)
     {
         std.u* vector = (std.u*)NewBlock(20);
-        Module1.acs(values, vector);
+        Module1.AppendStringArray(values, vector);
         return vector;
     }
 
@@ -29,7 +29,7 @@ internal static unsafe class Program
     {
         std.u* calKits = Strings("3.5 mm kit", "Type-N kit");
         std.aa* ports = (std.aa*)NewBlock(20);
-        Module1.afq(new[] { 1, 2 }, ports);
+        Module1.AppendInts(new[] { 1, 2 }, ports);
 
         CMReportError* reporter = (CMReportError*)NewBlock(4);
         Module1.ConstructReportError(reporter);
@@ -48,20 +48,20 @@ internal static unsafe class Program
 
         Module1.EcmSetTwoPortCalStrategyPriority(manager, Strings("SOLT", "TRL", "QSOLT"));
         std.u* methods = (std.u*)NewBlock(20);
-        bool validated = Module1.aqf(manager, ports, calKits, 1, methods);
-        Console.WriteLine("Validated two-port cal methods: " + validated + " [" + string.Join(", ", Module1.acr(methods)) + "]");
+        bool validated = Module1.EcmGetValidatedListOfCalMethods(manager, ports, calKits, 1, methods);
+        Console.WriteLine("Validated two-port cal methods: " + validated + " [" + string.Join(", ", Module1.ToStringArray(methods)) + "]");
 
         ComputeOnePortTerms(manager);
 
         CMConnection* connection = (CMConnection*)NewBlock(4);
-        Module1.akd(connection);
-        Module1.akf(connection, Strings("1:3.5 mm:male", "2:3.5 mm:female"));
+        Module1.ConstructConnection(connection);
+        Module1.SetTopology(connection, Strings("1:3.5 mm:male", "2:3.5 mm:female"));
         bool mate = false;
-        bool found = Module1.akg(connection, 1, 2, &mate);
+        bool found = Module1.ConnectorsMate(connection, 1, 2, &mate);
         Console.WriteLine("Connectors of ports 1 and 2: found " + found + ", mate " + mate);
 
-        Console.WriteLine("Reporter queue: " + Module1.qh(reporter).ErrorConditionQueue.Count + " condition(s)");
-        foreach (ErrorCondition condition in Module1.qh(reporter).ErrorConditionQueue)
+        Console.WriteLine("Reporter queue: " + Module1.GetReportError(reporter).ErrorConditionQueue.Count + " condition(s)");
+        foreach (ErrorCondition condition in Module1.GetReportError(reporter).ErrorConditionQueue)
         {
             Console.WriteLine("  " + condition.Severity + " from " + condition.Source + ": " + condition.Message);
         }

@@ -8,7 +8,7 @@ internal unsafe partial class Module1
 {
     private const int BitCountOffset = 24;
 
-    internal static unsafe int[] acx(std.aa* vec)
+    internal static unsafe int[] ToIntArray(std.aa* vec)
     {
         int[] result = new int[ElementCount(vec, IntElementSize)];
         for (uint index = 0; index < result.Length; index++)
@@ -22,39 +22,39 @@ internal unsafe partial class Module1
     /// PushBack compares the value's address with the vector's storage as a 32-bit word, so the
     /// temporary CString comes from @new.
     /// </summary>
-    internal static unsafe void acw(IEnumerable<string> strings, std.u* vec)
+    internal static unsafe void AppendStrings(IEnumerable<string> strings, std.u* vec)
     {
         ATL.q* temporary = (ATL.q*)@new(StringElementSize);
         foreach (string value in strings)
         {
             fixed (char* chars = value)
             {
-                bsx(temporary, chars);
+                ConstructString(temporary, chars);
             }
             PushBack(vec, temporary);
-            btd(temporary);
+            DestroyString(temporary);
         }
         delete(temporary);
     }
 
-    internal static unsafe void afp(double[] values, std.v* vec)
+    internal static unsafe void AppendDoubles(double[] values, std.v* vec)
     {
         double* temporary = (double*)@new(sizeof(double));
         foreach (double value in values)
         {
             *temporary = value;
-            agb(vec, temporary);
+            PushBack(vec, temporary);
         }
         delete(temporary);
     }
 
-    internal static unsafe void afq(int[] values, std.aa* vec)
+    internal static unsafe void AppendInts(int[] values, std.aa* vec)
     {
         int* temporary = (int*)@new(IntElementSize);
         foreach (int value in values)
         {
             *temporary = value;
-            agc(vec, temporary);
+            PushBack(vec, temporary);
         }
         delete(temporary);
     }
@@ -63,7 +63,7 @@ internal unsafe partial class Module1
     /// vector&lt;bool&gt; push_back: the bits live in a uint vector at offset 4, which grows by one
     /// word when the bit count reaches its end.
     /// </summary>
-    internal static unsafe void bjs(std.dx* vec, bool value)
+    internal static unsafe void PushBack(std.dx* vec, bool value)
     {
         std.aa* words = (std.aa*)((byte*)vec + 4);
         uint count = *(uint*)((byte*)vec + BitCountOffset);
@@ -71,7 +71,7 @@ internal unsafe partial class Module1
         {
             int* zero = (int*)@new(IntElementSize);
             *zero = 0;
-            agc(words, zero);
+            PushBack(words, zero);
             delete(zero);
         }
         uint* word = (uint*)ReadPointer(words, ContainerFirstOffset) + (count >> 5);
@@ -84,7 +84,7 @@ internal unsafe partial class Module1
     /// Moves a vector&lt;bool&gt; iterator (word pointer at offset 8, bit 0 to 31 at offset 12) by
     /// offset bits.
     /// </summary>
-    internal static unsafe void bba(std.fg* iterator, int offset)
+    internal static unsafe void Advance(std.fg* iterator, int offset)
     {
         int bit = *(int*)((byte*)iterator + 12) + offset;
         WritePointer(iterator, IteratorPointerOffset, ReadPointer(iterator, IteratorPointerOffset) + (bit >> 5) * 4);

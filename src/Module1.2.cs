@@ -82,7 +82,7 @@ internal partial class Module1
 
     unsafe internal static void Destroy(std.ap* o)
     {
-        xk((std.ax*)o);
+        DestroyTree((std.ax*)o);
     }
 
     [DebuggerStepThrough]
@@ -176,13 +176,13 @@ internal partial class Module1
             ATL.q* source = (ATL.q*)(num2 * 4 + *(int*)((byte*)o + 4));
             ATL.q* ptr = (ATL.q*)(*(int*)((byte*)o + 8));
             ATL.q* ptr2 = ptr;
-            // The end pointer at offset 8 moves forward by 4 only after bsx has finished, so if
+            // The end pointer at offset 8 advances by 4 only after ConstructString returns, so if
             // the copy throws, the element count stays as it was.
             try
             {
                 if (ptr != null)
                 {
-                    bsx(ptr, source);
+                    ConstructString(ptr, source);
                 }
             }
             catch
@@ -208,7 +208,7 @@ internal partial class Module1
             {
                 if (ptr != null)
                 {
-                    bsx(ptr, _Val);
+                    ConstructString(ptr, _Val);
                 }
             }
             catch
@@ -401,7 +401,7 @@ internal partial class Module1
 
     unsafe internal static std.ap* MoveAssign(std.ap* o, std.ap* _Right)
     {
-        zp((std.ax*)o, (std.ax*)_Right);
+        MoveAssign((std.ax*)o, (std.ax*)_Right);
         return o;
     }
 
@@ -454,13 +454,13 @@ internal partial class Module1
             bss((std._Container_base12*)o);
             ATL.q* ptr2 = (ATL.q*)(*(int*)((byte*)o + 8));
             ATL.q* ptr3 = (ATL.q*)(*(int*)((byte*)o + 4));
-            // btd runs on every 4-byte element from begin up to the end of used slots, before the
+            // DestroyString runs on every used 4-byte element, from begin onward, before the
             // buffer itself is deleted.
             if (ptr3 != ptr2)
             {
                 do
                 {
-                    btd(ptr3);
+                    DestroyString(ptr3);
                     ptr3 = (ATL.q*)((byte*)ptr3 + 4);
                 }
                 while (ptr3 != ptr2);
@@ -671,7 +671,7 @@ internal partial class Module1
 
     unsafe internal static std.af* LowerBound(std.av* o, std.af* p, ATL.q* _Keyval)
     {
-        std.bn._Node* ptr = aaj(o, _Keyval);
+        std.bn._Node* ptr = LowerBoundNode(o, _Keyval);
         *(int*)p = 0;
         *(int*)((byte*)p + 4) = 0;
         *(int*)((byte*)p + 8) = (int)ptr;
@@ -708,8 +708,8 @@ internal partial class Module1
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     unsafe internal static bool KeyLess(std.l* o, ATL.q* _Left, ATL.q* _Right)
     {
-        // The left key comes before the right key only when bsv returns a negative result.
-        return bsv(_Left, bsz((ATL.ar*)_Right)) < 0;
+        // The left key comes first only when CompareString returns a negative result.
+        return CompareString(_Left, GetString((ATL.ar*)_Right)) < 0;
     }
 
     unsafe internal static std.bn._Node* Node(std.ai* o)
@@ -1124,8 +1124,8 @@ internal partial class Module1
             // The left child is read before the node is deleted; reading it afterwards would use
             // freed memory.
             ptr = (std.bw._Node*)(*(int*)ptr);
-            // btd runs on the key at offset 12 before the node's memory is released.
-            btd((ATL.q*)((byte*)_Rootnode + 12));
+            // DestroyString runs on the key at offset 12 before the node's memory is released.
+            DestroyString((ATL.q*)((byte*)_Rootnode + 12));
             delete((void*)_Rootnode);
             _Rootnode = ptr;
         }

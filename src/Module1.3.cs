@@ -74,8 +74,8 @@ internal unsafe partial class Module1
     }
 
     /// <summary>
-    /// Only the block is released. No per-element cleanup runs here, unlike aig, so this suits only
-    /// elements that need none.
+    /// Only the block is released. No per-element cleanup runs here, unlike Tidy(std.cz*), so this
+    /// suits only elements that need none.
     /// </summary>
     private static void TidyContainer(void* container)
     {
@@ -119,7 +119,7 @@ internal unsafe partial class Module1
         WritePointer(iterator, ContainerProxyOffset, ReadPointer(container, ContainerProxyOffset));
     }
 
-    internal static unsafe ATL.q* aco(std.bw._Node* _Pnode)
+    internal static unsafe ATL.q* Key(std.bw._Node* _Pnode)
     {
         return (ATL.q*)((byte*)_Pnode + 12);
     }
@@ -128,35 +128,35 @@ internal unsafe partial class Module1
     /// An empty vector gives an empty array. The count is recomputed on every pass, and each read
     /// goes through the bounds check in ElementAt.
     /// </summary>
-    internal static unsafe string[] acr(std.u* vec)
+    internal static unsafe string[] ToStringArray(std.u* vec)
     {
         string[] result = new string[ElementCount(vec, StringElementSize)];
         for (uint index = 0; index < ElementCount(vec, StringElementSize); index++)
         {
             ATL.q* element = (ATL.q*)ElementAt(vec, index, StringElementSize);
-            result[index] = new string(bsz((ATL.ar*)element));
+            result[index] = new string(GetString((ATL.ar*)element));
         }
         return result;
     }
 
-    internal static unsafe ATL.q* ade(ATL.q* _Val)
+    internal static unsafe ATL.q* Forward(ATL.q* _Val)
     {
         return _Val;
     }
 
     /// <summary>
     /// A null destination skips the copy but still counts as constructed. The rollback call goes to
-    /// the two-argument delete, whose body is empty, so an exception from bsx propagates with
+    /// the two-argument delete, whose body is empty, so a ConstructString exception propagates with
     /// nothing undone.
     /// </summary>
-    internal static unsafe void adf(std.ay* _Alval, ATL.q* _Pdest, ATL.q* _Src)
+    internal static unsafe void Construct(std.ay* _Alval, ATL.q* _Pdest, ATL.q* _Src)
     {
         bool constructed = false;
         try
         {
             if (_Pdest != null)
             {
-                bsx(_Pdest, _Src);
+                ConstructString(_Pdest, _Src);
             }
             constructed = true;
         }
@@ -173,12 +173,12 @@ internal unsafe partial class Module1
     /// Steps by 4 bytes per element and returns one past the last slot written. An empty range
     /// returns _Dest unchanged.
     /// </summary>
-    internal static unsafe ATL.q* adg(ATL.q* _First, ATL.q* _Last, ATL.q* _Dest)
+    internal static unsafe ATL.q* CopyRange(ATL.q* _First, ATL.q* _Last, ATL.q* _Dest)
     {
         ATL.q* destination = _Dest;
         for (ATL.q* source = _First; source != _Last; source = (ATL.q*)((byte*)source + 4))
         {
-            bsy(destination, source);
+            AssignString(destination, source);
             destination = (ATL.q*)((byte*)destination + 4);
         }
         return destination;
@@ -189,13 +189,13 @@ internal unsafe partial class Module1
         return (ATL.q*)_Val;
     }
 
-    internal static unsafe ATL.q* ado(std.u* vector, ATL.q* _First, ATL.q* _Last, ATL.q* _Ptr)
+    internal static unsafe ATL.q* UninitializedMove(std.u* vector, ATL.q* _First, ATL.q* _Last, ATL.q* _Ptr)
     {
         // The allocator passed on is the one stored at offset 16 of the vector header.
         return afv(_First, _Last, _Ptr, (std.ay*)((byte*)vector + ContainerAllocatorOffset), null, default(std._Nonscalar_ptr_iterator_tag));
     }
 
-    internal static unsafe std.n* adp(std.w* vector, std.n* _First, std.n* _Last, std.n* _Ptr)
+    internal static unsafe std.n* UninitializedMove(std.w* vector, std.n* _First, std.n* _Last, std.n* _Ptr)
     {
         return afw(_First, _Last, _Ptr, (std.ca*)((byte*)vector + ContainerAllocatorOffset), null, default(std._Nonscalar_ptr_iterator_tag));
     }
@@ -204,45 +204,45 @@ internal unsafe partial class Module1
     /// memmove keeps overlapping ranges correct. The returned pointer is one past the last copied
     /// byte.
     /// </summary>
-    internal static unsafe byte* ads(std.ad* vector, byte* _First, byte* _Last, byte* _Ptr)
+    internal static unsafe byte* UninitializedMove(std.ad* vector, byte* _First, byte* _Last, byte* _Ptr)
     {
         uint length = (uint)(_Last - _First);
         return (byte*)memmove((void*)_Ptr, (void*)_First, length) + length;
     }
 
-    internal static unsafe std.ad* adt(std.aj* vector, std.ad* _First, std.ad* _Last, std.ad* _Ptr)
+    internal static unsafe std.ad* UninitializedMove(std.aj* vector, std.ad* _First, std.ad* _Last, std.ad* _Ptr)
     {
         return afx(_First, _Last, _Ptr, (std.cc*)((byte*)vector + ContainerAllocatorOffset), null, default(std._Nonscalar_ptr_iterator_tag));
     }
 
-    internal static unsafe std.ap* adu(std.ao* vector, std.ap* _First, std.ap* _Last, std.ap* _Ptr)
+    internal static unsafe std.ap* UninitializedMove(std.ao* vector, std.ap* _First, std.ap* _Last, std.ap* _Ptr)
     {
         return afy(_First, _Last, _Ptr, (std.bi*)((byte*)vector + ContainerAllocatorOffset), null, default(std._Nonscalar_ptr_iterator_tag));
     }
 
-    internal static unsafe void adz(sbyte* _Left, sbyte* _Right)
+    internal static unsafe void Swap(sbyte* _Left, sbyte* _Right)
     {
         sbyte temporary = *_Left;
         *_Left = *_Right;
         *_Right = temporary;
     }
 
-    internal static unsafe void aea(std.ay* _Alval, ATL.q* _Pdest)
+    internal static unsafe void DestroyValue(std.ay* _Alval, ATL.q* _Pdest)
     {
-        btd(_Pdest);
+        DestroyString(_Pdest);
     }
 
     /// <summary>
     /// The length is in bytes, so 3 doubles copy 24 bytes, and the return value points just past
     /// them.
     /// </summary>
-    internal static unsafe double* aec(std.v* vector, double* _First, double* _Last, double* _Ptr)
+    internal static unsafe double* UninitializedMove(std.v* vector, double* _First, double* _Last, double* _Ptr)
     {
         uint length = (uint)((_Last - _First) * sizeof(double));
         return (double*)((byte*)memmove((void*)_Ptr, (void*)_First, length) + length);
     }
 
-    internal static unsafe std.v* aed(std.y* vector, std.v* _First, std.v* _Last, std.v* _Ptr)
+    internal static unsafe std.v* UninitializedMove(std.y* vector, std.v* _First, std.v* _Last, std.v* _Ptr)
     {
         return aga(_First, _Last, _Ptr, (std.bt*)((byte*)vector + ContainerAllocatorOffset), null, default(std._Nonscalar_ptr_iterator_tag));
     }
@@ -250,13 +250,13 @@ internal unsafe partial class Module1
     /// <summary>
     /// The length is in bytes, so 3 ints copy 12 bytes.
     /// </summary>
-    internal static unsafe int* aee(std.aa* vector, int* _First, int* _Last, int* _Ptr)
+    internal static unsafe int* UninitializedMove(std.aa* vector, int* _First, int* _Last, int* _Ptr)
     {
         uint length = (uint)((_Last - _First) * sizeof(int));
         return (int*)((byte*)memmove((void*)_Ptr, (void*)_First, length) + length);
     }
 
-    internal static unsafe double* aei(std.v* vector, uint _Pos)
+    internal static unsafe double* ElementAt(std.v* vector, uint _Pos)
     {
         return (double*)ElementAt(vector, _Pos, sizeof(double));
     }
@@ -264,13 +264,13 @@ internal unsafe partial class Module1
     /// <summary>
     /// Starts the iterator from the pointer at offset 8 of the list header.
     /// </summary>
-    internal static unsafe std.br* bxa(std.ax* list, std.br* iterator)
+    internal static unsafe std.br* ConstEnd(std.ax* list, std.br* iterator)
     {
         InitializeIterator(list, iterator, 8);
         return iterator;
     }
 
-    internal static unsafe sbyte* aeu(std.bn._Node* _Pnode)
+    internal static unsafe sbyte* Color(std.bn._Node* _Pnode)
     {
         return (sbyte*)((byte*)_Pnode + 20);
     }
@@ -279,12 +279,12 @@ internal unsafe partial class Module1
     /// A null array leaves the vector untouched. The size passed to zv is the current count plus
     /// the new strings, for example 3 + 2 = 5, before the strings are appended.
     /// </summary>
-    internal static unsafe void acs(string[] cliArray, std.u* vec)
+    internal static unsafe void AppendStringArray(string[] cliArray, std.u* vec)
     {
         if (cliArray != null)
         {
             zv(vec, (uint)cliArray.Length + ElementCount(vec, StringElementSize));
-            acw((IEnumerable<string>)cliArray, vec);
+            AppendStrings(cliArray, vec);
         }
     }
 
@@ -293,7 +293,7 @@ internal unsafe partial class Module1
     /// asked for 5 and incoming row 0 lands in slot 2, at first + 40. A null outer array leaves the
     /// vector untouched, and a null inner row leaves its slot as afg left it.
     /// </summary>
-    internal static unsafe void acv(double[][] cliArray, std.y* vec)
+    internal static unsafe void AppendDoubleArrays(double[][] cliArray, std.y* vec)
     {
         if (cliArray == null)
         {
@@ -316,7 +316,7 @@ internal unsafe partial class Module1
             if (values != null)
             {
                 acf(row, (uint)values.Length + ElementCount(row, sizeof(double)));
-                afp(values, row);
+                AppendDoubles(values, row);
             }
         }
     }
@@ -325,7 +325,7 @@ internal unsafe partial class Module1
     /// Each 20-byte element is moved forward and its source left empty. The return value is one
     /// past the last destination.
     /// </summary>
-    internal static unsafe std.ad* afc(std.ad* _First, std.ad* _Last, std.ad* _Dest, std._Nonscalar_ptr_iterator_tag tag)
+    internal static unsafe std.ad* MoveAssignRange(std.ad* _First, std.ad* _Last, std.ad* _Dest, std._Nonscalar_ptr_iterator_tag tag)
     {
         for (std.ad* source = _First; source != _Last; source = (std.ad*)((byte*)source + NestedVectorElementSize))
         {
@@ -335,7 +335,7 @@ internal unsafe partial class Module1
         return _Dest;
     }
 
-    internal static unsafe std.v* afd(std.v* _First, std.v* _Last, std.v* _Dest, std._Nonscalar_ptr_iterator_tag tag)
+    internal static unsafe std.v* MoveAssignRange(std.v* _First, std.v* _Last, std.v* _Dest, std._Nonscalar_ptr_iterator_tag tag)
     {
         for (std.v* source = _First; source != _Last; source = (std.v*)((byte*)source + NestedVectorElementSize))
         {
@@ -345,14 +345,14 @@ internal unsafe partial class Module1
         return _Dest;
     }
 
-    internal static unsafe void aff(std.ay* _Alval, ATL.q* _Pdest, ATL.q* _Src)
+    internal static unsafe void ConstructForwarded(std.ay* _Alval, ATL.q* _Pdest, ATL.q* _Src)
     {
         bool constructed = false;
         try
         {
             if (_Pdest != null)
             {
-                bsx(_Pdest, _Src);
+                ConstructString(_Pdest, _Src);
             }
             constructed = true;
         }
@@ -365,25 +365,25 @@ internal unsafe partial class Module1
         }
     }
 
-    internal static unsafe std.v* afh(std.y* vector, uint _Pos)
+    internal static unsafe std.v* ElementAt(std.y* vector, uint _Pos)
     {
         return (std.v*)ElementAt(vector, _Pos, NestedVectorElementSize);
     }
 
-    internal static unsafe void afl(std.ad* vector, std.ad* _Right)
+    internal static unsafe void MoveAssign(std.ad* vector, std.ad* _Right)
     {
         MoveAssignContainer(vector, _Right);
     }
 
-    internal static unsafe std.cf* afr(std.ax* tree, std.cf* result, ATL.q* _Val)
+    internal static unsafe std.cf* Insert(std.ax* tree, std.cf* result, ATL.q* _Val)
     {
-        agd(tree, result, agi((std.bq*)tree, _Val), false);
+        InsertNode(tree, result, BuyNode((std.bq*)tree, _Val), false);
         return result;
     }
 
-    internal static unsafe void afz(std.bi* _Alval, std.ap* _Pdest)
+    internal static unsafe void DestroyValue(std.bi* _Alval, std.ap* _Pdest)
     {
-        xk((std.ax*)_Pdest);
+        DestroyTree((std.ax*)_Pdest);
     }
 
     /// <summary>
@@ -392,7 +392,7 @@ internal unsafe partial class Module1
     /// leaves the copy reading the old storage. The shift by 3 divides by sizeof(double): _Val at
     /// first + 16 gives index 2.
     /// </summary>
-    internal static unsafe void agb(std.v* vector, double* _Val)
+    internal static unsafe void PushBack(std.v* vector, double* _Val)
     {
         byte* last = ReadPointer(vector, ContainerLastOffset);
         byte* first = ReadPointer(vector, ContainerFirstOffset);
@@ -438,10 +438,10 @@ internal unsafe partial class Module1
     }
 
     /// <summary>
-    /// Same aliasing rule as agb, for ints: the shift by 2 divides by sizeof(int), so _Val at first
-    /// + 12 gives index 3, and that index is re-read against the first pointer after abh.
+    /// Same aliasing rule as the double PushBack: the shift by 2 divides by sizeof(int), so _Val
+    /// at first + 12 gives index 3, and that index is re-read against the first pointer after abh.
     /// </summary>
-    internal static unsafe void agc(std.aa* vector, int* _Val)
+    internal static unsafe void PushBack(std.aa* vector, int* _Val)
     {
         byte* last = ReadPointer(vector, ContainerLastOffset);
         byte* first = ReadPointer(vector, ContainerFirstOffset);
@@ -484,7 +484,7 @@ internal unsafe partial class Module1
         WritePointer(vector, ContainerLastOffset, ReadPointer(vector, ContainerLastOffset) + sizeof(int));
     }
 
-    internal static unsafe void agj(std.ba* _Alval, double* _Pdest, double* _Src)
+    internal static unsafe void Construct(std.ba* _Alval, double* _Pdest, double* _Src)
     {
         bool constructed = false;
         try
@@ -504,7 +504,7 @@ internal unsafe partial class Module1
         }
     }
 
-    internal static unsafe void agl(std.bu* _Alval, int* _Pdest, int* _Src)
+    internal static unsafe void Construct(std.bu* _Alval, int* _Pdest, int* _Src)
     {
         bool constructed = false;
         try
@@ -524,7 +524,7 @@ internal unsafe partial class Module1
         }
     }
 
-    internal static unsafe void agm(std.bu* _Alval, int* _Pdest, int* _Src)
+    internal static unsafe void ConstructForwarded(std.bu* _Alval, int* _Pdest, int* _Src)
     {
         bool constructed = false;
         try
@@ -568,15 +568,15 @@ internal unsafe partial class Module1
 
     internal static unsafe void agv(CMCallbackInterface* callback, ATL.q* standardState)
     {
-        btd(standardState);
+        DestroyString(standardState);
     }
 
     internal static unsafe void agw(CMCallbackInterface* callback, ATL.q* systemState)
     {
-        btd(systemState);
+        DestroyString(systemState);
     }
 
-    internal static unsafe void agx(CMSegments* segments)
+    internal static unsafe void DestroySegments(CMSegments* segments)
     {
         DestroyObject((CMObject*)segments);
     }
@@ -585,7 +585,7 @@ internal unsafe partial class Module1
     /// A self-assignment returns early. The object that AssignObject works on sits 4 bytes into the
     /// callback, and a null other is passed on as null instead of being offset.
     /// </summary>
-    internal static unsafe CMCallbackInterface* agy(CMCallbackInterface* callback, CMCallbackInterface* other)
+    internal static unsafe CMCallbackInterface* AssignCallbackInterface(CMCallbackInterface* callback, CMCallbackInterface* other)
     {
         if (other == callback)
         {
@@ -602,19 +602,19 @@ internal unsafe partial class Module1
     /// </summary>
     [SecurityCritical]
     [DebuggerStepThrough]
-    internal static unsafe at* ahd(at* handleHolder, object target)
+    internal static unsafe at* SetHandleTarget(at* handleHolder, object target)
     {
         GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(int*)handleHolder));
         handle.Target = target;
         return handleHolder;
     }
 
-    internal static unsafe void ahg(std.w* vector, std.w* _Right)
+    internal static unsafe void MoveAssign(std.w* vector, std.w* _Right)
     {
         MoveAssignContainer(vector, _Right);
     }
 
-    internal static unsafe void ahh(std.w* vector)
+    internal static unsafe void Tidy(std.w* vector)
     {
         TidyContainer(vector);
     }
@@ -622,75 +622,76 @@ internal unsafe partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool ahl(CMCallbackInterface2* callback, std.u* measurementIDs, std.db* measurementDataArray, int numTriggers, ATL.q* connectionState)
     {
-        btd(connectionState);
+        DestroyString(connectionState);
         return false;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool ahm(CMCallbackInterface2* callback, int stimulusSettingsID, bool* powersCoupled)
+    internal static unsafe bool GetPowersCoupled(CMCallbackInterface2* callback, int stimulusSettingsID, bool* powersCoupled)
     {
         return false;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool ahn(CMCallbackInterface2* callback, int stimulusSettingsID, bool* powersVary)
+    internal static unsafe bool GetPowersVary(CMCallbackInterface2* callback, int stimulusSettingsID, bool* powersVary)
     {
         return false;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool aho(CMCallbackInterface2* callback, int stimulusSettingsID, int frequencySegmentIndex, int logicalPort, double* dBmPower)
+    internal static unsafe bool GetPortPower(CMCallbackInterface2* callback, int stimulusSettingsID, int frequencySegmentIndex, int logicalPort, double* dBmPower)
     {
         return false;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool ahp(CMCallbackInterface2* callback, int stimulusSettingsID, bool* bandwidthsVary)
+    internal static unsafe bool GetBandwidthsVary(CMCallbackInterface2* callback, int stimulusSettingsID, bool* bandwidthsVary)
     {
         return false;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool ahq(CMCallbackInterface2* callback, int stimulusSettingsID, int frequencySegmentIndex, double* ifbwHz)
+    internal static unsafe bool GetIFBandwidth(CMCallbackInterface2* callback, int stimulusSettingsID, int frequencySegmentIndex, double* ifbwHz)
     {
         return false;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool ahr(CMCallbackInterface2* callback, int stimulusSettingsID, int* avgFactor)
+    internal static unsafe bool GetAverageFactor(CMCallbackInterface2* callback, int stimulusSettingsID, int* avgFactor)
     {
         return false;
     }
 
-    internal static unsafe void aht(CMCallbackInterface* callback)
+    internal static unsafe void DestroyCallbackInterface(CMCallbackInterface* callback)
     {
         DestroyObject((CMObject*)((byte*)callback + 4));
     }
 
     /// <summary>
-    /// Delegates to agy, so the 4-byte object offset applies to this callback type too.
+    /// Delegates to the CMCallbackInterface overload, so the 4-byte object offset applies to this
+    /// callback type too.
     /// </summary>
-    internal static unsafe CMCallbackInterface2* ahu(CMCallbackInterface2* callback, CMCallbackInterface2* other)
+    internal static unsafe CMCallbackInterface2* AssignCallbackInterface(CMCallbackInterface2* callback, CMCallbackInterface2* other)
     {
         if (other == callback)
         {
             return callback;
         }
-        agy((CMCallbackInterface*)callback, (CMCallbackInterface*)other);
+        AssignCallbackInterface((CMCallbackInterface*)callback, (CMCallbackInterface*)other);
         return callback;
     }
 
-    internal static unsafe std.cz* ahw(std.db* vector, uint _Pos)
+    internal static unsafe std.cz* ElementAt(std.db* vector, uint _Pos)
     {
         return (std.cz*)ElementAt(vector, _Pos, NestedVectorElementSize);
     }
 
-    internal static unsafe uint ahx(std.cz* vector)
+    internal static unsafe uint Size(std.cz* vector)
     {
         return ElementCount(vector, NestedVectorElementSize);
     }
 
-    internal static unsafe std.w* ahy(std.cz* vector, uint _Pos)
+    internal static unsafe std.w* ElementAt(std.cz* vector, uint _Pos)
     {
         return (std.w*)ElementAt(vector, _Pos, NestedVectorElementSize);
     }
@@ -699,7 +700,7 @@ internal unsafe partial class Module1
     /// The elements are released through aid before their block is freed, and the header is cleared
     /// last, so no freed pointer stays visible.
     /// </summary>
-    internal static unsafe void ahz(std.db* vector)
+    internal static unsafe void Tidy(std.db* vector)
     {
         if (ReadPointer(vector, ContainerFirstOffset) != null)
         {
@@ -713,15 +714,15 @@ internal unsafe partial class Module1
     /// <summary>
     /// The count is ignored, because the whole block is released in one call.
     /// </summary>
-    internal static unsafe void aic(std.dc* allocator, std.cz* _Ptr, uint count)
+    internal static unsafe void Deallocate(std.dc* allocator, std.cz* _Ptr, uint count)
     {
         delete((void*)_Ptr);
     }
 
     /// <summary>
-    /// Each 20-byte element is passed to ahh before the block itself is deleted.
+    /// Each 20-byte element is passed to Tidy before the block itself is deleted.
     /// </summary>
-    internal static unsafe void aig(std.cz* vector)
+    internal static unsafe void Tidy(std.cz* vector)
     {
         if (ReadPointer(vector, ContainerFirstOffset) != null)
         {
@@ -729,19 +730,19 @@ internal unsafe partial class Module1
             std.w* last = (std.w*)ReadPointer(vector, ContainerLastOffset);
             for (std.w* element = (std.w*)ReadPointer(vector, ContainerFirstOffset); element != last; element = (std.w*)((byte*)element + NestedVectorElementSize))
             {
-                ahh(element);
+                Tidy(element);
             }
             delete((void*)ReadPointer(vector, ContainerFirstOffset));
         }
         ClearContainer(vector);
     }
 
-    internal static unsafe void aii(std.dh* allocator, std.w* _Ptr, uint count)
+    internal static unsafe void Deallocate(std.dh* allocator, std.w* _Ptr, uint count)
     {
         delete((void*)_Ptr);
     }
 
-    internal static unsafe void aik(CMCallbackInterface3* callback, int stimSettingsID, double* minFreqHz, double* maxFreqHz)
+    internal static unsafe void GetFrequencyRange(CMCallbackInterface3* callback, int stimSettingsID, double* minFreqHz, double* maxFreqHz)
     {
     }
 
@@ -752,30 +753,31 @@ internal unsafe partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool aim(CMCallbackInterface3* callback, int refStimSettingID, std.aa* delayStimSettingIDs)
+    internal static unsafe bool GetDelayStimSettingIDs(CMCallbackInterface3* callback, int refStimSettingID, std.aa* delayStimSettingIDs)
     {
         return false;
     }
 
-    internal static unsafe void ain(CMCallbackInterface2* callback)
+    internal static unsafe void DestroyCallbackInterface(CMCallbackInterface2* callback)
     {
         DestroyObject((CMObject*)((byte*)callback + 4));
     }
 
     /// <summary>
-    /// Delegates through ahu to agy, with the same 4-byte object offset.
+    /// Delegates through the CMCallbackInterface2 overload to the CMCallbackInterface one, with the
+    /// same 4-byte object offset.
     /// </summary>
-    internal static unsafe CMCallbackInterface3* aio(CMCallbackInterface3* callback, CMCallbackInterface3* other)
+    internal static unsafe CMCallbackInterface3* AssignCallbackInterface(CMCallbackInterface3* callback, CMCallbackInterface3* other)
     {
         if (other == callback)
         {
             return callback;
         }
-        ahu((CMCallbackInterface2*)callback, (CMCallbackInterface2*)other);
+        AssignCallbackInterface((CMCallbackInterface2*)callback, (CMCallbackInterface2*)other);
         return callback;
     }
 
-    internal static unsafe CMCalMethodFactory* air()
+    internal static unsafe CMCalMethodFactory* GetCalMethodFactoryInstance()
     {
         if (gpCalMethodFactory == null)
         {
@@ -802,84 +804,84 @@ internal unsafe partial class Module1
         return gpCalMethodFactory;
     }
 
-    internal static unsafe void aix(std.dq* iterator)
+    internal static unsafe void Destroy(std.dq* iterator)
     {
     }
 
     /// <summary>
     /// Each call replaces the whole list with a new array. An empty vector gives an empty list.
     /// </summary>
-    internal static unsafe void aji(CMCalMethodFactory* factory, std.u* thruMethodPriorities)
+    internal static unsafe void SetThruMethodPriorities(CMCalMethodFactory* factory, std.u* thruMethodPriorities)
     {
-        ((Agilent.CTD.Calibration.CalibrationMethod.CalMethodFactory)HandleTarget((at*)factory)).ThruMethodPriorities = acr(thruMethodPriorities);
+        ((Agilent.CTD.Calibration.CalibrationMethod.CalMethodFactory)HandleTarget((at*)factory)).ThruMethodPriorities = ToStringArray(thruMethodPriorities);
     }
 
-    internal static unsafe void ajk(CMCalMethodFactory* factory, std.u* ECalThruMethodPriorities)
+    internal static unsafe void SetECalThruMethodPriorities(CMCalMethodFactory* factory, std.u* ECalThruMethodPriorities)
     {
-        ((Agilent.CTD.Calibration.CalibrationMethod.CalMethodFactory)HandleTarget((at*)factory)).ECalThruMethodPriorities = acr(ECalThruMethodPriorities);
+        ((Agilent.CTD.Calibration.CalibrationMethod.CalMethodFactory)HandleTarget((at*)factory)).ECalThruMethodPriorities = ToStringArray(ECalThruMethodPriorities);
     }
 
-    internal static unsafe void ajm(CMCalMethodFactory* factory, std.u* onePortCalMethodPriorities)
+    internal static unsafe void SetOnePortCalMethodPriorities(CMCalMethodFactory* factory, std.u* onePortCalMethodPriorities)
     {
-        ((Agilent.CTD.Calibration.CalibrationMethod.CalMethodFactory)HandleTarget((at*)factory)).OnePortCalMethodPriorities = acr(onePortCalMethodPriorities);
+        ((Agilent.CTD.Calibration.CalibrationMethod.CalMethodFactory)HandleTarget((at*)factory)).OnePortCalMethodPriorities = ToStringArray(onePortCalMethodPriorities);
     }
 
-    internal static unsafe std.dm* ajn(std.dl* vector, std.dm* iterator)
-    {
-        InitializeIterator(vector, iterator, ContainerFirstOffset);
-        return iterator;
-    }
-
-    internal static unsafe std.dm* ajo(std.dl* vector, std.dm* iterator)
-    {
-        InitializeIterator(vector, iterator, ContainerLastOffset);
-        return iterator;
-    }
-
-    internal static unsafe std.dq* ajq(std.dp* vector, std.dq* iterator)
+    internal static unsafe std.dm* Begin(std.dl* vector, std.dm* iterator)
     {
         InitializeIterator(vector, iterator, ContainerFirstOffset);
         return iterator;
     }
 
-    internal static unsafe std.dq* ajr(std.dp* vector, std.dq* iterator)
+    internal static unsafe std.dm* End(std.dl* vector, std.dm* iterator)
     {
         InitializeIterator(vector, iterator, ContainerLastOffset);
         return iterator;
     }
 
-    internal static unsafe std.an* vn(std.u* vector, std.an* iterator)
+    internal static unsafe std.dq* Begin(std.dp* vector, std.dq* iterator)
     {
         InitializeIterator(vector, iterator, ContainerFirstOffset);
         return iterator;
     }
 
-    internal static unsafe std.an* xs(std.u* vector, std.an* iterator)
+    internal static unsafe std.dq* End(std.dp* vector, std.dq* iterator)
     {
         InitializeIterator(vector, iterator, ContainerLastOffset);
         return iterator;
     }
 
-    internal static unsafe std.bf* yp(std.aa* vector, std.bf* iterator)
+    internal static unsafe std.an* Begin(std.u* vector, std.an* iterator)
     {
         InitializeIterator(vector, iterator, ContainerFirstOffset);
         return iterator;
     }
 
-    internal static unsafe std.bf* yq(std.aa* vector, std.bf* iterator)
+    internal static unsafe std.an* End(std.u* vector, std.an* iterator)
     {
         InitializeIterator(vector, iterator, ContainerLastOffset);
         return iterator;
     }
 
-    internal static unsafe void akb(std.ay* _Alval, ATL.q* _Pdest, ATL.q* _Src)
+    internal static unsafe std.bf* Begin(std.aa* vector, std.bf* iterator)
+    {
+        InitializeIterator(vector, iterator, ContainerFirstOffset);
+        return iterator;
+    }
+
+    internal static unsafe std.bf* End(std.aa* vector, std.bf* iterator)
+    {
+        InitializeIterator(vector, iterator, ContainerLastOffset);
+        return iterator;
+    }
+
+    internal static unsafe void ConstructValue(std.ay* _Alval, ATL.q* _Pdest, ATL.q* _Src)
     {
         bool constructed = false;
         try
         {
             if (_Pdest != null)
             {
-                bsx(_Pdest, _Src);
+                ConstructString(_Pdest, _Src);
             }
             constructed = true;
         }
@@ -892,12 +894,12 @@ internal unsafe partial class Module1
         }
     }
 
-    internal static unsafe Agilent.CTD.Calibration.ConnectionList.Connection akc(CMConnection* connection)
+    internal static unsafe Agilent.CTD.Calibration.ConnectionList.Connection GetConnection(CMConnection* connection)
     {
         return (Agilent.CTD.Calibration.ConnectionList.Connection)HandleTarget((at*)connection);
     }
 
-    internal static unsafe CMConnection* ake(CMConnection* connection, CMConnection* other)
+    internal static unsafe CMConnection* AssignConnection(CMConnection* connection, CMConnection* other)
     {
         if (other == connection)
         {
@@ -911,7 +913,7 @@ internal unsafe partial class Module1
     /// Every call allocates a new Connection and a new handle, and overwrites whatever slot 0 held
     /// before.
     /// </summary>
-    internal static unsafe CMConnection* akd(CMConnection* connection)
+    internal static unsafe CMConnection* ConstructConnection(CMConnection* connection)
     {
         IntPtr handle = GCHandle.ToIntPtr(GCHandle.Alloc(new Agilent.CTD.Calibration.ConnectionList.Connection()));
         WritePointer(connection, 0, handle.ToPointer());
@@ -922,9 +924,9 @@ internal unsafe partial class Module1
     /// The object returned by HandleTarget must be a CompositeDevice. Otherwise the cast throws
     /// InvalidCastException.
     /// </summary>
-    internal static unsafe void akf(CMConnection* connection, std.u* topology)
+    internal static unsafe void SetTopology(CMConnection* connection, std.u* topology)
     {
-        ((Agilent.CTD.Calibration.CalStandard.CompositeDevice)HandleTarget((at*)connection)).setTopology(acr(topology));
+        ((Agilent.CTD.Calibration.CalStandard.CompositeDevice)HandleTarget((at*)connection)).setTopology(ToStringArray(topology));
     }
 
     /// <summary>
@@ -932,7 +934,7 @@ internal unsafe partial class Module1
     /// True means the flag was written.
     /// </summary>
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool akg(CMConnection* connection, int logicalPort, int logicalPairPort, bool* connectorsMate)
+    internal static unsafe bool ConnectorsMate(CMConnection* connection, int logicalPort, int logicalPairPort, bool* connectorsMate)
     {
         Agilent.CTD.Calibration.CalStandard.Connector portConnector = ((Agilent.CTD.Calibration.CalStandard.CompositeDevice)HandleTarget((at*)connection)).getFreePortConnector(logicalPort);
         if ((object)portConnector == null)
@@ -948,20 +950,21 @@ internal unsafe partial class Module1
         return true;
     }
 
-    internal static unsafe Agilent.CTD.Calibration.ECalInterface akh(CMECalInterface* ecalInterface)
+    internal static unsafe Agilent.CTD.Calibration.ECalInterface GetECalInterface(CMECalInterface* ecalInterface)
     {
         return (Agilent.CTD.Calibration.ECalInterface)HandleTarget((at*)ecalInterface);
     }
 
-    internal static unsafe Agilent.CTD.Calibration.ISimulateECal aki(CMISimulateECal* simulateECal)
+    internal static unsafe Agilent.CTD.Calibration.ISimulateECal GetSimulateECal(CMISimulateECal* simulateECal)
     {
         return (Agilent.CTD.Calibration.ISimulateECal)HandleTarget((at*)simulateECal);
     }
 
     /// <summary>
-    /// Same one-time creation as air, but holding a GCHandle to the ECalInterface singleton.
+    /// Same one-time creation as GetCalMethodFactoryInstance, but holding a GCHandle to the
+    /// ECalInterface singleton.
     /// </summary>
-    internal static unsafe CMECalInterface* akj()
+    internal static unsafe CMECalInterface* GetECalInstance()
     {
         if (gpECalInterface == null)
         {
@@ -992,7 +995,7 @@ internal unsafe partial class Module1
     /// Every exception is caught here, so releasing the interfaces never throws back to the native
     /// caller.
     /// </summary>
-    internal static unsafe void akm(CMECalInterface* ecalInterface)
+    internal static unsafe void ReleaseAllECalInterfaces(CMECalInterface* ecalInterface)
     {
         try
         {
@@ -1003,7 +1006,7 @@ internal unsafe partial class Module1
         }
     }
 
-    internal static unsafe void als(CMISimulateECal* simulateECal)
+    internal static unsafe void DestroySimulateECal(CMISimulateECal* simulateECal)
     {
         DestroyObject((CMObject*)simulateECal);
     }

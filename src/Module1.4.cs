@@ -125,9 +125,9 @@ internal partial class Module1
       do
       {
         // Each 8-byte element is a pair of 4-byte parts, and each part is assigned on its own
-        // through bsy.
-        bsy( (ATL.q*)_Ptr,  (ATL.q*)_Next);
-        bsy( (ATL.q*)((System.Byte*)_Ptr + 4),  (ATL.q*)((System.Byte*)_Next + 4));
+        // through AssignString.
+        AssignString( (ATL.q*)_Ptr,  (ATL.q*)_Next);
+        AssignString( (ATL.q*)((System.Byte*)_Ptr + 4),  (ATL.q*)((System.Byte*)_Next + 4));
         _Ptr = (std.ah*)((System.Byte*)_Ptr + 8);
         _Next = (std.ah*)((System.Byte*)_Next + 8);
       }while( _Next != _Last);
@@ -360,21 +360,21 @@ internal partial class Module1
   }
   internal unsafe static void DestroyContainer( std.dz* self)
   {
-    asy( (std.eq*)self);
+    DestroyTree( (std.eq*)self);
   }
   internal unsafe static void DestroyPairValue( std.ea* self)
   {
     // Only the second 4-byte part of the pair at offset 4 is destroyed here.
-    btd( (ATL.q*)((System.Byte*)self + 4));
+    DestroyString( (ATL.q*)((System.Byte*)self + 4));
   }
   [return : MarshalAs(UnmanagedType.U1)]
   internal unsafe static System.Boolean EcmInitializeCalibration( CMErrorCorrectionManager* self,  System.Int32 stimulusSettingsID,  std.u* calKits,  std.aa* logicalPorts)
   {
     try
     {
-      // The native cal-kit and port containers are converted to managed collections through acr
-      // and acx before the call.
-      return ((Agilent.CTD.Calibration.ErrorCorrectionManager)HandleTarget((at*)self)).InitializeCalibration(stimulusSettingsID, acr(calKits), acx(logicalPorts));
+      // The native cal-kit and port containers are made managed arrays by ToStringArray
+      // and ToIntArray before the call.
+      return ((Agilent.CTD.Calibration.ErrorCorrectionManager)HandleTarget((at*)self)).InitializeCalibration(stimulusSettingsID, ToStringArray(calKits), ToIntArray(logicalPorts));
     }
     catch (System.Exception exception)
     {
@@ -491,7 +491,7 @@ internal partial class Module1
   {
     try
     {
-      ((Agilent.CTD.Calibration.ErrorCorrectionManager)HandleTarget((at*)self)).OnePortCalStrategyPriority = new System.Collections.Generic.List<System.String>((System.Collections.Generic.IEnumerable<System.String>)acr(priority));
+      ((Agilent.CTD.Calibration.ErrorCorrectionManager)HandleTarget((at*)self)).OnePortCalStrategyPriority = new System.Collections.Generic.List<System.String>(ToStringArray(priority));
     }
     catch (System.Exception exception)
     {
@@ -605,7 +605,7 @@ internal partial class Module1
   {
     try
     {
-      ((Agilent.CTD.Calibration.ErrorCorrectionManager)HandleTarget((at*)self)).TwoPortCalStrategyPriority = new System.Collections.Generic.List<System.String>((System.Collections.Generic.IEnumerable<System.String>)acr(priority));
+      ((Agilent.CTD.Calibration.ErrorCorrectionManager)HandleTarget((at*)self)).TwoPortCalStrategyPriority = new System.Collections.Generic.List<System.String>(ToStringArray(priority));
     }
     catch (System.Exception exception)
     {

@@ -9,11 +9,11 @@ internal partial class Module1
     /// sequence. On failure the property keeps its previous value, because the assignment never
     /// runs.
     /// </summary>
-    internal static unsafe void aow(CMErrorCorrectionManager* o, std.u* priority)
+    internal static unsafe void EcmSetTwoPortECalStrategyPriority(CMErrorCorrectionManager* o, std.u* priority)
     {
         try
         {
-            ((Agilent.CTD.Calibration.ErrorCorrectionManager)HandleTarget((at*)o)).TwoPortECalStrategyPriority = new System.Collections.Generic.List<string>((System.Collections.Generic.IEnumerable<string>)acr(priority));
+            ((Agilent.CTD.Calibration.ErrorCorrectionManager)HandleTarget((at*)o)).TwoPortECalStrategyPriority = new System.Collections.Generic.List<string>(ToStringArray(priority));
         }
         catch (System.Exception ex)
         {
@@ -32,11 +32,11 @@ internal partial class Module1
     /// Replaces the set of two-port cals limited to dual-reflectometer hardware with a new
     /// Set&lt;string&gt; built from the converted native container.
     /// </summary>
-    internal static unsafe void aoy(CMErrorCorrectionManager* o, std.ap* calsDualReflOnly)
+    internal static unsafe void EcmSetTwoPortCalsDualReflectometerOnly(CMErrorCorrectionManager* o, std.ap* calsDualReflOnly)
     {
         try
         {
-            ((Agilent.CTD.Calibration.ErrorCorrectionManager)HandleTarget((at*)o)).TwoPortCalsDualReflectometerOnly = new Agilent.CTD.Utility.Set<string>((System.Collections.Generic.IEnumerable<string>)adc(calsDualReflOnly));
+            ((Agilent.CTD.Calibration.ErrorCorrectionManager)HandleTarget((at*)o)).TwoPortCalsDualReflectometerOnly = new Agilent.CTD.Utility.Set<string>(ToStringArray(calsDualReflOnly));
         }
         catch (System.Exception ex)
         {
@@ -52,7 +52,7 @@ internal partial class Module1
     /// four-byte Win32 BOOL.
     /// </summary>
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool aps(CMErrorCorrectionManager* o, int connListIndex, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool state)
+    internal static unsafe bool EcmSetConnectionPreMeasureState(CMErrorCorrectionManager* o, int connListIndex, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool state)
     {
         // Every bool wrapper reports false on any exception, so a native caller cannot tell a
         // managed false from a caught failure. To tell them apart, it has to inspect the error
@@ -78,7 +78,7 @@ internal partial class Module1
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool apu(CMErrorCorrectionManager* o, int connListIndex)
+    internal static unsafe bool EcmSetStandardOrientationFromConnection(CMErrorCorrectionManager* o, int connListIndex)
     {
         bool result;
         try
@@ -97,7 +97,7 @@ internal partial class Module1
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool apw(CMErrorCorrectionManager* o, int connListIndex)
+    internal static unsafe bool EcmSetMeasurementTriggersComplete(CMErrorCorrectionManager* o, int connListIndex)
     {
         bool result;
         try
@@ -118,7 +118,7 @@ internal partial class Module1
     /// <summary>
     /// Wraps an optional native test-set interface and hands it to the managed manager.
     /// </summary>
-    internal static unsafe void apx(CMErrorCorrectionManager* o, IMTestsetInterface* testsetInterface)
+    internal static unsafe void EcmInitializeTestsetInterface(CMErrorCorrectionManager* o, IMTestsetInterface* testsetInterface)
     {
         try
         {
@@ -152,7 +152,7 @@ internal partial class Module1
     /// destination port, destination stimulus settings, and swapping any of them would silently
     /// compute a different correction.
     /// </summary>
-    internal static unsafe void aqa(CMErrorCorrectionManager* o, int sourcePortID, int switchID, int sourceStimSettingsID, int destinationPortID, int destinationStimSettingsID)
+    internal static unsafe void EcmComputeSwitchMatchCorrection(CMErrorCorrectionManager* o, int sourcePortID, int switchID, int sourceStimSettingsID, int destinationPortID, int destinationStimSettingsID)
     {
         try
         {
@@ -172,7 +172,7 @@ internal partial class Module1
     /// deepCopy is forwarded unchanged.
     /// </summary>
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool aqc(CMErrorCorrectionManager* o, CMErrorCorrectionManager* errorCorrectionManager, int connListIndex, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool deepCopy)
+    internal static unsafe bool EcmAppendConnection(CMErrorCorrectionManager* o, CMErrorCorrectionManager* errorCorrectionManager, int connListIndex, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool deepCopy)
     {
         bool result;
         try
@@ -197,7 +197,7 @@ internal partial class Module1
     /// Appends the whole connection list of another manager. As in the single-connection append,
     /// the source is resolved first.
     /// </summary>
-    internal static unsafe void aqd(CMErrorCorrectionManager* o, CMErrorCorrectionManager* errorCorrectionManager, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool deepCopy)
+    internal static unsafe void EcmAppendConnectionList(CMErrorCorrectionManager* o, CMErrorCorrectionManager* errorCorrectionManager, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool deepCopy)
     {
         try
         {
@@ -214,7 +214,7 @@ internal partial class Module1
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool aqe(CMErrorCorrectionManager* o, int logicalPort, int logicalPairPort, int stimulusSettingsID)
+    internal static unsafe bool EcmIsSwitchCorrectionAvailable(CMErrorCorrectionManager* o, int logicalPort, int logicalPairPort, int stimulusSettingsID)
     {
         bool result;
         try
@@ -233,7 +233,7 @@ internal partial class Module1
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool aqf(CMErrorCorrectionManager* o, std.aa* logicalPorts, std.u* calKitIDs, int stimulusSettingsID, std.u* calMethods)
+    internal static unsafe bool EcmGetValidatedListOfCalMethods(CMErrorCorrectionManager* o, std.aa* logicalPorts, std.u* calKitIDs, int stimulusSettingsID, std.u* calMethods)
     {
         bool result;
         // value starts as null so the managed call can fill it by ref. If that call throws,
@@ -241,10 +241,10 @@ internal partial class Module1
         string[] value = null;
         try
         {
-            bool validatedListOfCalMethods = ((Agilent.CTD.Calibration.ErrorCorrectionManager)HandleTarget((at*)o)).GetValidatedListOfCalMethods(acx(logicalPorts), acr(calKitIDs), stimulusSettingsID, ref value);
+            bool validatedListOfCalMethods = ((Agilent.CTD.Calibration.ErrorCorrectionManager)HandleTarget((at*)o)).GetValidatedListOfCalMethods(ToIntArray(logicalPorts), ToStringArray(calKitIDs), stimulusSettingsID, ref value);
             // The method list is copied out to the native vector before the result is set. A throw
             // during that copy yields false, even if validation succeeded.
-            acs(value, calMethods);
+            AppendStringArray(value, calMethods);
             result = validatedListOfCalMethods;
         }
         catch (System.Exception ex)
@@ -263,7 +263,7 @@ internal partial class Module1
     /// back and reports failures in the same way as the shorter overload.
     /// </summary>
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool aqf(CMErrorCorrectionManager* o, std.aa* logicalPorts, std.u* calKitIDs, CMConnection* baseConnection, int stimulusSettingsID, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool switchCorrectionAvailable, std.u* calMethods)
+    internal static unsafe bool EcmGetValidatedListOfCalMethods(CMErrorCorrectionManager* o, std.aa* logicalPorts, std.u* calKitIDs, CMConnection* baseConnection, int stimulusSettingsID, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool switchCorrectionAvailable, std.u* calMethods)
     {
         bool result;
         string[] value = null;
@@ -272,8 +272,8 @@ internal partial class Module1
             // The native base connection is mapped to its managed Connection object before
             // validation.
             Agilent.CTD.Calibration.ConnectionList.Connection connection = (Agilent.CTD.Calibration.ConnectionList.Connection)HandleTarget((at*)baseConnection);
-            bool validatedListOfCalMethods = ((Agilent.CTD.Calibration.ErrorCorrectionManager)HandleTarget((at*)o)).GetValidatedListOfCalMethods(acx(logicalPorts), acr(calKitIDs), connection, stimulusSettingsID, switchCorrectionAvailable, ref value);
-            acs(value, calMethods);
+            bool validatedListOfCalMethods = ((Agilent.CTD.Calibration.ErrorCorrectionManager)HandleTarget((at*)o)).GetValidatedListOfCalMethods(ToIntArray(logicalPorts), ToStringArray(calKitIDs), connection, stimulusSettingsID, switchCorrectionAvailable, ref value);
+            AppendStringArray(value, calMethods);
             result = validatedListOfCalMethods;
         }
         catch (System.Exception ex)
@@ -291,22 +291,22 @@ internal partial class Module1
     /// Acts on the field at byte offset 8 of the uncertainty standard-measurement step. This offset
     /// depends on the native struct layout and must move with it.
     /// </summary>
-    internal static unsafe void aqk(CMErrorCorrectionManager.SMUncStdMeasStep* o)
+    internal static unsafe void Destroy(CMErrorCorrectionManager.SMUncStdMeasStep* o)
     {
-        btd((ATL.q*)((nint)o + 8));
+        DestroyString((ATL.q*)((nint)o + 8));
     }
 
     /// <summary>
     /// Reinterprets the container pointer as the related std type before forwarding it. Both types
     /// must share a layout.
     /// </summary>
-    internal static unsafe void aqo(std.el* o)
+    internal static unsafe void DestroyTree(std.el* o)
     {
-        aua((std.et*)o);
+        DestroyTree((std.et*)o);
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool aqq(CMErrorCorrectionManager* o, int stimSettingsID)
+    internal static unsafe bool EcmRemoveCalStrategies(CMErrorCorrectionManager* o, int stimSettingsID)
     {
         bool result;
         try
@@ -324,7 +324,7 @@ internal partial class Module1
         return result;
     }
 
-    internal static unsafe void aqr(CMErrorCorrectionManager* o)
+    internal static unsafe void EcmRemoveAllCalStrategies(CMErrorCorrectionManager* o)
     {
         try
         {
@@ -343,7 +343,7 @@ internal partial class Module1
     /// Retrieves the base connections for adapter removal, one with the adapter on port J and one
     /// with it on port I, and writes them into the caller's native connection objects.
     /// </summary>
-    internal static unsafe void aqs(CMErrorCorrectionManager* o, std.u* calKits, std.aa* logicalPorts, int stimulusSettingsID, CMConnection* baseConnectionWithAdapterOnPortJ, CMConnection* baseConnectionWithAdapterOnPortI)
+    internal static unsafe void EcmGetAdapterRemovalBaseConnections(CMErrorCorrectionManager* o, std.u* calKits, std.aa* logicalPorts, int stimulusSettingsID, CMConnection* baseConnectionWithAdapterOnPortJ, CMConnection* baseConnectionWithAdapterOnPortI)
     {
         // Both out connections start as null, so a managed call that leaves them unset writes null
         // into the native connections.
@@ -351,11 +351,11 @@ internal partial class Module1
         Agilent.CTD.Calibration.ConnectionList.Connection baseConnectionWithAdapterOnPortJ2 = null;
         try
         {
-            ((Agilent.CTD.Calibration.ErrorCorrectionManager)HandleTarget((at*)o)).GetAdapterRemovalBaseConnections(acr(calKits), acx(logicalPorts), stimulusSettingsID, ref baseConnectionWithAdapterOnPortJ2, ref baseConnectionWithAdapterOnPortI2);
+            ((Agilent.CTD.Calibration.ErrorCorrectionManager)HandleTarget((at*)o)).GetAdapterRemovalBaseConnections(ToStringArray(calKits), ToIntArray(logicalPorts), stimulusSettingsID, ref baseConnectionWithAdapterOnPortJ2, ref baseConnectionWithAdapterOnPortI2);
             // Port J is written before port I, matching the argument order of the managed call. If
             // the first write throws, the second connection is left untouched.
-            ahd((at*)baseConnectionWithAdapterOnPortJ, (object)baseConnectionWithAdapterOnPortJ2);
-            ahd((at*)baseConnectionWithAdapterOnPortI, (object)baseConnectionWithAdapterOnPortI2);
+            SetHandleTarget((at*)baseConnectionWithAdapterOnPortJ, baseConnectionWithAdapterOnPortJ2);
+            SetHandleTarget((at*)baseConnectionWithAdapterOnPortI, baseConnectionWithAdapterOnPortI2);
         }
         catch (System.Exception ex)
         {
@@ -366,7 +366,7 @@ internal partial class Module1
         }
     }
 
-    internal static unsafe void aqx(CMErrorCorrectionManager* o, int stimSettingsID)
+    internal static unsafe void EcmRemoveCalStandardSelections(CMErrorCorrectionManager* o, int stimSettingsID)
     {
         try
         {
@@ -387,25 +387,25 @@ internal partial class Module1
     /// and 60, and each must match the native layout. Fields at offsets 0, 4, 16, 36 and 60 are
     /// copied through their own helpers, while the int and byte fields are copied raw.
     /// </summary>
-    internal static unsafe CMErrorCorrectionManager.SMConnectionStandardInfo* arc(CMErrorCorrectionManager.SMConnectionStandardInfo* o, CMErrorCorrectionManager.SMConnectionStandardInfo* p)
+    internal static unsafe CMErrorCorrectionManager.SMConnectionStandardInfo* Assign(CMErrorCorrectionManager.SMConnectionStandardInfo* o, CMErrorCorrectionManager.SMConnectionStandardInfo* p)
     {
-        bsy((ATL.q*)o, (ATL.q*)p);
-        bsy((ATL.q*)((nint)o + 4), (ATL.q*)((nint)p + 4));
+        AssignString((ATL.q*)o, (ATL.q*)p);
+        AssignString((ATL.q*)((nint)o + 4), (ATL.q*)((nint)p + 4));
         *(int*)((nint)o + 8) = *(int*)((nint)p + 8);
         *(byte*)((nint)o + 12) = *(byte*)((nint)p + 12);
         // Container members are copied with their helpers rather than as raw bytes, so the
         // destination gets its own contents instead of sharing the source's buffers.
-        ary((std.aa*)((nint)o + 16), (std.aa*)((nint)p + 16));
-        bww((std.u*)((nint)o + 36), (std.u*)((nint)p + 36));
+        Assign((std.aa*)((nint)o + 16), (std.aa*)((nint)p + 16));
+        Assign((std.u*)((nint)o + 36), (std.u*)((nint)p + 36));
         *(int*)((nint)o + 56) = *(int*)((nint)p + 56);
-        asc((std.en*)((nint)o + 60), (std.en*)((nint)p + 60));
+        Assign((std.en*)((nint)o + 60), (std.en*)((nint)p + 60));
         return o;
     }
 
     /// <summary>
     /// Exposes the stored MMS4Lib COM object to native code as an IUnknown pointer.
     /// </summary>
-    internal static unsafe IUnknown* arg(CMErrorCorrectionManager* o)
+    internal static unsafe IUnknown* EcmGetMMS4LibObject(CMErrorCorrectionManager* o)
     {
         IUnknown* result;
         try
@@ -439,7 +439,7 @@ internal partial class Module1
     /// Replaces the stored MMS4Lib COM object with the object behind a native IUnknown pointer, or
     /// with null.
     /// </summary>
-    internal static unsafe void arh(CMErrorCorrectionManager* o, IUnknown* pUnk)
+    internal static unsafe void EcmSetMMS4LibObject(CMErrorCorrectionManager* o, IUnknown* pUnk)
     {
         try
         {
@@ -467,13 +467,13 @@ internal partial class Module1
     /// This wrapper has no try/catch, so any managed exception from SetUncertaintyMode propagates
     /// to the native caller.
     /// </summary>
-    internal static unsafe void ari(CMErrorCorrectionManager* o, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool state)
+    internal static unsafe void EcmSetUncertaintyMode(CMErrorCorrectionManager* o, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool state)
     {
         ((Agilent.CTD.Calibration.ErrorCorrectionManager)HandleTarget((at*)o)).SetUncertaintyMode(state);
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool arj(CMErrorCorrectionManager* o)
+    internal static unsafe bool EcmGetUsingUncertainties(CMErrorCorrectionManager* o)
     {
         bool result;
         try
@@ -494,7 +494,7 @@ internal partial class Module1
     /// <summary>
     /// This wrapper also has no exception guard around the property assignment.
     /// </summary>
-    internal static unsafe void ark(CMErrorCorrectionManager* o, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool state)
+    internal static unsafe void EcmSetIncludeSingleEndedMeas(CMErrorCorrectionManager* o, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool state)
     {
         ((Agilent.CTD.Calibration.ErrorCorrectionManager)HandleTarget((at*)o)).IncludeSingleEndedMeas = state;
     }
@@ -504,7 +504,7 @@ internal partial class Module1
     /// It is the text that appears in reported error conditions.
     /// </summary>
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool arl(CMErrorCorrectionManager* o)
+    internal static unsafe bool EcmGetIncludeSingleEndedMeas(CMErrorCorrectionManager* o)
     {
         bool result;
         try
@@ -522,7 +522,7 @@ internal partial class Module1
         return result;
     }
 
-    internal static unsafe void arm(CMErrorCorrectionManager* o, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool state)
+    internal static unsafe void EcmSetReleaseMMS4LibCalibratorAfterCal(CMErrorCorrectionManager* o, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool state)
     {
         try
         {
@@ -538,7 +538,7 @@ internal partial class Module1
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool arn(CMErrorCorrectionManager* o)
+    internal static unsafe bool EcmGetReleaseMMS4LibCalibratorAfterCal(CMErrorCorrectionManager* o)
     {
         bool result;
         try
@@ -557,7 +557,7 @@ internal partial class Module1
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool arp(CMErrorCorrectionManager* o)
+    internal static unsafe bool EcmUpdateConnectionListStandardsFromCalKits(CMErrorCorrectionManager* o)
     {
         bool result;
         try
@@ -581,7 +581,7 @@ internal partial class Module1
     /// all.
     /// </summary>
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool art(CMErrorCorrectionManager* o, int stimSettingsID, int logicalPort, double* Z0)
+    internal static unsafe bool EcmGetPortZ0(CMErrorCorrectionManager* o, int stimSettingsID, int logicalPort, double* Z0)
     {
         bool result;
         try
@@ -607,7 +607,7 @@ internal partial class Module1
     /// Enables or disables enhanced delay estimation and returns the manager's own success result.
     /// </summary>
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool aru(CMErrorCorrectionManager* o, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool useEDE)
+    internal static unsafe bool EcmSetUseEnhancedDelayEstimation(CMErrorCorrectionManager* o, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool useEDE)
     {
         bool result;
         try
@@ -626,7 +626,7 @@ internal partial class Module1
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool arv(CMErrorCorrectionManager* o)
+    internal static unsafe bool EcmGetUseEnhancedDelayEstimation(CMErrorCorrectionManager* o)
     {
         bool result;
         try

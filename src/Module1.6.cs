@@ -9,7 +9,7 @@ internal partial class Module1
     /// when the engine call returns normally.
     /// </summary>
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool arw(
+    internal static unsafe bool EcmGetMinimumAndMaximumPossibleCalibrationFrequencies(
         CMErrorCorrectionManager* self,
         int stimSettingsID,
         [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool useDelayCalPathsOnly,
@@ -41,7 +41,7 @@ internal partial class Module1
         }
     }
 
-    internal static unsafe std.aa* ary(std.aa* self, std.aa* _Right)
+    internal static unsafe std.aa* Assign(std.aa* self, std.aa* _Right)
     {
         // Self-assignment is skipped; otherwise the clear and copy below would read from storage
         // that has just been changed.
@@ -112,7 +112,7 @@ internal partial class Module1
         return self;
     }
 
-    internal static unsafe std.u* bww(std.u* self, std.u* _Right)
+    internal static unsafe std.u* Assign(std.u* self, std.u* _Right)
     {
         if ((nint)self != (nint)_Right)
         {
@@ -134,7 +134,7 @@ internal partial class Module1
                 // up to the old last are released one by one.
                 if ((uint)newSize <= (uint)oldSize)
                 {
-                    ATL.q* newLast = adg((ATL.q*)rightFirst, (ATL.q*)rightLast, (ATL.q*)myFirst);
+                    ATL.q* newLast = CopyRange((ATL.q*)rightFirst, (ATL.q*)rightLast, (ATL.q*)myFirst);
                     ATL.q* oldLast = (ATL.q*)(*(int*)((nint)self + 8));
                     ATL.q* current = newLast;
                     // When the new last equals the old last there is nothing to release, so the
@@ -143,7 +143,7 @@ internal partial class Module1
                     {
                         do
                         {
-                            btd(current);
+                            DestroyString(current);
                             current = (ATL.q*)((nint)current + 4);
                         } while ((nint)current != (nint)oldLast);
                     }
@@ -151,11 +151,11 @@ internal partial class Module1
                 }
                 else if ((uint)newSize <= (uint)(*(int*)((nint)self + 12) - myFirst >> 2))
                 {
-                    // Copy within capacity. The overlap with existing elements is assigned by adg,
+                    // Within capacity, the overlap with existing elements is assigned by CopyRange,
                     // and the remainder from split onward is constructed at the old last by bcz.
                     int source = *(int*)((nint)_Right + 4);
                     ATL.q* split = (ATL.q*)(oldSize * 4 + source);
-                    adg((ATL.q*)source, split, (ATL.q*)myFirst);
+                    CopyRange((ATL.q*)source, split, (ATL.q*)myFirst);
                     *(int*)((nint)self + 8) = (int)bcz(self, split, (ATL.q*)(*(int*)((nint)_Right + 8)), (ATL.q*)(*(int*)((nint)self + 8)));
                 }
                 else
@@ -171,7 +171,7 @@ internal partial class Module1
                         {
                             do
                             {
-                                btd(current);
+                                DestroyString(current);
                                 current = (ATL.q*)((nint)current + 4);
                             } while ((nint)current != (nint)end);
                         }
@@ -190,7 +190,7 @@ internal partial class Module1
         return self;
     }
 
-    internal static unsafe ATL.q* arz(std.u* self, uint _Pos)
+    internal static unsafe ATL.q* ElementAt(std.u* self, uint _Pos)
     {
         int first = *(int*)((nint)self + 4);
         // The comparison is unsigned, so on an empty container (size 0) every position is
@@ -202,7 +202,7 @@ internal partial class Module1
         return (ATL.q*)((int)(_Pos * 4u) + first);
     }
 
-    internal static unsafe void asb(std.en* self, CMErrorCorrectionManager.SMConnectionStandardInfo* _Val)
+    internal static unsafe void PushBack(std.en* self, CMErrorCorrectionManager.SMConnectionStandardInfo* _Val)
     {
         uint last = (uint)(*(int*)((nint)self + 8));
         // This checks whether the value being appended lives inside this container. The range is
@@ -273,7 +273,7 @@ internal partial class Module1
         }
     }
 
-    internal static unsafe std.en* asc(std.en* self, std.en* _Right)
+    internal static unsafe std.en* Assign(std.en* self, std.en* _Right)
     {
         if ((nint)self != (nint)_Right)
         {
@@ -342,7 +342,7 @@ internal partial class Module1
         return self;
     }
 
-    internal static unsafe std.n* ase(std.w* self, uint _Pos)
+    internal static unsafe std.n* ElementAt(std.w* self, uint _Pos)
     {
         int first = *(int*)((nint)self + 4);
         // A 16-byte stride is used here. Index 3 maps to first + 48, and any _Pos at or beyond the
@@ -354,7 +354,7 @@ internal partial class Module1
         return (std.n*)((int)(_Pos * 16u) + first);
     }
 
-    internal static unsafe std.n* bxg(std.w* self, uint _Pos)
+    internal static unsafe std.n* ConstElementAt(std.w* self, uint _Pos)
     {
         int first = *(int*)((nint)self + 4);
         if (_Pos >= (uint)(*(int*)((nint)self + 8) - first >> 4))
@@ -364,7 +364,7 @@ internal partial class Module1
         return (std.n*)((int)(_Pos * 16u) + first);
     }
 
-    internal static unsafe std.y* asi(std.eo* self, uint _Pos)
+    internal static unsafe std.y* ElementAt(std.eo* self, uint _Pos)
     {
         int first = *(int*)((nint)self + 4);
         // With a 20-byte stride, index 2 is at first + 40.
@@ -375,7 +375,7 @@ internal partial class Module1
         return (std.y*)((int)(_Pos * 20u) + first);
     }
 
-    internal static unsafe std.v* bxd(std.y* self, uint _Pos)
+    internal static unsafe std.v* ConstElementAt(std.y* self, uint _Pos)
     {
         int first = *(int*)((nint)self + 4);
         if (_Pos >= (uint)((*(int*)((nint)self + 8) - first) / 20))
@@ -385,7 +385,7 @@ internal partial class Module1
         return (std.v*)((int)(_Pos * 20u) + first);
     }
 
-    internal static unsafe void asj(std.y* self, std.v* _Val)
+    internal static unsafe void PushBack(std.y* self, std.v* _Val)
     {
         uint last = (uint)(*(int*)((nint)self + 8));
         bool insideVector = (nuint)_Val < last && (uint)(*(int*)((nint)self + 4)) <= (nuint)_Val;
@@ -444,7 +444,7 @@ internal partial class Module1
         }
     }
 
-    internal static unsafe std.u* asm(std.dp* self, uint _Pos)
+    internal static unsafe std.u* ElementAt(std.dp* self, uint _Pos)
     {
         int first = *(int*)((nint)self + 4);
         if (_Pos >= (uint)((*(int*)((nint)self + 8) - first) / 20))
@@ -454,7 +454,7 @@ internal partial class Module1
         return (std.u*)((int)(_Pos * 20u) + first);
     }
 
-    internal static unsafe std.w* bxf(std.cz* self, uint _Pos)
+    internal static unsafe std.w* ConstElementAt(std.cz* self, uint _Pos)
     {
         int first = *(int*)((nint)self + 4);
         if (_Pos >= (uint)((*(int*)((nint)self + 8) - first) / 20))
@@ -464,7 +464,7 @@ internal partial class Module1
         return (std.w*)((int)(_Pos * 20u) + first);
     }
 
-    internal static unsafe void asp(std.cz* self, std.w* _Val)
+    internal static unsafe void PushBack(std.cz* self, std.w* _Val)
     {
         uint last = (uint)(*(int*)((nint)self + 8));
         bool insideVector = (nuint)_Val < last && (uint)(*(int*)((nint)self + 4)) <= (nuint)_Val;
@@ -522,7 +522,7 @@ internal partial class Module1
         }
     }
 
-    internal static unsafe std.cz* bxe(std.db* self, uint _Pos)
+    internal static unsafe std.cz* ConstElementAt(std.db* self, uint _Pos)
     {
         int first = *(int*)((nint)self + 4);
         if (_Pos >= (uint)((*(int*)((nint)self + 8) - first) / 20))
@@ -532,7 +532,7 @@ internal partial class Module1
         return (std.cz*)((int)(_Pos * 20u) + first);
     }
 
-    internal static unsafe std.dx* ass(std.dx* self, std.dx* _Right)
+    internal static unsafe std.dx* MoveAssign(std.dx* self, std.dx* _Right)
     {
         if ((nint)self != (nint)_Right)
         {
@@ -549,14 +549,14 @@ internal partial class Module1
         return self;
     }
 
-    internal static unsafe std.ea* asz(std.ea* self, std.ea* _Right)
+    internal static unsafe std.ea* Assign(std.ea* self, std.ea* _Right)
     {
         *(int*)self = *(int*)_Right;
-        bsy((ATL.q*)((nint)self + 4), (ATL.q*)((nint)_Right + 4));
+        AssignString((ATL.q*)((nint)self + 4), (ATL.q*)((nint)_Right + 4));
         return self;
     }
 
-    internal static unsafe std.eb* ata(std.eb* self, std.eb* _Right)
+    internal static unsafe std.eb* MoveAssign(std.eb* self, std.eb* _Right)
     {
         if ((nint)self != (nint)_Right)
         {
@@ -578,7 +578,7 @@ internal partial class Module1
     /// Builds an iterator at first: word 0 copies the owner word, word 4 is zeroed and word 8 holds
     /// the position.
     /// </summary>
-    internal static unsafe std.ec* atc(std.eb* self, std.ec* result)
+    internal static unsafe std.ec* Begin(std.eb* self, std.ec* result)
     {
         *(int*)((nint)result + 4) = 0;
         *(int*)((nint)result + 8) = *(int*)((nint)self + 4);
@@ -589,7 +589,7 @@ internal partial class Module1
     /// <summary>
     /// Same as the begin form, but positioned at last, which is one past the final element.
     /// </summary>
-    internal static unsafe std.ec* atd(std.eb* self, std.ec* result)
+    internal static unsafe std.ec* End(std.eb* self, std.ec* result)
     {
         *(int*)((nint)result + 4) = 0;
         *(int*)((nint)result + 8) = *(int*)((nint)self + 8);
@@ -598,13 +598,13 @@ internal partial class Module1
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool atg(std.ec* self, std.ec* _Right)
+    internal static unsafe bool NotEqual(std.ec* self, std.ec* _Right)
     {
         // Inequality is defined as the negation of awp, so both stay consistent with it.
         return !awp(self, _Right);
     }
 
-    internal static unsafe std.er* ati(std.ed* self, uint _Pos)
+    internal static unsafe std.er* ElementAt(std.ed* self, uint _Pos)
     {
         int first = *(int*)((nint)self + 4);
         if (_Pos >= (uint)((*(int*)((nint)self + 8) - first) / 20))
@@ -614,7 +614,7 @@ internal partial class Module1
         return (std.er*)((int)(_Pos * 20u) + first);
     }
 
-    internal static unsafe std.dl* atk(std.er* self, uint _Pos)
+    internal static unsafe std.dl* ElementAt(std.er* self, uint _Pos)
     {
         int first = *(int*)((nint)self + 4);
         if (_Pos >= (uint)((*(int*)((nint)self + 8) - first) / 20))
@@ -624,7 +624,7 @@ internal partial class Module1
         return (std.dl*)((int)(_Pos * 20u) + first);
     }
 
-    internal static unsafe void atl(std.dl* self, std.dn* _Val)
+    internal static unsafe void PushBack(std.dl* self, std.dn* _Val)
     {
         uint last = (uint)(*(int*)((nint)self + 8));
         bool insideVector = (nuint)_Val < last && (uint)(*(int*)((nint)self + 4)) <= (nuint)_Val;
@@ -683,7 +683,7 @@ internal partial class Module1
         }
     }
 
-    internal static unsafe std.ag* ws(std.av* self, std.ag* result)
+    internal static unsafe std.ag* End(std.av* self, std.ag* result)
     {
         *(int*)((nint)result + 4) = 0;
         *(int*)((nint)result + 8) = *(int*)((nint)self + 8);
@@ -691,7 +691,7 @@ internal partial class Module1
         return result;
     }
 
-    internal static unsafe std.eg* ato(std.ef* self, std.eg* result)
+    internal static unsafe std.eg* Begin(std.ef* self, std.eg* result)
     {
         *(int*)((nint)result + 4) = 0;
         *(int*)((nint)result + 8) = *(int*)((nint)self + 4);
@@ -699,7 +699,7 @@ internal partial class Module1
         return result;
     }
 
-    internal static unsafe std.eg* atp(std.ef* self, std.eg* result)
+    internal static unsafe std.eg* End(std.ef* self, std.eg* result)
     {
         *(int*)((nint)result + 4) = 0;
         *(int*)((nint)result + 8) = *(int*)((nint)self + 8);
@@ -708,12 +708,12 @@ internal partial class Module1
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool ats(std.eg* self, std.eg* _Right)
+    internal static unsafe bool NotEqual(std.eg* self, std.eg* _Right)
     {
         return !axa(self, _Right);
     }
 
-    internal static unsafe std.ej* att(std.ei* self, std.ej* result)
+    internal static unsafe std.ej* Begin(std.ei* self, std.ej* result)
     {
         *(int*)((nint)result + 4) = 0;
         *(int*)((nint)result + 8) = *(int*)((nint)self + 4);
@@ -721,7 +721,7 @@ internal partial class Module1
         return result;
     }
 
-    internal static unsafe std.ej* atu(std.ei* self, std.ej* result)
+    internal static unsafe std.ej* End(std.ei* self, std.ej* result)
     {
         *(int*)((nint)result + 4) = 0;
         *(int*)((nint)result + 8) = *(int*)((nint)self + 8);
@@ -730,16 +730,16 @@ internal partial class Module1
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool atx(std.ej* self, std.ej* _Right)
+    internal static unsafe bool NotEqual(std.ej* self, std.ej* _Right)
     {
         return !axb(self, _Right);
     }
 
-    internal static unsafe std.el* atz(std.el* self, std.el* _Right)
+    internal static unsafe std.el* MoveAssign(std.el* self, std.el* _Right)
     {
         if ((nint)self != (nint)_Right)
         {
-            baw((std.et*)self);
+            ClearTree((std.et*)self);
             bst((std._Container_base12*)self, (std._Container_base12*)_Right);
             // Swap-based move. This container's old head and size go to _Right, so _Right keeps a
             // valid head and its own destructor disposes of the old nodes.
@@ -753,7 +753,7 @@ internal partial class Module1
         return self;
     }
 
-    internal static unsafe void aue(std.em* self, CMErrorCorrectionManager.SMUncertaintyCalStep* _Val)
+    internal static unsafe void PushBack(std.em* self, CMErrorCorrectionManager.SMUncertaintyCalStep* _Val)
     {
         uint last = (uint)(*(int*)((nint)self + 8));
         bool insideVector = (nuint)_Val < last && (uint)(*(int*)((nint)self + 4)) <= (nuint)_Val;
@@ -812,55 +812,55 @@ internal partial class Module1
         }
     }
 
-    internal static unsafe void auf(std.ew* self)
+    internal static unsafe void Destroy(std.ew* self)
     {
     }
 
-    internal static unsafe void aug(std.ez* self)
+    internal static unsafe void Destroy(std.ez* self)
     {
     }
 
-    internal static unsafe void auh(std.fc* self)
+    internal static unsafe void Destroy(std.fc* self)
     {
     }
 
-    internal static unsafe void aui(std.fe* self)
+    internal static unsafe void Destroy(std.fe* self)
     {
     }
 
-    internal static unsafe void auj(std.ff* self)
+    internal static unsafe void Destroy(std.ff* self)
     {
     }
 
-    internal static unsafe void auk(std.fg* self)
+    internal static unsafe void Destroy(std.fg* self)
     {
     }
 
-    internal static unsafe void aum(std.fj* self)
+    internal static unsafe void Destroy(std.fj* self)
     {
     }
 
-    internal static unsafe void auo(std.fm* self)
+    internal static unsafe void Destroy(std.fm* self)
     {
     }
 
-    internal static unsafe void aup(std.fp* self)
+    internal static unsafe void Destroy(std.fp* self)
     {
     }
 
-    internal static unsafe void auq(std.fs* self)
+    internal static unsafe void Destroy(std.fs* self)
     {
         // The list member sits 4 bytes into this object and is the only part that needs teardown
         // here.
         std.el* list = (std.el*)((nint)self + 4);
-        aua((std.et*)list);
+        DestroyTree((std.et*)list);
     }
 
-    internal static unsafe void aur(std.ft* self)
+    internal static unsafe void Destroy(std.ft* self)
     {
     }
 
-    internal static unsafe std.ew* auv(std.en* self, std.ew* result)
+    internal static unsafe std.ew* Begin(std.en* self, std.ew* result)
     {
         *(int*)((nint)result + 4) = 0;
         *(int*)((nint)result + 8) = *(int*)((nint)self + 4);
@@ -868,7 +868,7 @@ internal partial class Module1
         return result;
     }
 
-    internal static unsafe std.ew* auw(std.en* self, std.ew* result)
+    internal static unsafe std.ew* End(std.en* self, std.ew* result)
     {
         *(int*)((nint)result + 4) = 0;
         *(int*)((nint)result + 8) = *(int*)((nint)self + 8);
@@ -880,7 +880,7 @@ internal partial class Module1
     /// Tears down each 80-byte element, then frees the block. All three pointers are zeroed even
     /// when first was already null, so the container is always left empty.
     /// </summary>
-    internal static unsafe void ava(std.en* self)
+    internal static unsafe void Tidy(std.en* self)
     {
         if (*(int*)((nint)self + 4) != 0)
         {
@@ -902,12 +902,12 @@ internal partial class Module1
         *(int*)((nint)self + 12) = 0;
     }
 
-    internal static unsafe void avd(std.ev* self, CMErrorCorrectionManager.SMConnectionStandardInfo* _Ptr, uint count)
+    internal static unsafe void Deallocate(std.ev* self, CMErrorCorrectionManager.SMConnectionStandardInfo* _Ptr, uint count)
     {
         delete((void*)_Ptr);
     }
 
-    internal static unsafe std.ey* ave(std.eo* self, std.ey* result)
+    internal static unsafe std.ey* Begin(std.eo* self, std.ey* result)
     {
         *(int*)((nint)result + 4) = 0;
         *(int*)((nint)result + 8) = *(int*)((nint)self + 4);
@@ -915,7 +915,7 @@ internal partial class Module1
         return result;
     }
 
-    internal static unsafe std.ey* avf(std.eo* self, std.ey* result)
+    internal static unsafe std.ey* End(std.eo* self, std.ey* result)
     {
         *(int*)((nint)result + 4) = 0;
         *(int*)((nint)result + 8) = *(int*)((nint)self + 8);
@@ -927,7 +927,7 @@ internal partial class Module1
     /// Elements are destroyed through bhk using the allocator at offset 16 before the block is
     /// freed. The pointers end as zero either way.
     /// </summary>
-    internal static unsafe void avi(std.eo* self)
+    internal static unsafe void Tidy(std.eo* self)
     {
         if (*(int*)((nint)self + 4) != 0)
         {
@@ -941,12 +941,12 @@ internal partial class Module1
         *(int*)((nint)self + 12) = 0;
     }
 
-    internal static unsafe void avl(std.ex* self, std.y* _Ptr, uint count)
+    internal static unsafe void Deallocate(std.ex* self, std.y* _Ptr, uint count)
     {
         delete((void*)_Ptr);
     }
 
-    internal static unsafe void avm(std.dp* self)
+    internal static unsafe void Tidy(std.dp* self)
     {
         if (*(int*)((nint)self + 4) != 0)
         {
@@ -960,7 +960,7 @@ internal partial class Module1
         *(int*)((nint)self + 12) = 0;
     }
 
-    internal static unsafe std.fb* avp(std.cz* self, std.fb* result)
+    internal static unsafe std.fb* Begin(std.cz* self, std.fb* result)
     {
         *(int*)((nint)result + 4) = 0;
         *(int*)((nint)result + 8) = *(int*)((nint)self + 4);
@@ -968,7 +968,7 @@ internal partial class Module1
         return result;
     }
 
-    internal static unsafe std.fb* avq(std.cz* self, std.fb* result)
+    internal static unsafe std.fb* End(std.cz* self, std.fb* result)
     {
         *(int*)((nint)result + 4) = 0;
         *(int*)((nint)result + 8) = *(int*)((nint)self + 8);
@@ -976,7 +976,7 @@ internal partial class Module1
         return result;
     }
 
-    internal static unsafe std.fd* avt(std.db* self, std.fd* result)
+    internal static unsafe std.fd* Begin(std.db* self, std.fd* result)
     {
         *(int*)((nint)result + 4) = 0;
         *(int*)((nint)result + 8) = *(int*)((nint)self + 4);
@@ -984,7 +984,7 @@ internal partial class Module1
         return result;
     }
 
-    internal static unsafe std.fd* avu(std.db* self, std.fd* result)
+    internal static unsafe std.fd* End(std.db* self, std.fd* result)
     {
         *(int*)((nint)result + 4) = 0;
         *(int*)((nint)result + 8) = *(int*)((nint)self + 8);
@@ -992,7 +992,7 @@ internal partial class Module1
         return result;
     }
 
-    internal static unsafe std.ff* avx(std.dx* self, std.ff* result)
+    internal static unsafe std.ff* Begin(std.dx* self, std.ff* result)
     {
         *(int*)((nint)result + 4) = 0;
         *(int*)((nint)result + 8) = *(int*)((nint)self + 8);
@@ -1005,19 +1005,19 @@ internal partial class Module1
     /// End for this container is built as begin moved forward by the stored count at offset 24.
     /// When the count is zero, begin is returned unchanged.
     /// </summary>
-    internal static unsafe std.ff* avy(std.dx* self, std.ff* result)
+    internal static unsafe std.ff* End(std.dx* self, std.ff* result)
     {
-        avx(self, result);
+        Begin(self, result);
         uint size = (uint)(*(int*)((nint)self + 24));
         if (0u < size)
         {
             int offset = (int)size;
-            bba((std.fg*)result, offset);
+            Advance((std.fg*)result, offset);
         }
         return result;
     }
 
-    internal static unsafe std.fh* awb(std.ep* self, std.fh* result)
+    internal static unsafe std.fh* End(std.ep* self, std.fh* result)
     {
         *(int*)((nint)result + 4) = 0;
         *(int*)((nint)result + 8) = *(int*)((nint)self + 8);
@@ -1025,11 +1025,11 @@ internal partial class Module1
         return result;
     }
 
-    internal static unsafe std.fh* awc(std.ep* self, std.fh* result, ATL.q* _Keyval)
+    internal static unsafe std.fh* LowerBound(std.ep* self, std.fh* result, ATL.q* _Keyval)
     {
         // The node found for the key is wrapped as an iterator. The owner word stays zero when
         // self is null.
-        std.gc._Node* node = ayr(self, _Keyval);
+        std.gc._Node* node = LowerBoundNode(self, _Keyval);
         *(int*)result = 0;
         *(int*)((nint)result + 4) = 0;
         *(int*)((nint)result + 8) = (int)node;
@@ -1040,25 +1040,25 @@ internal partial class Module1
         return result;
     }
 
-    internal static unsafe std.gc._Node** awe(std.ep* self)
+    internal static unsafe std.gc._Node** RightMost(std.ep* self)
     {
         // Reads the pointer stored 8 bytes into the head node referenced at offset 8.
         return (std.gc._Node**)(*(int*)((nint)self + 8) + 8);
     }
 
-    internal static unsafe std.gc._Node** awf(std.ep* self)
+    internal static unsafe std.gc._Node** Root(std.ep* self)
     {
         // Same as the previous helper, but at 4 bytes into the head node.
         return (std.gc._Node**)(*(int*)((nint)self + 8) + 4);
     }
 
-    internal static unsafe ATL.q* awg(std.gc._Node* _Pnode)
+    internal static unsafe ATL.q* Key(std.gc._Node* _Pnode)
     {
         // The stored value starts 12 bytes into a node.
         return (ATL.q*)((nint)_Pnode + 12);
     }
 
-    internal static unsafe std.fk* awi(std.eq* self, std.fk* result)
+    internal static unsafe std.fk* End(std.eq* self, std.fk* result)
     {
         *(int*)((nint)result + 4) = 0;
         *(int*)((nint)result + 8) = *(int*)((nint)self + 8);

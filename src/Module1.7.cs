@@ -30,7 +30,7 @@ internal partial class Module1
 					break;
 				}
 				u* element = (u*)(offset + first);
-				array[(int)index] = acr(element);
+				array[(int)index] = ToStringArray(element);
 				index += 1u;
 				unchecked
 				{
@@ -128,7 +128,7 @@ internal partial class Module1
 						// existing ints reserves 8.
 						uint capacity = (uint)(array.Length + (*(int*)((IntPtr)element + 8) - *(int*)((IntPtr)element + 4) >> 2));
 						acj(element, capacity);
-						afq(array, element);
+						AppendInts(array, element);
 					}
 					index += 1u;
 					unchecked
@@ -375,7 +375,7 @@ internal partial class Module1
 				bool flag = (IntPtr)_Dest != (IntPtr)source - 8;
 				if (flag)
 				{
-					aig(_Dest);
+					Tidy(_Dest);
 					bst((_Container_base12*)_Dest, (_Container_base12*)((IntPtr)source - 8));
 					*(int*)((IntPtr)_Dest + 8 - 4) = *(int*)((IntPtr)source - 4);
 					*(int*)((IntPtr)_Dest + 8) = *(int*)source;
@@ -463,7 +463,7 @@ internal partial class Module1
 			}
 			else
 			{
-				bkk(_Pdest, _Src);
+				Construct(_Pdest, _Src);
 				flag = true;
 			}
 		}
@@ -572,7 +572,7 @@ internal partial class Module1
 				while (enumerator.MoveNext())
 				{
 					bool value = enumerator.Current;
-					bjs(vec, value);
+					PushBack(vec, value);
 				}
 			}
 			finally
@@ -588,7 +588,7 @@ internal partial class Module1
 
 	internal static unsafe ht* LowerBound(et* tree, ht* iterator, int* _Val)
 	{
-		bjv(tree, iterator, bkh((gn*)tree, _Val), false);
+		InsertNode(tree, iterator, BuyNode((gn*)tree, _Val), false);
 		return iterator;
 	}
 
@@ -659,7 +659,7 @@ internal partial class Module1
 			}
 			else
 			{
-				bkz(_Pdest, _Src);
+				Construct(_Pdest, _Src);
 				flag = true;
 			}
 		}
@@ -686,7 +686,7 @@ internal partial class Module1
 			}
 			else
 			{
-				bla(_Pdest, _Src);
+				Construct(_Pdest, _Src);
 				flag = true;
 			}
 		}
@@ -715,7 +715,7 @@ internal partial class Module1
 			{
 				*(int*)_Pdest = *(int*)_Src;
 				el* ptr2 = (el*)((IntPtr)_Pdest + 4);
-				bbv((et*)ptr2, (et*)((IntPtr)_Src + 4));
+				CopyTree((et*)ptr2, (et*)((IntPtr)_Src + 4));
 				flag = true;
 			}
 		}
@@ -868,7 +868,7 @@ internal partial class Module1
 
 	internal static unsafe void ClearTree(hw* tree)
 	{
-		blo((ic*)tree);
+		ClearTree((ic*)tree);
 	}
 
 	internal static unsafe void ReleaseProxy(hz* proxy)
@@ -943,7 +943,7 @@ internal partial class Module1
 
 	internal static unsafe void DestroyValue(ie* _Alval, id* _Pdest)
 	{
-		bmr(_Pdest);
+		Destroy(_Pdest);
 	}
 
 	internal static unsafe CMObject* ConstructObject(CMObject* obj)
@@ -979,7 +979,7 @@ internal partial class Module1
 				{
 					HandleTarget((at*)source)
 				};
-				ahd((at*)target, constructor.Invoke(parameters));
+				SetHandleTarget((at*)target, constructor.Invoke(parameters));
 				return;
 			}
 		}
@@ -990,7 +990,7 @@ internal partial class Module1
 		{
 			object obj = HandleTarget((at*)source);
 			ICloneable cloneable = (ICloneable)obj;
-			ahd((at*)target, cloneable.Clone());
+			SetHandleTarget((at*)target, cloneable.Clone());
 		}
 		catch (InvalidCastException)
 		{

@@ -81,7 +81,7 @@ internal unsafe partial class Module1
         {
             uint size = ElementCount(vector, StringElementSize);
             byte* block = (byte*)@new(count * StringElementSize);
-            ado(vector, (ATL.q*)ReadPointer(vector, ContainerFirstOffset), (ATL.q*)ReadPointer(vector, ContainerLastOffset), (ATL.q*)block);
+            UninitializedMove(vector, (ATL.q*)ReadPointer(vector, ContainerFirstOffset), (ATL.q*)ReadPointer(vector, ContainerLastOffset), (ATL.q*)block);
             Tidy(vector);
             AdoptStorage(vector, block, size, count, StringElementSize);
         }
@@ -93,7 +93,7 @@ internal unsafe partial class Module1
         {
             uint size = ElementCount(vector, sizeof(double));
             byte* block = (byte*)@new(count * sizeof(double));
-            aec(vector, (double*)ReadPointer(vector, ContainerFirstOffset), (double*)ReadPointer(vector, ContainerLastOffset), (double*)block);
+            UninitializedMove(vector, (double*)ReadPointer(vector, ContainerFirstOffset), (double*)ReadPointer(vector, ContainerLastOffset), (double*)block);
             Tidy(vector);
             AdoptStorage(vector, block, size, count, sizeof(double));
         }
@@ -105,7 +105,7 @@ internal unsafe partial class Module1
         {
             uint size = ElementCount(vector, IntElementSize);
             byte* block = (byte*)@new(count * IntElementSize);
-            aee(vector, (int*)ReadPointer(vector, ContainerFirstOffset), (int*)ReadPointer(vector, ContainerLastOffset), (int*)block);
+            UninitializedMove(vector, (int*)ReadPointer(vector, ContainerFirstOffset), (int*)ReadPointer(vector, ContainerLastOffset), (int*)block);
             Tidy(vector);
             AdoptStorage(vector, block, size, count, IntElementSize);
         }
@@ -130,7 +130,7 @@ internal unsafe partial class Module1
             uint size = ElementCount(vector, StandardInfoElementSize);
             byte* block = (byte*)@new(count * StandardInfoElementSize);
             bdd(vector, (CMErrorCorrectionManager.SMConnectionStandardInfo*)ReadPointer(vector, ContainerFirstOffset), (CMErrorCorrectionManager.SMConnectionStandardInfo*)ReadPointer(vector, ContainerLastOffset), (CMErrorCorrectionManager.SMConnectionStandardInfo*)block);
-            ava(vector);
+            Tidy(vector);
             AdoptStorage(vector, block, size, count, StandardInfoElementSize);
         }
     }
@@ -301,7 +301,7 @@ internal unsafe partial class Module1
         {
             for (uint index = count; index < size; index++)
             {
-                btd((ATL.q*)ElementAt(vector, index, StringElementSize));
+                DestroyString((ATL.q*)ElementAt(vector, index, StringElementSize));
             }
             WritePointer(vector, ContainerLastOffset, ReadPointer(vector, ContainerFirstOffset) + count * StringElementSize);
         }
@@ -311,7 +311,7 @@ internal unsafe partial class Module1
         }
         for (; size < count; size++)
         {
-            bsx((ATL.q*)ReadPointer(vector, ContainerLastOffset));
+            ConstructString((ATL.q*)ReadPointer(vector, ContainerLastOffset));
             WritePointer(vector, ContainerLastOffset, ReadPointer(vector, ContainerLastOffset) + StringElementSize);
         }
     }
@@ -385,24 +385,24 @@ internal unsafe partial class Module1
 
     internal static unsafe int* bcw(int* _First, int* _Last, int* _Dest)
     {
-        return aee(null, _First, _Last, _Dest);
+        return UninitializedMove(null, _First, _Last, _Dest);
     }
 
     internal static unsafe int* bcx(std.aa* vector, int* _First, int* _Last, int* _Dest)
     {
-        return aee(vector, _First, _Last, _Dest);
+        return UninitializedMove(vector, _First, _Last, _Dest);
     }
 
     internal static unsafe ATL.q* bcz(std.u* vector, ATL.q* _First, ATL.q* _Last, ATL.q* _Dest)
     {
-        return ado(vector, _First, _Last, _Dest);
+        return UninitializedMove(vector, _First, _Last, _Dest);
     }
 
     internal static unsafe CMErrorCorrectionManager.SMConnectionStandardInfo* bdc(CMErrorCorrectionManager.SMConnectionStandardInfo* _First, CMErrorCorrectionManager.SMConnectionStandardInfo* _Last, CMErrorCorrectionManager.SMConnectionStandardInfo* _Dest)
     {
         for (; _First != _Last; _First = (CMErrorCorrectionManager.SMConnectionStandardInfo*)((byte*)_First + StandardInfoElementSize))
         {
-            arc(_Dest, _First);
+            Assign(_Dest, _First);
             _Dest = (CMErrorCorrectionManager.SMConnectionStandardInfo*)((byte*)_Dest + StandardInfoElementSize);
         }
         return _Dest;
@@ -422,7 +422,7 @@ internal unsafe partial class Module1
     {
         for (; _First != _Last; _First = (ATL.q*)((byte*)_First + StringElementSize))
         {
-            bsx(_Dest, _First);
+            ConstructString(_Dest, _First);
             _Dest = (ATL.q*)((byte*)_Dest + StringElementSize);
         }
         return _Dest;
@@ -430,7 +430,7 @@ internal unsafe partial class Module1
 
     internal static unsafe std.n* afw(std.n* _First, std.n* _Last, std.n* _Dest, std.ca* _Al, void* unused, std._Nonscalar_ptr_iterator_tag tag)
     {
-        return (std.n*)ads(null, (byte*)_First, (byte*)_Last, (byte*)_Dest);
+        return (std.n*)UninitializedMove(null, (byte*)_First, (byte*)_Last, (byte*)_Dest);
     }
 
     internal static unsafe std.ad* afx(std.ad* _First, std.ad* _Last, std.ad* _Dest, std.cc* _Al, void* unused, std._Nonscalar_ptr_iterator_tag tag)
@@ -466,7 +466,7 @@ internal unsafe partial class Module1
         for (; _First != _Last; _First = (std.ap*)((byte*)_First + NestedVectorElementSize))
         {
             NewTree(_Dest, StringSetNodeSize, StringSetIsNilOffset);
-            zp((std.ax*)_Dest, (std.ax*)_First);
+            MoveAssign((std.ax*)_Dest, (std.ax*)_First);
             _Dest = (std.ap*)((byte*)_Dest + NestedVectorElementSize);
         }
         return _Dest;
@@ -486,7 +486,7 @@ internal unsafe partial class Module1
     {
         for (; _First != _Last; _First += NestedVectorElementSize)
         {
-            afz(_Al, (std.ap*)_First);
+            DestroyValue(_Al, (std.ap*)_First);
         }
     }
 
@@ -494,7 +494,7 @@ internal unsafe partial class Module1
     {
         for (; _First != _Last; _First = (std.cz*)((byte*)_First + NestedVectorElementSize))
         {
-            aig(_First);
+            Tidy(_First);
         }
     }
 
@@ -502,8 +502,8 @@ internal unsafe partial class Module1
     {
         for (; _First != _Last; _First += PairElementSize)
         {
-            btd((ATL.q*)_First);
-            btd((ATL.q*)(_First + 4));
+            DestroyString((ATL.q*)_First);
+            DestroyString((ATL.q*)(_First + 4));
         }
     }
 
@@ -542,8 +542,8 @@ internal unsafe partial class Module1
     {
         if (_Pdest != null)
         {
-            bsx((ATL.q*)_Pdest, (ATL.q*)_Src);
-            bsx((ATL.q*)((byte*)_Pdest + 4), (ATL.q*)((byte*)_Src + 4));
+            ConstructString((ATL.q*)_Pdest, (ATL.q*)_Src);
+            ConstructString((ATL.q*)((byte*)_Pdest + 4), (ATL.q*)((byte*)_Src + 4));
         }
     }
 
@@ -567,13 +567,13 @@ internal unsafe partial class Module1
     internal static unsafe void vy(std.v* vector, std.v* _Right)
     {
         byte* block = CopyStorage(vector, _Right, sizeof(double));
-        aec(vector, (double*)ReadPointer(_Right, ContainerFirstOffset), (double*)ReadPointer(_Right, ContainerLastOffset), (double*)block);
+        UninitializedMove(vector, (double*)ReadPointer(_Right, ContainerFirstOffset), (double*)ReadPointer(_Right, ContainerLastOffset), (double*)block);
     }
 
     internal static unsafe void ahe(std.w* vector, std.w* _Right)
     {
         byte* block = CopyStorage(vector, _Right, ComplexElementSize);
-        adp(vector, (std.n*)ReadPointer(_Right, ContainerFirstOffset), (std.n*)ReadPointer(_Right, ContainerLastOffset), (std.n*)block);
+        UninitializedMove(vector, (std.n*)ReadPointer(_Right, ContainerFirstOffset), (std.n*)ReadPointer(_Right, ContainerLastOffset), (std.n*)block);
     }
 
     internal static unsafe void aip(std.cz* vector, std.cz* _Right)
@@ -625,24 +625,24 @@ internal unsafe partial class Module1
     }
 
     /// <summary>
-    /// Copy constructor: the members that arc assigns, constructed into empty ones first.
+    /// Copy constructor: the members that Assign assigns, constructed into empty ones first.
     /// </summary>
     internal static unsafe void aqz(CMErrorCorrectionManager.SMConnectionStandardInfo* o, CMErrorCorrectionManager.SMConnectionStandardInfo* p)
     {
-        bsx((ATL.q*)o, (ATL.q*)p);
-        bsx((ATL.q*)((byte*)o + 4), (ATL.q*)((byte*)p + 4));
+        ConstructString((ATL.q*)o, (ATL.q*)p);
+        ConstructString((ATL.q*)((byte*)o + 4), (ATL.q*)((byte*)p + 4));
         ZeroFill((byte*)o + 16, (byte*)o + 56);
         ZeroFill((byte*)o + 60, (byte*)o + StandardInfoElementSize);
-        arc(o, p);
+        Assign(o, p);
     }
 
     internal static unsafe void ara(CMErrorCorrectionManager.SMConnectionStandardInfo* o)
     {
-        ava((std.en*)((byte*)o + 60));
+        Tidy((std.en*)((byte*)o + 60));
         Tidy((std.u*)((byte*)o + 36));
         Tidy((std.aa*)((byte*)o + 16));
-        btd((ATL.q*)((byte*)o + 4));
-        btd((ATL.q*)o);
+        DestroyString((ATL.q*)((byte*)o + 4));
+        DestroyString((ATL.q*)o);
     }
 
     /// <summary>

@@ -72,12 +72,12 @@ internal unsafe partial class Module1
         return result;
     }
 
-    internal static unsafe std.bn._Node* aaj(std.av* tree, ATL.q* key)
+    internal static unsafe std.bn._Node* LowerBoundNode(std.av* tree, ATL.q* key)
     {
         return (std.bn._Node*)LowerBoundNode(tree, key, StringMapIsNilOffset);
     }
 
-    internal static unsafe std.gc._Node* ayr(std.ep* tree, ATL.q* key)
+    internal static unsafe std.gc._Node* LowerBoundNode(std.ep* tree, ATL.q* key)
     {
         return (std.gc._Node*)LowerBoundNode(tree, key, StringTableIsNilOffset);
     }
@@ -109,7 +109,7 @@ internal unsafe partial class Module1
             {
                 if (!intKeys)
                 {
-                    btd((ATL.q*)(node + NodeValueOffset));
+                    DestroyString((ATL.q*)(node + NodeValueOffset));
                 }
                 delete(node);
                 node = current;
@@ -147,26 +147,26 @@ internal unsafe partial class Module1
         *((byte*)result + 12) = inserted ? (byte)1 : (byte)0;
     }
 
-    internal static unsafe std.bw._Node* agi(std.bq* tree, ATL.q* _Val)
+    internal static unsafe std.bw._Node* BuyNode(std.bq* tree, ATL.q* _Val)
     {
         byte* node = NewNode(StringSetNodeSize, ReadPointer(tree, TreeHeadOffset), StringSetIsNilOffset);
-        bsx((ATL.q*)(node + NodeValueOffset), _Val);
+        ConstructString((ATL.q*)(node + NodeValueOffset), _Val);
         return (std.bw._Node*)node;
     }
 
-    internal static unsafe void agd(std.ax* tree, std.cf* result, std.bw._Node* node, bool unused)
+    internal static unsafe void InsertNode(std.ax* tree, std.cf* result, std.bw._Node* node, bool unused)
     {
         InsertNode(tree, result, (byte*)node, false);
     }
 
-    internal static unsafe std.hd._Node* bkh(std.gn* tree, int* _Val)
+    internal static unsafe std.hd._Node* BuyNode(std.gn* tree, int* _Val)
     {
         byte* node = NewNode(IntSetNodeSize, ReadPointer(tree, TreeHeadOffset), IntSetIsNilOffset);
         *(int*)(node + NodeValueOffset) = *_Val;
         return (std.hd._Node*)node;
     }
 
-    internal static unsafe void bjv(std.et* tree, std.ht* result, std.hd._Node* node, bool unused)
+    internal static unsafe void InsertNode(std.et* tree, std.ht* result, std.hd._Node* node, bool unused)
     {
         InsertNode(tree, result, (byte*)node, true);
     }
@@ -201,7 +201,7 @@ internal unsafe partial class Module1
         *(int*)((byte*)tree + TreeSizeOffset) = 0;
     }
 
-    internal static unsafe void xk(std.ax* tree)
+    internal static unsafe void DestroyTree(std.ax* tree)
     {
         byte* head = ReadPointer(tree, TreeHeadOffset);
         EraseSubtree(tree, (std.bw._Node*)ReadPointer(head, 4));
@@ -214,7 +214,7 @@ internal unsafe partial class Module1
     /// Move assignment: this tree is emptied, then takes the head and size of _Right, which keeps
     /// this tree's empty head.
     /// </summary>
-    internal static unsafe void zp(std.ax* tree, std.ax* _Right)
+    internal static unsafe void MoveAssign(std.ax* tree, std.ax* _Right)
     {
         if (tree != _Right)
         {
@@ -228,14 +228,14 @@ internal unsafe partial class Module1
         }
     }
 
-    internal static unsafe void aua(std.et* tree)
+    internal static unsafe void DestroyTree(std.et* tree)
     {
         ClearNodes(tree, null);
         delete(ReadPointer(tree, TreeHeadOffset));
         WritePointer(tree, TreeHeadOffset, null);
     }
 
-    internal static unsafe void baw(std.et* tree)
+    internal static unsafe void ClearTree(std.et* tree)
     {
         ClearNodes(tree, null);
     }
@@ -264,7 +264,7 @@ internal unsafe partial class Module1
         return parent;
     }
 
-    internal static unsafe void bbv(std.et* tree, std.et* _Right)
+    internal static unsafe void CopyTree(std.et* tree, std.et* _Right)
     {
         NewTree(tree, IntSetNodeSize, IntSetIsNilOffset);
         byte* head = ReadPointer(_Right, TreeHeadOffset);
@@ -277,19 +277,19 @@ internal unsafe partial class Module1
     }
 
     /// <summary>
-    /// The nodes of std.eq are not shown; aua frees them by their links alone, as for set<int>.
+    /// The nodes of std.eq are not shown; they are freed by their links alone, as for set<int>.
     /// </summary>
-    internal static unsafe void asy(std.eq* tree)
+    internal static unsafe void DestroyTree(std.eq* tree)
     {
-        aua((std.et*)tree);
+        DestroyTree((std.et*)tree);
     }
 
     private static unsafe void DestroyNodeValue(byte* node)
     {
-        bmr((std.id*)(node + NodeValueOffset));
+        Destroy((std.id*)(node + NodeValueOffset));
     }
 
-    internal static unsafe void blo(std.ic* tree)
+    internal static unsafe void ClearTree(std.ic* tree)
     {
         ClearNodes(tree, &DestroyNodeValue);
     }
@@ -297,7 +297,7 @@ internal unsafe partial class Module1
     /// <summary>
     /// The layout of std.id is not shown, so there is nothing known to destroy.
     /// </summary>
-    internal static unsafe void bmr(std.id* value)
+    internal static unsafe void Destroy(std.id* value)
     {
     }
 
@@ -305,28 +305,28 @@ internal unsafe partial class Module1
     /// The 24-byte node values (std.gq, std.fl, std.gp, std.fi) are not shown: their bytes are
     /// copied.
     /// </summary>
-    internal static unsafe void bkk(std.gq* _Pdest, std.gq* _Src)
+    internal static unsafe void Construct(std.gq* _Pdest, std.gq* _Src)
     {
         memmove(_Pdest, _Src, ShownPairElementSize);
     }
 
-    internal static unsafe void bla(std.gq* _Pdest, std.fl* _Src)
+    internal static unsafe void Construct(std.gq* _Pdest, std.fl* _Src)
     {
         memmove(_Pdest, _Src, ShownPairElementSize);
     }
 
-    internal static unsafe void bkz(std.gp* _Pdest, std.fi* _Src)
+    internal static unsafe void Construct(std.gp* _Pdest, std.fi* _Src)
     {
         memmove(_Pdest, _Src, ShownPairElementSize);
     }
 
-    internal static unsafe string[] adc(std.ap* tree)
+    internal static unsafe string[] ToStringArray(std.ap* tree)
     {
         List<string> keys = new List<string>();
         byte* head = ReadPointer(tree, TreeHeadOffset);
         for (byte* node = ReadPointer(head, 0); node != head; node = NextNode(node, StringSetIsNilOffset))
         {
-            keys.Add(new string(bsz((ATL.ar*)(node + NodeValueOffset))));
+            keys.Add(new string(GetString((ATL.ar*)(node + NodeValueOffset))));
         }
         return keys.ToArray();
     }

@@ -244,10 +244,10 @@ internal partial class Module1
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern void terminate();
 
-	static internal unsafe void pz(CMException* o)
+	static internal unsafe void DestroyException(CMException* o)
 	{
 		// The CMObject part of a CMException starts 4 bytes past its start, so the pointer is
-		// advanced by 4 before the cast. sz below passes a CMReportError with no offset.
+		// advanced by 4 before the cast. DestroyReportError passes a CMReportError with no offset.
 		DestroyObject((CMObject*)((nint)o + 4));
 	}
 
@@ -255,7 +255,7 @@ internal partial class Module1
 	/// The real part is written at byte offset 0 and the imaginary part at byte offset 8. For
 	/// example, 3.0 and -1.5 fill the first 16 bytes of o as {3.0, -1.5}.
 	/// </summary>
-	static internal unsafe std.n* qc(std.n* o, double* _Realval, double* _Imagval)
+	static internal unsafe std.n* ConstructComplex(std.n* o, double* _Realval, double* _Imagval)
 	{
 		*(double*)o = *_Realval;
 		*(double*)((nint)o + 8) = *_Imagval;
@@ -263,10 +263,10 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// Wraps a managed CalKitManager so that native code can hold it through a CMCalKitManager. qf
-	/// gets the managed object back from the same pointer.
+	/// Wraps a managed CalKitManager so that native code can hold it through a CMCalKitManager.
+	/// GetCalKitManager gets the managed object back from the same pointer.
 	/// </summary>
-	static internal unsafe CMCalKitManager* qe(CMCalKitManager* p, Agilent.CTD.Calibration.CalKitManager o)
+	static internal unsafe CMCalKitManager* ConstructCalKitManager(CMCalKitManager* p, Agilent.CTD.Calibration.CalKitManager o)
 	{
 		// GCHandle.Alloc keeps the managed object reachable for as long as the handle exists. The
 		// handle is narrowed to int and stored in the first 4 bytes of p, which assumes a 32-bit
@@ -276,43 +276,43 @@ internal partial class Module1
 		return p;
 	}
 
-	static internal unsafe Agilent.CTD.Calibration.CalKitManager qf(CMCalKitManager* o)
+	static internal unsafe Agilent.CTD.Calibration.CalKitManager GetCalKitManager(CMCalKitManager* o)
 	{
 		return (Agilent.CTD.Calibration.CalKitManager)HandleTarget((at*)o);
 	}
 
 	/// <summary>
-	/// Same wrapping as qe, applied to a ReportError held through a CMReportError.
+	/// Same wrapping as ConstructCalKitManager, for a ReportError held through a CMReportError.
 	/// </summary>
-	static internal unsafe CMReportError* qg(CMReportError* p, Agilent.CTD.Calibration.ReportError o)
+	static internal unsafe CMReportError* ConstructReportError(CMReportError* p, Agilent.CTD.Calibration.ReportError o)
 	{
 		IntPtr handle = (IntPtr)GCHandle.Alloc(o);
 		*(int*)p = (int)handle;
 		return p;
 	}
 
-	static internal unsafe Agilent.CTD.Calibration.ReportError qh(CMReportError* o)
+	static internal unsafe Agilent.CTD.Calibration.ReportError GetReportError(CMReportError* o)
 	{
 		return (Agilent.CTD.Calibration.ReportError)HandleTarget((at*)o);
 	}
 
-	static internal unsafe void qu(std.x* o)
+	static internal unsafe void Destroy(std.x* o)
 	{
 	}
 
-	static internal unsafe void qy(std.z* o)
+	static internal unsafe void Destroy(std.z* o)
 	{
 	}
 
-	static internal unsafe void rt(std.ab* o)
+	static internal unsafe void Destroy(std.ab* o)
 	{
 		ru((std.ac*)o);
 	}
 
 	/// <summary>
-	/// Unlike pz, the CMObject part here starts at offset 0, so no adjustment is made.
+	/// Unlike DestroyException, the CMObject part starts at offset 0, so no adjustment is made.
 	/// </summary>
-	static internal unsafe void sz(CMReportError* o)
+	static internal unsafe void DestroyReportError(CMReportError* o)
 	{
 		DestroyObject((CMObject*)o);
 	}
@@ -323,7 +323,7 @@ internal partial class Module1
 	/// exception is queued as an "Unexpected error" on the manager's current reporter.
 	/// </summary>
 	[return: MarshalAs(UnmanagedType.U1)]
-	static internal unsafe bool ta(CMCalKitManager* o, CMReportError* errorReporter)
+	static internal unsafe bool SetErrorReporter(CMCalKitManager* o, CMReportError* errorReporter)
 	{
 		try
 		{
@@ -352,7 +352,7 @@ internal partial class Module1
 	/// that needs to tell these apart has to check the reporter's queue.
 	/// </summary>
 	[return: MarshalAs(UnmanagedType.U1)]
-	static internal unsafe bool tb(CMCalKitManager* o)
+	static internal unsafe bool GetErrorsReportShorthandConnectorGenders(CMCalKitManager* o)
 	{
 		try
 		{
@@ -371,10 +371,10 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// Returns true only after the setter completes. A failure follows the same queuing rule as ta.
+	/// Returns true only after the setter completes. Failures are queued as in SetErrorReporter.
 	/// </summary>
 	[return: MarshalAs(UnmanagedType.U1)]
-	static internal unsafe bool tc(CMCalKitManager* o, [MarshalAs(UnmanagedType.U1)] bool state)
+	static internal unsafe bool SetErrorsReportShorthandConnectorGenders(CMCalKitManager* o, [MarshalAs(UnmanagedType.U1)] bool state)
 	{
 		try
 		{
@@ -393,10 +393,11 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// As with tb, a return of false covers both a false option and a failed read.
+	/// As with GetErrorsReportShorthandConnectorGenders, a return of false covers both a false
+	/// option and a failed read.
 	/// </summary>
 	[return: MarshalAs(UnmanagedType.U1)]
-	static internal unsafe bool td(CMCalKitManager* o)
+	static internal unsafe bool GetAllowXMLSaveOfECalKits(CMCalKitManager* o)
 	{
 		try
 		{
@@ -415,10 +416,10 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// Returns true only after the setter completes. A failure follows the same queuing rule as ta.
+	/// Returns true only after the setter completes. Failures are queued as in SetErrorReporter.
 	/// </summary>
 	[return: MarshalAs(UnmanagedType.U1)]
-	static internal unsafe bool te(CMCalKitManager* o, [MarshalAs(UnmanagedType.U1)] bool state)
+	static internal unsafe bool SetAllowXMLSaveOfECalKits(CMCalKitManager* o, [MarshalAs(UnmanagedType.U1)] bool state)
 	{
 		try
 		{
@@ -441,27 +442,27 @@ internal partial class Module1
 	/// pointer on later calls. It returns null if allocation fails or any exception occurs.
 	/// Exceptions never leave this method.
 	/// </summary>
-	static internal unsafe CMCalKitManager* ti()
+	static internal unsafe CMCalKitManager* GetCalKitManagerInstance()
 	{
 		try
 		{
 			if (gpCalKitManager == null)
 			{
-				// Allocates exactly 4 bytes, which is the size of the one handle slot that qe
+				// Allocates exactly 4 bytes, the one handle slot that ConstructCalKitManager
 				// writes.
 				CMCalKitManager* ptr = (CMCalKitManager*)@new(4u);
 				CMCalKitManager* ptr2;
 				bool flag = false;
 				// The flag is set only once the wrapper is fully built. If CalKitManager.Instance
-				// or qe throws, the finally block frees the raw allocation so it does not leak,
-				// and the exception reaches the outer catch.
+				// or ConstructCalKitManager throws, the finally block frees the raw allocation so
+				// it does not leak, and the exception reaches the outer catch.
 				try
 				{
 					if (ptr != null)
 					{
 						CMCalKitManager* o = ptr;
 						Agilent.CTD.Calibration.CalKitManager instance = Agilent.CTD.Calibration.CalKitManager.Instance;
-						ptr2 = qe(o, instance);
+						ptr2 = ConstructCalKitManager(o, instance);
 					}
 					else
 					{
@@ -488,7 +489,7 @@ internal partial class Module1
 		return null;
 	}
 
-	static internal unsafe void ub(std.ag* o)
+	static internal unsafe void Destroy(std.ag* o)
 	{
 	}
 
@@ -496,7 +497,7 @@ internal partial class Module1
 	/// Returns 0 when the read fails, so 0 cannot be told apart from a real maximum of zero without
 	/// checking the error queue.
 	/// </summary>
-	static internal unsafe int ud(CMCalKitManager* o)
+	static internal unsafe int GetMaximumIDNumberForStandards(CMCalKitManager* o)
 	{
 		try
 		{

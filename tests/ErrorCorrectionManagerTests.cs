@@ -15,10 +15,10 @@ public unsafe class ErrorCorrectionManagerTests
         Assert.Equal(2, Module1.EcmGetMinNumberOfTriggersRequiredForConnection(manager, 0));
         Assert.True(Module1.EcmIsConnectionMultistate(manager, 0));
 
-        Assert.True(Module1.apw(manager, 0));
+        Assert.True(Module1.EcmSetMeasurementTriggersComplete(manager, 0));
         Assert.Equal(1, Module1.EcmGetNumberOfTriggersCompletedForConnection(manager, 0));
         Assert.False(Module1.EcmAreMeasurementsComplete(manager, 0));
-        Assert.True(Module1.apw(manager, 0));
+        Assert.True(Module1.EcmSetMeasurementTriggersComplete(manager, 0));
         Assert.True(Module1.EcmAreMeasurementsComplete(manager, 0));
         Assert.False(Module1.EcmAreMeasurementsComplete(manager));
 
@@ -31,7 +31,7 @@ public unsafe class ErrorCorrectionManagerTests
 
         Assert.True(Module1.EcmComputeCalibrationSequence(manager, 7));
         Assert.True(Module1.EcmComputeErrorTerms(manager, 7));
-        Assert.True(Module1.aqq(manager, 7));
+        Assert.True(Module1.EcmRemoveCalStrategies(manager, 7));
         Assert.True(Module1.EcmClearConnList(manager));
         Assert.Equal(0, Module1.EcmGetConnectionListSize(manager));
         Assert.Empty(Module1.GetErrorCorrectionManager(manager).ErrorReporter.ErrorConditionQueue);
@@ -77,31 +77,31 @@ public unsafe class ErrorCorrectionManagerTests
         Assert.True(Module1.EcmGetInitConnectionsWithPreMeasure(manager));
         Module1.EcmSetDeltaAverageFactor(manager, 12);
         Assert.Equal(12, Module1.EcmGetDeltaAverageFactor(manager));
-        Module1.ari(manager, true);
-        Assert.True(Module1.arj(manager));
-        Module1.ark(manager, true);
-        Assert.True(Module1.arl(manager));
-        Module1.arm(manager, true);
-        Assert.True(Module1.arn(manager));
-        Assert.True(Module1.aru(manager, true));
-        Assert.True(Module1.arv(manager));
+        Module1.EcmSetUncertaintyMode(manager, true);
+        Assert.True(Module1.EcmGetUsingUncertainties(manager));
+        Module1.EcmSetIncludeSingleEndedMeas(manager, true);
+        Assert.True(Module1.EcmGetIncludeSingleEndedMeas(manager));
+        Module1.EcmSetReleaseMMS4LibCalibratorAfterCal(manager, true);
+        Assert.True(Module1.EcmGetReleaseMMS4LibCalibratorAfterCal(manager));
+        Assert.True(Module1.EcmSetUseEnhancedDelayEstimation(manager, true));
+        Assert.True(Module1.EcmGetUseEnhancedDelayEstimation(manager));
 
         Module1.EcmSetOnePortCalStrategyPriority(manager, Native.Strings("SOL", "ECal"));
         Module1.EcmSetTwoPortCalStrategyPriority(manager, Native.Strings("SOLT", "TRL"));
-        Module1.aow(manager, Native.Strings("ECal 2-port"));
+        Module1.EcmSetTwoPortECalStrategyPriority(manager, Native.Strings("ECal 2-port"));
         Assert.Equal(new[] { "SOL", "ECal" }, engine.OnePortCalStrategyPriority);
         Assert.Equal(new[] { "SOLT", "TRL" }, engine.TwoPortCalStrategyPriority);
         Assert.Equal(new[] { "ECal 2-port" }, engine.TwoPortECalStrategyPriority);
 
         CMConnection* vna = (CMConnection*)Native.Block(4);
-        Module1.akd(vna);
+        Module1.ConstructConnection(vna);
         Module1.EcmSetVnaSystem(manager, vna);
-        Assert.Same(Module1.akc(vna), engine.VnaSystem);
+        Assert.Same(Module1.GetConnection(vna), engine.VnaSystem);
 
         CMReportError* reporter = (CMReportError*)Native.Block(4);
         Module1.ConstructReportError(reporter);
         Module1.EcmSetErrorReporter(manager, reporter);
-        Assert.Same(Module1.qh(reporter), engine.ErrorReporter);
+        Assert.Same(Module1.GetReportError(reporter), engine.ErrorReporter);
         Assert.Empty(engine.ErrorReporter.ErrorConditionQueue);
     }
 
@@ -118,44 +118,44 @@ public unsafe class ErrorCorrectionManagerTests
         Module1.EcmSetTwoPortCalStrategyPriority(manager, Native.Strings("SOLT", "TRL"));
 
         std.u* methods = (std.u*)Native.Block(20);
-        Assert.True(Module1.aqf(manager, Native.Ints(1), Native.Strings("3.5 mm kit"), 7, methods));
-        Assert.Equal(new[] { "SOL" }, Module1.acr(methods));
+        Assert.True(Module1.EcmGetValidatedListOfCalMethods(manager, Native.Ints(1), Native.Strings("3.5 mm kit"), 7, methods));
+        Assert.Equal(new[] { "SOL" }, Module1.ToStringArray(methods));
         CMConnection* baseConnection = (CMConnection*)Native.Block(4);
-        Module1.akd(baseConnection);
+        Module1.ConstructConnection(baseConnection);
         methods = (std.u*)Native.Block(20);
-        Assert.True(Module1.aqf(manager, Native.Ints(1, 2), Native.Strings("3.5 mm kit"), baseConnection, 7, true, methods));
-        Assert.Equal(new[] { "SOLT", "TRL" }, Module1.acr(methods));
+        Assert.True(Module1.EcmGetValidatedListOfCalMethods(manager, Native.Ints(1, 2), Native.Strings("3.5 mm kit"), baseConnection, 7, true, methods));
+        Assert.Equal(new[] { "SOLT", "TRL" }, Module1.ToStringArray(methods));
 
         CMConnection* portJ = (CMConnection*)Native.Block(4);
         CMConnection* portI = (CMConnection*)Native.Block(4);
-        Module1.akd(portJ);
-        Module1.akd(portI);
-        Module1.aqs(manager, Native.Strings("3.5 mm kit"), Native.Ints(1, 2), 7, portJ, portI);
-        Assert.Equal(2, Module1.akc(portJ).LogicalPort);
-        Assert.Equal(1, Module1.akc(portI).LogicalPort);
+        Module1.ConstructConnection(portJ);
+        Module1.ConstructConnection(portI);
+        Module1.EcmGetAdapterRemovalBaseConnections(manager, Native.Strings("3.5 mm kit"), Native.Ints(1, 2), 7, portJ, portI);
+        Assert.Equal(2, Module1.GetConnection(portJ).LogicalPort);
+        Assert.Equal(1, Module1.GetConnection(portI).LogicalPort);
 
-        Assert.False(Module1.aqe(manager, 1, 2, 7));
-        Module1.aqa(manager, 1, 0, 7, 2, 7);
-        Assert.True(Module1.aqe(manager, 2, 1, 7));
+        Assert.False(Module1.EcmIsSwitchCorrectionAvailable(manager, 1, 2, 7));
+        Module1.EcmComputeSwitchMatchCorrection(manager, 1, 0, 7, 2, 7);
+        Assert.True(Module1.EcmIsSwitchCorrectionAvailable(manager, 2, 1, 7));
 
         double z0 = 0;
-        Assert.True(Module1.art(manager, 7, 2, &z0));
+        Assert.True(Module1.EcmGetPortZ0(manager, 7, 2, &z0));
         Assert.Equal(50.0, z0);
-        Assert.False(Module1.art(manager, 7, 3, &z0));
+        Assert.False(Module1.EcmGetPortZ0(manager, 7, 3, &z0));
         double minimum = -1, maximum = -1;
-        Assert.False(Module1.arw(manager, 7, false, &minimum, &maximum));
+        Assert.False(Module1.EcmGetMinimumAndMaximumPossibleCalibrationFrequencies(manager, 7, false, &minimum, &maximum));
 
         CMErrorCorrectionManager* other = Native.Manager();
-        Assert.True(Module1.aqc(other, manager, 1, true));
-        Module1.aqd(other, manager, false);
+        Assert.True(Module1.EcmAppendConnection(other, manager, 1, true));
+        Module1.EcmAppendConnectionList(other, manager, false);
         Assert.Equal(3, Module1.EcmGetConnectionListSize(other));
 
         Calibrator calibrator = new Calibrator();
         IntPtr unknown = Marshal.GetIUnknownForObject(calibrator);
-        Module1.arh(manager, (IUnknown*)unknown);
-        Assert.Same(calibrator, Marshal.GetObjectForIUnknown((IntPtr)Module1.arg(manager)));
-        Module1.arh(manager, null);
-        Assert.True(Module1.arg(manager) == null);
+        Module1.EcmSetMMS4LibObject(manager, (IUnknown*)unknown);
+        Assert.Same(calibrator, Marshal.GetObjectForIUnknown((IntPtr)Module1.EcmGetMMS4LibObject(manager)));
+        Module1.EcmSetMMS4LibObject(manager, null);
+        Assert.True(Module1.EcmGetMMS4LibObject(manager) == null);
         Assert.Empty(Module1.GetErrorCorrectionManager(manager).ErrorReporter.ErrorConditionQueue);
     }
 
@@ -227,16 +227,16 @@ public unsafe class ErrorCorrectionManagerTests
         CMCallbackInterface* native = (CMCallbackInterface*)Native.Block(8);
         CallbackInterface callback = new CallbackInterface(native);
         Module1.AllocateHandle((at*)((byte*)native + 4));
-        Module1.ahd((at*)((byte*)native + 4), callback);
+        Module1.SetHandleTarget((at*)((byte*)native + 4), callback);
         Module1.EcmInitializeCallback(manager, native);
         Assert.Same(callback, engine.Callback);
         Module1.EcmInitializeCallback(manager, null);
         Assert.Same(callback, engine.Callback);
 
         IMTestsetInterface* testset = (IMTestsetInterface*)Native.Block(4);
-        Module1.apx(manager, testset);
+        Module1.EcmInitializeTestsetInterface(manager, testset);
         Assert.True(((CNIMTestsetInterface)engine.TestsetInterface).ThisObject() == testset);
-        Module1.apx(manager, null);
+        Module1.EcmInitializeTestsetInterface(manager, null);
         Assert.Null(engine.TestsetInterface);
         Assert.Empty(engine.ErrorReporter.ErrorConditionQueue);
     }
@@ -247,9 +247,9 @@ public unsafe class ErrorCorrectionManagerTests
         bool flag = true;
         std.aa* delays = Native.Ints(4);
         Assert.False(Module1.agu(null, Native.Strings("S11"), (std.cz*)Native.Block(20)));
-        Assert.False(Module1.ahm(null, 1, &flag));
-        Assert.False(Module1.aim(null, 1, delays));
+        Assert.False(Module1.GetPowersCoupled(null, 1, &flag));
+        Assert.False(Module1.GetDelayStimSettingIDs(null, 1, delays));
         Assert.True(flag);
-        Assert.Equal(new[] { 4 }, Module1.acx(delays));
+        Assert.Equal(new[] { 4 }, Module1.ToIntArray(delays));
     }
 }

@@ -10,7 +10,7 @@ public unsafe class ErrorReportingTests
     private static CMErrorCondition* Condition(byte* slot, string message)
     {
         Module1.ConstructObject((CMObject*)(slot + 4));
-        Module1.ahd((at*)(slot + 4), new ErrorCondition(message, ErrorEnumeration.Error, "test"));
+        Module1.SetHandleTarget((at*)(slot + 4), new ErrorCondition(message, ErrorEnumeration.Error, "test"));
         return (CMErrorCondition*)slot;
     }
 
@@ -19,7 +19,7 @@ public unsafe class ErrorReportingTests
     {
         CMReportError* reporter = (CMReportError*)Native.Block(4);
         Module1.ConstructReportError(reporter);
-        ReportError managed = Module1.qh(reporter);
+        ReportError managed = Module1.GetReportError(reporter);
 
         CMErrorCondition* single = Condition((byte*)Native.Block(8), "single");
         Module1.AddErrorCondition(reporter, single);

@@ -8,11 +8,11 @@ public unsafe class InterfaceTests
     [Fact]
     public void CalMethodFactoryTakesPriorities()
     {
-        CMCalMethodFactory* factory = Module1.air();
-        Assert.True(factory == Module1.air());
-        Module1.aji(factory, Native.Strings("Defined thru", "Unknown thru"));
-        Module1.ajk(factory, Native.Strings("ECal thru"));
-        Module1.ajm(factory, Native.Strings("SOL", "ECal"));
+        CMCalMethodFactory* factory = Module1.GetCalMethodFactoryInstance();
+        Assert.True(factory == Module1.GetCalMethodFactoryInstance());
+        Module1.SetThruMethodPriorities(factory, Native.Strings("Defined thru", "Unknown thru"));
+        Module1.SetECalThruMethodPriorities(factory, Native.Strings("ECal thru"));
+        Module1.SetOnePortCalMethodPriorities(factory, Native.Strings("SOL", "ECal"));
         Assert.Equal(new[] { "Defined thru", "Unknown thru" }, CalMethodFactory.Instance.ThruMethodPriorities);
         Assert.Equal(new[] { "ECal thru" }, CalMethodFactory.Instance.ECalThruMethodPriorities);
         Assert.Equal(new[] { "SOL", "ECal" }, CalMethodFactory.Instance.OnePortCalMethodPriorities);
@@ -21,7 +21,7 @@ public unsafe class InterfaceTests
     private static bool? Mate(CMConnection* connection, int port, int pairPort)
     {
         bool mate = false;
-        bool found = Module1.akg(connection, port, pairPort, &mate);
+        bool found = Module1.ConnectorsMate(connection, port, pairPort, &mate);
         return found ? mate : (bool?)null;
     }
 
@@ -29,18 +29,18 @@ public unsafe class InterfaceTests
     public void ConnectorsMateByTopology()
     {
         CMConnection* connection = (CMConnection*)Native.Block(4);
-        Module1.akd(connection);
-        Module1.akf(connection, Native.Strings("1:3.5 mm:male", "2:3.5 mm:female", "3:3.5 mm:male"));
+        Module1.ConstructConnection(connection);
+        Module1.SetTopology(connection, Native.Strings("1:3.5 mm:male", "2:3.5 mm:female", "3:3.5 mm:male"));
         Assert.True(Mate(connection, 1, 2));
         Assert.False(Mate(connection, 1, 3));
 
         bool untouched = true;
-        Assert.False(Module1.akg(connection, 1, 4, &untouched));
+        Assert.False(Module1.ConnectorsMate(connection, 1, 4, &untouched));
         Assert.True(untouched);
 
         CMConnection* copy = (CMConnection*)Native.Block(4);
-        Module1.akd(copy);
-        Module1.ake(copy, connection);
+        Module1.ConstructConnection(copy);
+        Module1.AssignConnection(copy, connection);
         Assert.True(Mate(copy, 1, 2));
         Assert.False(Mate(copy, 1, 3));
         Assert.Null(Mate(copy, 1, 4));
@@ -49,11 +49,11 @@ public unsafe class InterfaceTests
     [Fact]
     public void ECalAndNoiseTunerWrappersAreShared()
     {
-        CMECalInterface* ecal = Module1.akj();
-        Assert.True(ecal == Module1.akj());
-        Assert.Same(ECalInterface.Instance, Module1.akh(ecal));
+        CMECalInterface* ecal = Module1.GetECalInstance();
+        Assert.True(ecal == Module1.GetECalInstance());
+        Assert.Same(ECalInterface.Instance, Module1.GetECalInterface(ecal));
         int released = ECalInterface.Instance.ReleaseCount;
-        Module1.akm(ecal);
+        Module1.ReleaseAllECalInterfaces(ecal);
         Assert.Equal(released + 1, ECalInterface.Instance.ReleaseCount);
 
         CMNoiseTunerInterface* tuner = Module1.GetNoiseTunerInstance();
@@ -79,7 +79,7 @@ public unsafe class InterfaceTests
     {
         CMObject* handle = (CMObject*)Native.Block(4);
         Module1.ConstructObject(handle);
-        Module1.ahd((at*)handle, target);
+        Module1.SetHandleTarget((at*)handle, target);
         return handle;
     }
 
@@ -109,7 +109,7 @@ public unsafe class InterfaceTests
         byte* source = (byte*)Native.Block(8);
         Module1.ConstructObject((CMObject*)(exception + 4));
         Module1.ConstructObject((CMObject*)(source + 4));
-        Module1.ahd((at*)(source + 4), new ErrorCondition("lost", ErrorEnumeration.Error, "test"));
+        Module1.SetHandleTarget((at*)(source + 4), new ErrorCondition("lost", ErrorEnumeration.Error, "test"));
         Module1.AssignException((CMException*)exception, (CMException*)source);
         Assert.Same(Module1.HandleTarget((at*)(source + 4)), Module1.HandleTarget((at*)(exception + 4)));
     }
@@ -119,7 +119,7 @@ public unsafe class InterfaceTests
     {
         std.n* value = (std.n*)Native.Block(16);
         double real = 3.0, imaginary = -1.5;
-        Module1.qc(value, &real, &imaginary);
+        Module1.ConstructComplex(value, &real, &imaginary);
         Assert.Equal(3.0, Module1.RealPart((std.au*)value));
         Assert.Equal(-1.5, Module1.ImaginaryPart((std.au*)value));
 

@@ -17,14 +17,14 @@ internal static unsafe class Native
     internal static std.u* Strings(params string[] values)
     {
         std.u* vector = (std.u*)Block(20);
-        Module1.acs(values, vector);
+        Module1.AppendStringArray(values, vector);
         return vector;
     }
 
     internal static std.aa* Ints(params int[] values)
     {
         std.aa* vector = (std.aa*)Block(20);
-        Module1.afq(values, vector);
+        Module1.AppendInts(values, vector);
         return vector;
     }
 

@@ -25,9 +25,9 @@ public unsafe class TreeTests
         fixed (char* chars = key)
         {
             ATL.q* value = (ATL.q*)Native.Block(4);
-            Module1.bsx(value, chars);
-            Module1.afr(set, result, value);
-            Module1.btd(value);
+            Module1.ConstructString(value, chars);
+            Module1.Insert(set, result, value);
+            Module1.DestroyString(value);
         }
         return ((byte*)result)[12] == 1;
     }
@@ -51,11 +51,11 @@ public unsafe class TreeTests
         Assert.True(Insert(set, "SOLR"));
         Assert.False(Insert(set, "TRL"));
         Assert.Equal(3, Native.Word(set, 3));
-        Assert.Equal(new[] { "QSOLT", "SOLR", "TRL" }, Module1.adc((std.ap*)set));
+        Assert.Equal(new[] { "QSOLT", "SOLR", "TRL" }, Module1.ToStringArray((std.ap*)set));
 
         CMErrorCorrectionManager* manager = (CMErrorCorrectionManager*)Native.Block(4);
         Module1.ConstructErrorCorrectionManager(manager);
-        Module1.aoy(manager, (std.ap*)set);
+        Module1.EcmSetTwoPortCalsDualReflectometerOnly(manager, (std.ap*)set);
         ErrorCorrectionManager engine = Module1.GetErrorCorrectionManager(manager);
         Assert.True(engine.TwoPortCalsDualReflectometerOnly.SetEquals(new[] { "QSOLT", "SOLR", "TRL" }));
         Assert.Empty(engine.ErrorReporter.ErrorConditionQueue);
@@ -96,7 +96,7 @@ public unsafe class TreeTests
         ((int*)node)[0] = ((int*)node)[1] = ((int*)node)[2] = (int)head;
         fixed (char* chars = key)
         {
-            Module1.bsx((ATL.q*)(node + 12), chars);
+            Module1.ConstructString((ATL.q*)(node + 12), chars);
         }
         return node;
     }
@@ -107,7 +107,7 @@ public unsafe class TreeTests
         fixed (char* chars = key)
         {
             ATL.q* value = (ATL.q*)Native.Block(4);
-            Module1.bsx(value, chars);
+            Module1.ConstructString(value, chars);
             Module1.LowerBound(map, iterator, value);
         }
         return iterator;
@@ -140,7 +140,7 @@ public unsafe class TreeTests
 
         std.el* target = (std.el*)EmptyTree(20, 17);
         Module1.LowerBound((std.et*)target, result, (int*)Native.Block(4));
-        Module1.atz(target, (std.el*)source);
+        Module1.MoveAssign(target, (std.el*)source);
 
         byte* targetHead = (byte*)Native.Word(target, 2);
         Assert.Equal(new[] { 1, 3, 5 }, Values((byte*)Native.Word(targetHead, 1), targetHead));
@@ -158,7 +158,7 @@ public unsafe class TreeTests
         Module1.Destroy((std.ap*)doomed);
         std.ax* reused = StringSet("thru", "line", "match");
 
-        Assert.Equal(new[] { "SOLT", "TRL" }, Module1.adc((std.ap*)live));
-        Assert.Equal(new[] { "line", "match", "thru" }, Module1.adc((std.ap*)reused));
+        Assert.Equal(new[] { "SOLT", "TRL" }, Module1.ToStringArray((std.ap*)live));
+        Assert.Equal(new[] { "line", "match", "thru" }, Module1.ToStringArray((std.ap*)reused));
     }
 }

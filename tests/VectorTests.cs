@@ -6,27 +6,27 @@ public unsafe class VectorTests
 {
     private static double[] Doubles(std.v* vector)
     {
-        return Enumerable.Range(0, (int)Module1.Size(vector)).Select(index => *Module1.aei(vector, (uint)index)).ToArray();
+        return Enumerable.Range(0, (int)Module1.Size(vector)).Select(index => *Module1.ElementAt(vector, (uint)index)).ToArray();
     }
 
     [Fact]
     public void StringsRoundTrip()
     {
         string[] values = { "3.5 mm", "", "Type-N" };
-        Assert.Equal(values, Module1.acr(Native.Strings(values)));
+        Assert.Equal(values, Module1.ToStringArray(Native.Strings(values)));
     }
 
     [Fact]
     public void DoubleRowsAppendAfterTheExistingRow()
     {
         std.y* rows = (std.y*)Native.Block(20);
-        Module1.acv(new[] { new[] { 1.0, 2.0 } }, rows);
-        Module1.acv(new[] { new[] { 3.0 }, new[] { 4.0, 5.0, 6.0 } }, rows);
+        Module1.AppendDoubleArrays(new[] { new[] { 1.0, 2.0 } }, rows);
+        Module1.AppendDoubleArrays(new[] { new[] { 3.0 }, new[] { 4.0, 5.0, 6.0 } }, rows);
 
         Assert.Equal(3u, Module1.Size(rows));
-        Assert.Equal(new[] { 1.0, 2.0 }, Doubles(Module1.afh(rows, 0)));
-        Assert.Equal(new[] { 3.0 }, Doubles(Module1.afh(rows, 1)));
-        Assert.Equal(new[] { 4.0, 5.0, 6.0 }, Doubles(Module1.afh(rows, 2)));
+        Assert.Equal(new[] { 1.0, 2.0 }, Doubles(Module1.ElementAt(rows, 0)));
+        Assert.Equal(new[] { 3.0 }, Doubles(Module1.ElementAt(rows, 1)));
+        Assert.Equal(new[] { 4.0, 5.0, 6.0 }, Doubles(Module1.ElementAt(rows, 2)));
     }
 
     [Fact]
@@ -37,9 +37,9 @@ public unsafe class VectorTests
 
         int first = Native.Word(rows, 1);
         Assert.Equal(60, Native.Word(rows, 2) - first);
-        Assert.Equal(new[] { 1, 2 }, Module1.acx((std.aa*)first));
-        Assert.Empty(Module1.acx((std.aa*)(first + 20)));
-        Assert.Equal(new[] { 3 }, Module1.acx((std.aa*)(first + 40)));
+        Assert.Equal(new[] { 1, 2 }, Module1.ToIntArray((std.aa*)first));
+        Assert.Empty(Module1.ToIntArray((std.aa*)(first + 20)));
+        Assert.Equal(new[] { 3 }, Module1.ToIntArray((std.aa*)(first + 40)));
     }
 
     [Fact]
@@ -55,7 +55,7 @@ public unsafe class VectorTests
         Assert.Equal(values, Enumerable.Range(0, 40).Select(index => ((words[index >> 5] >> (index & 31)) & 1) == 1).ToArray());
 
         std.ff* end = (std.ff*)Native.Block(16);
-        Module1.avy(bits, end);
+        Module1.End(bits, end);
         Assert.Equal((int)words + 4, Native.Word(end, 2));
         Assert.Equal(8, Native.Word(end, 3));
     }
@@ -65,20 +65,20 @@ public unsafe class VectorTests
     {
         std.u* strings = Native.Strings("open", "short");
         Assert.Equal(Native.Word(strings, 3), Native.Word(strings, 2));
-        Module1.PushBack(strings, Module1.arz(strings, 0));
-        Assert.Equal(new[] { "open", "short", "open" }, Module1.acr(strings));
+        Module1.PushBack(strings, Module1.ElementAt(strings, 0));
+        Assert.Equal(new[] { "open", "short", "open" }, Module1.ToStringArray(strings));
 
         std.v* doubles = (std.v*)Native.Block(20);
         Module1.acf(doubles, 2);
-        Module1.afp(new[] { 1.5, 2.5 }, doubles);
-        Module1.agb(doubles, Module1.aei(doubles, 1));
+        Module1.AppendDoubles(new[] { 1.5, 2.5 }, doubles);
+        Module1.PushBack(doubles, Module1.ElementAt(doubles, 1));
         Assert.Equal(new[] { 1.5, 2.5, 2.5 }, Doubles(doubles));
 
         std.aa* ints = (std.aa*)Native.Block(20);
         Module1.acj(ints, 2);
-        Module1.afq(new[] { 7, 8 }, ints);
-        Module1.agc(ints, (int*)Native.Word(ints, 1));
-        Assert.Equal(new[] { 7, 8, 7 }, Module1.acx(ints));
+        Module1.AppendInts(new[] { 7, 8 }, ints);
+        Module1.PushBack(ints, (int*)Native.Word(ints, 1));
+        Assert.Equal(new[] { 7, 8, 7 }, Module1.ToIntArray(ints));
     }
 
     /// <summary>
@@ -93,29 +93,29 @@ public unsafe class VectorTests
         foreach (IntPtr target in new[] { (IntPtr)Native.Ints(1, 2, 3), (IntPtr)within, (IntPtr)Native.Ints(1) })
         {
             std.aa* source = Native.Ints(7, 8, 9);
-            Module1.ary((std.aa*)target, Native.Ints(7, 8));
-            Module1.ary((std.aa*)target, source);
-            Assert.Equal(new[] { 7, 8, 9 }, Module1.acx((std.aa*)target));
-            Assert.Equal(new[] { 7, 8, 9 }, Module1.acx(source));
+            Module1.Assign((std.aa*)target, Native.Ints(7, 8));
+            Module1.Assign((std.aa*)target, source);
+            Assert.Equal(new[] { 7, 8, 9 }, Module1.ToIntArray((std.aa*)target));
+            Assert.Equal(new[] { 7, 8, 9 }, Module1.ToIntArray(source));
         }
 
         std.u* fits = Native.Strings("a");
         Module1.zv(fits, 4);
         foreach (IntPtr target in new[] { (IntPtr)Native.Strings("a", "b", "c"), (IntPtr)fits, (IntPtr)Native.Strings("a") })
         {
-            Module1.bww((std.u*)target, Native.Strings("x", "y"));
-            Assert.Equal(new[] { "x", "y" }, Module1.acr((std.u*)target));
-            Module1.bww((std.u*)target, Native.Strings("x", "y", "z"));
-            Assert.Equal(new[] { "x", "y", "z" }, Module1.acr((std.u*)target));
+            Module1.Assign((std.u*)target, Native.Strings("x", "y"));
+            Assert.Equal(new[] { "x", "y" }, Module1.ToStringArray((std.u*)target));
+            Module1.Assign((std.u*)target, Native.Strings("x", "y", "z"));
+            Assert.Equal(new[] { "x", "y", "z" }, Module1.ToStringArray((std.u*)target));
         }
 
         std.en* roomy = Infos("a");
         Module1.auz(roomy, 3);
         foreach (IntPtr target in new[] { (IntPtr)Infos("a", "b", "c"), (IntPtr)roomy, (IntPtr)Infos("a") })
         {
-            Module1.asc((std.en*)target, Infos("x", "y"));
+            Module1.Assign((std.en*)target, Infos("x", "y"));
             Assert.Equal(new[] { "x:2", "y:2" }, Names((std.en*)target));
-            Module1.asc((std.en*)target, Infos("x", "y", "z"));
+            Module1.Assign((std.en*)target, Infos("x", "y", "z"));
             Assert.Equal(new[] { "x:3", "y:3", "z:3" }, Names((std.en*)target));
         }
     }
@@ -132,12 +132,12 @@ public unsafe class VectorTests
         {
             fixed (char* chars = name)
             {
-                Module1.bsx((ATL.q*)info, chars);
+                Module1.ConstructString((ATL.q*)info, chars);
             }
-            Module1.bsx((ATL.q*)((byte*)info + 4));
+            Module1.ConstructString((ATL.q*)((byte*)info + 4));
             *(int*)((byte*)info + 8) = names.Length;
-            Module1.acs(new[] { name }, (std.u*)((byte*)info + 36));
-            Module1.asb(vector, info);
+            Module1.AppendStringArray(new[] { name }, (std.u*)((byte*)info + 36));
+            Module1.PushBack(vector, info);
             Module1.ara(info);
         }
         return vector;
@@ -149,7 +149,7 @@ public unsafe class VectorTests
         for (int index = 0; index < names.Length; index++)
         {
             byte* info = (byte*)(Native.Word(vector, 1) + 80 * index);
-            names[index] = Module1.acr((std.u*)(info + 36)).Single() + ":" + *(int*)(info + 8);
+            names[index] = Module1.ToStringArray((std.u*)(info + 36)).Single() + ":" + *(int*)(info + 8);
         }
         return names;
     }
@@ -164,6 +164,6 @@ public unsafe class VectorTests
         ((int*)bytes)[3] = (int)(data + 5);
         Assert.True(Module1.ElementAt(bytes, 4) == data + 4);
         Assert.Throws<InvalidOperationException>(() => { Module1.ElementAt(bytes, 5); });
-        Assert.Throws<InvalidOperationException>(() => { Module1.arz(Native.Strings("a", "b", "c"), 3); });
+        Assert.Throws<InvalidOperationException>(() => { Module1.ElementAt(Native.Strings("a", "b", "c"), 3); });
     }
 }

@@ -135,34 +135,34 @@ internal unsafe partial class Module1
         *(int*)p0 = (int)block;
     }
 
-    internal static unsafe ATL.q* bsx(ATL.q* p0)
+    internal static unsafe ATL.q* ConstructString(ATL.q* p0)
     {
         SetChars(p0, null);
         return p0;
     }
 
-    internal static unsafe ATL.q* bsx(ATL.q* p0, ATL.q* p1)
+    internal static unsafe ATL.q* ConstructString(ATL.q* p0, ATL.q* p1)
     {
-        SetChars(p0, bsz((ATL.ar*)p1));
+        SetChars(p0, GetString((ATL.ar*)p1));
         return p0;
     }
 
-    internal static unsafe ATL.q* bsx(ATL.q* p0, char* p1)
+    internal static unsafe ATL.q* ConstructString(ATL.q* p0, char* p1)
     {
         SetChars(p0, p1);
         return p0;
     }
 
-    internal static unsafe ATL.q* bsy(ATL.q* p0, ATL.q* p1)
+    internal static unsafe ATL.q* AssignString(ATL.q* p0, ATL.q* p1)
     {
-        return bsy(p0, bsz((ATL.ar*)p1));
+        return AssignString(p0, GetString((ATL.ar*)p1));
     }
 
     /// <summary>
     /// The old block is freed only after the new one is filled, so assigning a string to itself
     /// is safe.
     /// </summary>
-    internal static unsafe ATL.q* bsy(ATL.q* p0, char* p1)
+    internal static unsafe ATL.q* AssignString(ATL.q* p0, char* p1)
     {
         void* old = (void*)*(int*)p0;
         SetChars(p0, p1);
@@ -170,19 +170,19 @@ internal unsafe partial class Module1
         return p0;
     }
 
-    internal static unsafe void btd(ATL.q* p0)
+    internal static unsafe void DestroyString(ATL.q* p0)
     {
         delete((void*)*(int*)p0);
         *(int*)p0 = 0;
     }
 
-    internal static unsafe char* bsz(ATL.ar* p0)
+    internal static unsafe char* GetString(ATL.ar* p0)
     {
         return (char*)*(int*)p0;
     }
 
-    internal static unsafe int bsv(ATL.q* p0, char* p1)
+    internal static unsafe int CompareString(ATL.q* p0, char* p1)
     {
-        return Math.Sign(string.CompareOrdinal(new string(bsz((ATL.ar*)p0)), new string(p1)));
+        return Math.Sign(string.CompareOrdinal(new string(GetString((ATL.ar*)p0)), new string(p1)));
     }
 }
