@@ -3,7 +3,7 @@ using System.Runtime.InteropServices;
 
 /// <summary>
 /// Vector helpers: growing, resizing, clearing, copying and moving the native vectors whose header
-/// layout Module1.3.cs describes.
+/// layout Module1.LayoutAndInterfaces.cs describes.
 /// </summary>
 internal unsafe partial class Module1
 {
