@@ -162,13 +162,11 @@ internal partial class Module1
   }
   internal unsafe static Agilent.CTD.Calibration.ErrorCorrectionManager GetErrorCorrectionManager( CMErrorCorrectionManager* self)
   {
-    Agilent.CTD.Calibration.ErrorCorrectionManager retVal = (Agilent.CTD.Calibration.ErrorCorrectionManager)HandleTarget((at*)self);
-    return retVal;
+    return (Agilent.CTD.Calibration.ErrorCorrectionManager)HandleTarget((at*)self);
   }
   internal unsafe static Agilent.CTD.Calibration.ErrorCorrectionManager GetErrorCorrectionManagerConst( CMErrorCorrectionManager* self)
   {
-    Agilent.CTD.Calibration.ErrorCorrectionManager retVal = (Agilent.CTD.Calibration.ErrorCorrectionManager)HandleTarget((at*)self);
-    return retVal;
+    return (Agilent.CTD.Calibration.ErrorCorrectionManager)HandleTarget((at*)self);
   }
 
   internal unsafe static CMConnection* ConnectionFromManaged( CMConnection* self,  Agilent.CTD.Calibration.ConnectionList.Connection connection)

@@ -340,8 +340,7 @@ internal partial class Module1
 			{
 				// If the assignment failed, the manager still holds its previous reporter, so the
 				// failure is queued there and not on errorReporter.
-				CMCalKitManager* ptr = o;
-				((Agilent.CTD.Calibration.CalKitManager)HandleTarget((at*)ptr)).ErrorReporter.ErrorConditionQueue.Enqueue(new Agilent.CTD.Calibration.ErrorCondition("Unexpected error: " + ex.Message, Agilent.CTD.Calibration.ErrorEnumeration.Error, "CalKitManager.ErrorReporter.set"));
+				((Agilent.CTD.Calibration.CalKitManager)HandleTarget((at*)o)).ErrorReporter.ErrorConditionQueue.Enqueue(new Agilent.CTD.Calibration.ErrorCondition("Unexpected error: " + ex.Message, Agilent.CTD.Calibration.ErrorEnumeration.Error, "CalKitManager.ErrorReporter.set"));
 			}
 		}
 		return false;
@@ -356,15 +355,13 @@ internal partial class Module1
 	{
 		try
 		{
-			bool flag = ((Agilent.CTD.Calibration.CalKitManager)HandleTarget((at*)o)).ErrorsReportShorthandConnectorGenders;
-			return flag;
+			return ((Agilent.CTD.Calibration.CalKitManager)HandleTarget((at*)o)).ErrorsReportShorthandConnectorGenders;
 		}
 		catch (Exception ex)
 		{
 			if (!typeof(Agilent.CTD.Calibration.ErrorCondition).IsAssignableFrom(ex.GetType()))
 			{
-				CMCalKitManager* ptr = o;
-				((Agilent.CTD.Calibration.CalKitManager)HandleTarget((at*)ptr)).ErrorReporter.ErrorConditionQueue.Enqueue(new Agilent.CTD.Calibration.ErrorCondition("Unexpected error: " + ex.Message, Agilent.CTD.Calibration.ErrorEnumeration.Error, "CalKitManager.ErrorsReportShorthandConnectorGenders.get"));
+				((Agilent.CTD.Calibration.CalKitManager)HandleTarget((at*)o)).ErrorReporter.ErrorConditionQueue.Enqueue(new Agilent.CTD.Calibration.ErrorCondition("Unexpected error: " + ex.Message, Agilent.CTD.Calibration.ErrorEnumeration.Error, "CalKitManager.ErrorsReportShorthandConnectorGenders.get"));
 			}
 		}
 		return false;
@@ -385,8 +382,7 @@ internal partial class Module1
 		{
 			if (!typeof(Agilent.CTD.Calibration.ErrorCondition).IsAssignableFrom(ex.GetType()))
 			{
-				CMCalKitManager* ptr = o;
-				((Agilent.CTD.Calibration.CalKitManager)HandleTarget((at*)ptr)).ErrorReporter.ErrorConditionQueue.Enqueue(new Agilent.CTD.Calibration.ErrorCondition("Unexpected error: " + ex.Message, Agilent.CTD.Calibration.ErrorEnumeration.Error, "CalKitManager.ErrorsReportShorthandConnectorGenders.set"));
+				((Agilent.CTD.Calibration.CalKitManager)HandleTarget((at*)o)).ErrorReporter.ErrorConditionQueue.Enqueue(new Agilent.CTD.Calibration.ErrorCondition("Unexpected error: " + ex.Message, Agilent.CTD.Calibration.ErrorEnumeration.Error, "CalKitManager.ErrorsReportShorthandConnectorGenders.set"));
 			}
 		}
 		return false;
@@ -401,15 +397,13 @@ internal partial class Module1
 	{
 		try
 		{
-			bool flag = ((Agilent.CTD.Calibration.CalKitManager)HandleTarget((at*)o)).AllowXMLSaveOfECalKits;
-			return flag;
+			return ((Agilent.CTD.Calibration.CalKitManager)HandleTarget((at*)o)).AllowXMLSaveOfECalKits;
 		}
 		catch (Exception ex)
 		{
 			if (!typeof(Agilent.CTD.Calibration.ErrorCondition).IsAssignableFrom(ex.GetType()))
 			{
-				CMCalKitManager* ptr = o;
-				((Agilent.CTD.Calibration.CalKitManager)HandleTarget((at*)ptr)).ErrorReporter.ErrorConditionQueue.Enqueue(new Agilent.CTD.Calibration.ErrorCondition("Unexpected error: " + ex.Message, Agilent.CTD.Calibration.ErrorEnumeration.Error, "CalKitManager.AllowXMLSaveOfECalKits.get"));
+				((Agilent.CTD.Calibration.CalKitManager)HandleTarget((at*)o)).ErrorReporter.ErrorConditionQueue.Enqueue(new Agilent.CTD.Calibration.ErrorCondition("Unexpected error: " + ex.Message, Agilent.CTD.Calibration.ErrorEnumeration.Error, "CalKitManager.AllowXMLSaveOfECalKits.get"));
 			}
 		}
 		return false;
@@ -430,8 +424,7 @@ internal partial class Module1
 		{
 			if (!typeof(Agilent.CTD.Calibration.ErrorCondition).IsAssignableFrom(ex.GetType()))
 			{
-				CMCalKitManager* ptr = o;
-				((Agilent.CTD.Calibration.CalKitManager)HandleTarget((at*)ptr)).ErrorReporter.ErrorConditionQueue.Enqueue(new Agilent.CTD.Calibration.ErrorCondition("Unexpected error: " + ex.Message, Agilent.CTD.Calibration.ErrorEnumeration.Error, "CalKitManager.AllowXMLSaveOfECalKits.set"));
+				((Agilent.CTD.Calibration.CalKitManager)HandleTarget((at*)o)).ErrorReporter.ErrorConditionQueue.Enqueue(new Agilent.CTD.Calibration.ErrorCondition("Unexpected error: " + ex.Message, Agilent.CTD.Calibration.ErrorEnumeration.Error, "CalKitManager.AllowXMLSaveOfECalKits.set"));
 			}
 		}
 		return false;
@@ -501,15 +494,13 @@ internal partial class Module1
 	{
 		try
 		{
-			int maximumIDNumberForStandards = ((Agilent.CTD.Calibration.CalKitManager)HandleTarget((at*)o)).MaximumIDNumberForStandards;
-			return maximumIDNumberForStandards;
+			return ((Agilent.CTD.Calibration.CalKitManager)HandleTarget((at*)o)).MaximumIDNumberForStandards;
 		}
 		catch (Exception ex)
 		{
 			if (!typeof(Agilent.CTD.Calibration.ErrorCondition).IsAssignableFrom(ex.GetType()))
 			{
-				CMCalKitManager* ptr = o;
-				((Agilent.CTD.Calibration.CalKitManager)HandleTarget((at*)ptr)).ErrorReporter.ErrorConditionQueue.Enqueue(new Agilent.CTD.Calibration.ErrorCondition("Unexpected error: " + ex.Message, Agilent.CTD.Calibration.ErrorEnumeration.Error, "CalKitManager.MaximumIDNumberForStandards.get"));
+				((Agilent.CTD.Calibration.CalKitManager)HandleTarget((at*)o)).ErrorReporter.ErrorConditionQueue.Enqueue(new Agilent.CTD.Calibration.ErrorCondition("Unexpected error: " + ex.Message, Agilent.CTD.Calibration.ErrorEnumeration.Error, "CalKitManager.MaximumIDNumberForStandards.get"));
 			}
 		}
 		return 0;
